@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Button handler holding a card manager reference; a click only logs an error.
+/// </summary>
+public class SCR_JTechMeleeBtn : MonoBehaviour {
+
+    public SCR_ItemCardManager m_cardManager;
+
+	// Use this for initialization
+	
+	void Start () {
+	
+	}
+		
+	void OnClick()
+	{
+		Debug.LogError("Unused script");
+	}
+
+	void OnDestroy()
+	{
+		m_cardManager = null;
+	}
+}

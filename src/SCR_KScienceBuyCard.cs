@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SCR_KScienceBuyCard : MonoBehaviour
+{
+    void Start()
+    {
+        
+
+
+    }
+	
+    void OnDestroy() {
+        
+    }
+}
