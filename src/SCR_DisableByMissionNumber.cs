@@ -14,7 +14,7 @@ public class SCR_DisableByMissionNumber : MonoBehaviour
 			this.gameObject.SetActive( false );
 		}
 
-		if( TELBELOR_GameManager.Instance.GetGameMode() != TELBELOR_GameManager.GameMode.Battle )
+		if( TELBELOR_GameManager.Instance.GetGameMode() != TELBELOR_GameManager.GameModeType.StoryMode )
 		{
 			this.gameObject.SetActive( false );
 

@@ -225,7 +225,7 @@ public class SCR_JBayManager : MonoBehaviour
 			}
 			else
 			{
-				if(TELBELOR_GameManager.Instance.GetGameMode() != TELBELOR_GameManager.GameMode.RandomMission)
+				if(TELBELOR_GameManager.Instance.GetGameMode() != TELBELOR_GameManager.GameModeType.StoryMode)
 				{
 					SCR_LoccentGetDialogue.Instance.m_jBayBlocker.SetActive(false);
 				}

@@ -21,7 +21,7 @@ public float MoveTime;
     // Input stays blocked for exactly the tween's duration.
     Invoke("CallUnblockInput", MoveTime);
     //zapak
-    if (ZapakMobileAnalyticsManager.getInstance () != null && TELBELOR_GameManager.Instance.GetGameMode () == GameMode.StoryMode) {
+    if (ZapakMobileAnalyticsManager.getInstance () != null && TELBELOR_GameManager.Instance.GetGameMode () == TELBELOR_GameManager.GameModeType.StoryMode) {
 			ZapakMobileAnalyticsManager.getInstance ().SendEvent ("StoryMode", "Next", null, null, null);
 		}
 

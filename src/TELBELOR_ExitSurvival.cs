@@ -14,7 +14,7 @@ public class TELBELOR_ExitSurvival : MonoBehaviour
         TELBELOR_GameManager.Instance.ShowScoreScreen(false);
 
 		// In mission mode, leaving always sends a "_result_Won" event, whatever the outcome.
-		if ( TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameMode.MissionMode )
+		if ( TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode )
 		{
 			string BaseName = TELBELOR_GameManager.Instance.GetStoryEventBaseName();
 			if ( BaseName.Length > 0 && RalletecMobileAnalyticsManager.getInstance() != null )

@@ -138,7 +138,7 @@ public class TELBELOR_GlobalConfig : MonoBehaviour {
     /// </summary>
     public int GetVictoryScore()
     {
-        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameMode.STORY_MODE)
+        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode)
             return m_scoreConfig.m_storyVictory;
         else
             return m_scoreConfig.m_survivalVictory;
@@ -146,7 +146,7 @@ public class TELBELOR_GlobalConfig : MonoBehaviour {
 
     public int GetFlawlessScore()
     {
-        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameMode.STORY_MODE)
+        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode)
             return m_scoreConfig.m_storyFlawlessFight;
         else
             return m_scoreConfig.m_survivalFlawlessFight;
@@ -154,7 +154,7 @@ public class TELBELOR_GlobalConfig : MonoBehaviour {
 
     public int GetSpecialAttackScore()
     {
-        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameMode.STORY_MODE)
+        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode)
             return m_scoreConfig.m_storySpecialAttack;
         else
             return m_scoreConfig.m_survivalSpecialAttack;
@@ -162,7 +162,7 @@ public class TELBELOR_GlobalConfig : MonoBehaviour {
 
     public int GetWeaponAttackScore()
     {
-        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameMode.STORY_MODE)
+        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode)
             return m_scoreConfig.m_storyWeaponAttack;
         else
             return m_scoreConfig.m_survivalWeaponAttack;
@@ -186,7 +186,7 @@ public class TELBELOR_GlobalConfig : MonoBehaviour {
     public float GetPreservationMaxScore()
     {
         // Outside story mode there is no preservation bonus.
-        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameMode.STORY_MODE)
+        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode)
             return m_scoreConfig.m_preservationBonusMax;
         else
             return 0;
@@ -194,7 +194,7 @@ public class TELBELOR_GlobalConfig : MonoBehaviour {
 
     public int GetMeleeScore()
     {
-        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameMode.STORY_MODE)
+        if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode)
             return m_scoreConfig.m_storyMelee;
         else
             return m_scoreConfig.m_survivalMelee;

@@ -401,7 +401,7 @@ public class TELBELOR_LevelManager : MonoBehaviour
 		}
 		
 		// momentum stuff
-		m_usedAttackDirection = new bool[9];
+		m_usedAttackDirection = new bool[10];
 		m_momentumBar = GameObject.Find("Special Progress Bar").GetComponent<UISlider>();
 		m_momentumBar.sliderValue = 0;
 		m_momentumBtn = GameObject.Find("BUT_SpecialAttack").GetComponent<UIButton>();

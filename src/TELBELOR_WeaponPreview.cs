@@ -130,9 +130,9 @@ public class TELBELOR_WeaponPreview : MonoBehaviour {
 			if (!isCinematic || m_selectedPlayer == PlayerType.Coyote || m_selectedPlayer == PlayerType.Cherno) {
 
 				TELBELOR_WeaponAnchorConfig playerAnchorPoints = playerObj.GetComponentInChildren<TELBELOR_WeaponAnchorConfig> ();
-				// LR and R anchor types take a left and right pair placed on the melee anchors;
+				// L and R anchor types take a left and right pair placed on the melee anchors;
 				// any other type takes a single centre prefab.
-				if (playerAnchorPoints.m_weaponAnchorPoint == TELBELOR_WeaponAnchorConfig.AnchorPointType.LR || playerAnchorPoints.m_weaponAnchorPoint == TELBELOR_WeaponAnchorConfig.AnchorPointType.R) {
+				if (playerAnchorPoints.m_weaponAnchorPoint == TELBELOR_WeaponAnchorConfig.AnchorPointType.L || playerAnchorPoints.m_weaponAnchorPoint == TELBELOR_WeaponAnchorConfig.AnchorPointType.R) {
 					GameObject wP_L = Resources.Load ("projectiles/PFB_" + m_selectedWeapon.ToString () + "_L" + m_selectedWeaponLevel + "_L") as GameObject;
 					GameObject wP_R = Resources.Load ("projectiles/PFB_" + m_selectedWeapon.ToString () + "_L" + m_selectedWeaponLevel + "_R") as GameObject;
 					

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the bounds helpers (RendererExtents).
+/// </summary>
+public class BasicExtents
+{
+}

@@ -1,0 +1,29 @@
+// Stand-in for the FingerGestures input library: the gestures it reports (Gesture, SwipeGesture, DragGesture).
+using UnityEngine;
+
+public class Gesture
+{
+	internal FingerGestures.FingerList m_fingers = new FingerGestures.FingerList();
+	internal Vector2 m_position;
+
+	public FingerGestures.IFingerList Fingers { get { return m_fingers; } }
+	public Vector2 Position { get { return m_position; } }
+}
+
+public class SwipeGesture : Gesture
+{
+	internal FingerGestures.SwipeDirection m_direction;
+	internal float m_velocity;
+
+	public FingerGestures.SwipeDirection Direction { get { return m_direction; } }
+	// Screen pixels per second.
+	public float Velocity { get { return m_velocity; } }
+}
+
+public class DragGesture : Gesture
+{
+	internal Vector2 m_deltaMove;
+
+	// Screen pixels moved since the last OnDrag.
+	public Vector2 DeltaMove { get { return m_deltaMove; } }
+}

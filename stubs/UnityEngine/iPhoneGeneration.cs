@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine (UnityEngine): iPhoneGeneration (device models; only the type is used).
+namespace UnityEngine
+{
+	public enum iPhoneGeneration
+	{
+		Unknown = 0,
+	}
+}
