@@ -209,9 +209,9 @@ public class SCR_JBayManager : MonoBehaviour
 		PlayerProfile playerProfile = TELBELOR_GameManager.Instance.m_playerProfile;
 		int jaegerIndex = playerProfile.jaegerSelected;
 		TELBELOR_GameManager.OrderedMeleeWeapons orderedMeleeWeaponEquipped = (TELBELOR_GameManager.OrderedMeleeWeapons)playerProfile.m_meleeWeaponsSelectedArray[jaegerIndex];
-		int meleeWeaponLevel = playerProfile.meleeWeaponLevel[jaegerIndex];
+		int meleeWeaponLevel = (orderedMeleeWeaponEquipped == TELBELOR_GameManager.OrderedMeleeWeapons.None) ? 0 : playerProfile.meleeWeaponLevel[(int)orderedMeleeWeaponEquipped];
 		// Unblocks the hangar if the selected robot has a melee weapon at level 1 or more, or one
-		// mission dialog was shown, or the mode is not RandomMission; only otherwise is the
+		// mission dialog was shown, or the mode is not story mode; only otherwise is the
 		// blocker shown.
 		if(orderedMeleeWeaponEquipped != TELBELOR_GameManager.OrderedMeleeWeapons.None && meleeWeaponLevel >= 1)
 		{

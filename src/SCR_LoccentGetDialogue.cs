@@ -75,7 +75,7 @@ public class SCR_LoccentGetDialogue : MonoBehaviour
 
 
         }
-        else if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.SingleLevelMode)
+        else if (TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode)
         {
 
             // The mission intro dialog is shown once per mission, and the shown flag is saved to

@@ -121,9 +121,9 @@ public class SCR_MissionHistoryManager : MonoBehaviour
 
         for (int i = 0; i < secondaryObjs.Length; i++)
         {
-            // Example: 2 primaries put secondaries at 3, 4, ...; the index is capped at the array
-            // length.
-            int lastElementIndex = (i + lastIndex <= m_objectivesComplete.Length) ? i + lastIndex : m_objectivesComplete.Length;
+            // Example: 2 primaries put secondaries at 3, 4, ...; the index is capped at the last
+            // slot.
+            int lastElementIndex = (i + lastIndex < m_objectivesComplete.Length) ? i + lastIndex : m_objectivesComplete.Length - 1;
 
             // The profile's secondary completion is indexed from mission 0, so missionNum - 1.
             if (TELBELOR_GameManager.Instance.m_playerProfile.IsSecondaryMissionsComplete(missionNum - 1, i))

@@ -242,10 +242,20 @@ public class TELBELOR_GameManager : MonoBehaviour
 		set { m_playerProfile.nextMissionNum = value; }
 	}
 
-	public int SelectedMissionNum { get; set; }
-	public int SelectedRandomMissionIdx { get; set; }
-	public int SelectedBlackMarketMissionIdx { get; set; }
-	public int SelectedBetaMission { get; set; }
+	// The briefing chosen last is the one deployed: a choice drops the side missions chosen before.
+	public int SelectedMissionNum { get { return m_selectedMissionNum; } set { m_selectedMissionNum = value; SelectSide(-1, -1, -1); } }
+	public int SelectedRandomMissionIdx { get { return m_selectedRandom; } set { SelectSide(value, -1, -1); } }
+	public int SelectedBlackMarketMissionIdx { get { return m_selectedBlackMarket; } set { SelectSide(-1, value, -1); } }
+	public int SelectedBetaMission { get { return m_selectedBeta; } set { SelectSide(-1, -1, value); } }
+
+	private int m_selectedMissionNum, m_selectedRandom, m_selectedBlackMarket, m_selectedBeta;
+
+	private void SelectSide(int random, int blackMarket, int beta)
+	{
+		m_selectedRandom = random;
+		m_selectedBlackMarket = blackMarket;
+		m_selectedBeta = beta;
+	}
 
 	public int CurrentMissionNumParries { get { return m_missionParries; } }
 	public int CurrentMissionNumSpecialAttacks { get { return m_missionSpecialAttacks; } }
@@ -338,7 +348,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 
 	// Tutorials
 	private int						m_currentTutorialScreen = -1;
-	private int						m_lastTutorialScreen = -1;
 	private bool					m_unparriableTutorialShown = false;
 	private bool					m_inputBlocked = false;
 
@@ -483,7 +492,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 			ResetCurrentFight();
 			m_tutorialManager = new TutorialManager();
 			m_currentTutorialScreen = -1;
-			m_lastTutorialScreen = -1;
 			m_tutorialManager.StartNewTutorial();
 			break;
 		default:
@@ -567,6 +575,11 @@ public class TELBELOR_GameManager : MonoBehaviour
 				if (SelectedBlackMarketMissionIdx >= 0 && SelectedBlackMarketMissionIdx < m_blackMarketMissions.Count)
 				{
 					m_blackMarketMissions.RemoveAt(SelectedBlackMarketMissionIdx);
+				}
+				// A request that still wants parts offers another mission.
+				if (m_blackMarketRequest.kaijuPartsCollected < m_blackMarketRequest.kaijuPartsRequested)
+				{
+					m_blackMarketMissions.Add(m_storyManager.GenerateSideMission());
 				}
 			}
 			else if (m_storyManager.m_isBetaTest)
@@ -824,7 +837,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 		bool firstDefeat = m_playerProfile.kaijuTypeDefeated[type] == 0;
 
 		m_playerProfile.kaijuTypeDefeated[type]++;
-		m_playerProfile.kaijuTypeVictory[type]++;
 		m_playerProfile.totalKaijusDefeated++;
 		if (m_currentEnemyCategory > m_playerProfile.kaijuMaxLevelFighted[type])
 		{
@@ -1036,7 +1048,7 @@ public class TELBELOR_GameManager : MonoBehaviour
 			return 0f;
 		}
 		// 1% per ten kills, up to 10%.
-		return System.Math.Min(m_playerProfile.kaijuTypeDefeated[(int)type] / 10, 10) * 0.01f;
+		return System.Math.Min(m_playerProfile.kaijuTypeDefeated[(int)type] / 10, 10) / 100f;
 	}
 
 	public int GetEnemyTypeDefeatedNum(EnemyType type)
@@ -2229,7 +2241,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 	public void ShowTutorial(int index)
 	{
 		m_currentTutorialScreen = index;
-		m_lastTutorialScreen = index;
 		if (TELBELOR_GuiInstance.Instance != null)
 		{
 			TELBELOR_GuiInstance.Instance.ShowTutorial(index);
@@ -2288,11 +2299,11 @@ public class TELBELOR_GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The enemy's combo for the tutorial step on screen.
+	/// The enemy's scripted combo: the tutorial's attack number (openings shown so far).
 	/// </summary>
 	public int GetTutorialAttack()
 	{
-		return System.Math.Max(0, m_lastTutorialScreen);
+		return m_tutorialManager.GetAttackNumber();
 	}
 
 	public bool CanParry()

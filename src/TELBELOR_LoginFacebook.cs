@@ -50,6 +50,8 @@ public class TELBELOR_LoginFacebook : MonoBehaviour {
 	
 	void FBLoginCallback(FBManager.FBError error)
 	{
+		if (error == FBManager.FBError.Okay)
+			DoLoggedAction();
 	}
 	
 	/// <summary>

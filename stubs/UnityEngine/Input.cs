@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Input (touches and keys that host/tests set; no mouse).
+// Stand-in for the Unity engine (UnityEngine): Input (touches and keys that host/tests set; the mouse follows the first touch, as on a device).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -59,9 +59,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
 
-		public static Vector3 mousePosition { get { return new Vector3(0f, 0f, 0f); } }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		// Unity simulates the left button with the first touch (Input.simulateMouseWithTouches).
+		public static Vector3 mousePosition { get { return s_touches.Length > 0 ? new Vector3(s_touches[0].position.x, s_touches[0].position.y, 0f) : new Vector3(0f, 0f, 0f); } }
+		public static bool GetMouseButton(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase != TouchPhase.Ended && s_touches[0].phase != TouchPhase.Canceled; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Began; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && s_touches.Length > 0 && (s_touches[0].phase == TouchPhase.Ended || s_touches[0].phase == TouchPhase.Canceled); }
 	}
 }

@@ -191,11 +191,6 @@ namespace UnityEngine
 			Destroy(obj, 0f);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			DestroyNow(obj);
-		}
-
 		internal static void DestroyNow(Object obj)
 		{
 			if (IsNull(obj))
