@@ -64,6 +64,13 @@ public class ModeTests : GameTest
 		Assert.Equal("3", m._levelGuns.text);
 		Assert.True(m._selectedGunWeapon[5].activeSelf);
 		Assert.False(m._selectedGunWeapon[18].activeSelf);
+		// No gun: the automatic marker, no level.
+		gun.weaponType = GMT.ProjectileWeaponType.None;
+		gun.SendMessage("OnClick");
+		Assert.Equal("", m._levelGuns.text);
+		Assert.True(m._selectedGunWeapon[18].activeSelf && !m._selectedGunWeapon[5].activeSelf);
+		gun.weaponType = GMT.ProjectileWeaponType.PlasmaCannon;
+		gun.SendMessage("OnClick");
 
 		deploy.SendMessage("OnClick");
 		Assert.True(deploy.loadingLogo.activeSelf);
@@ -77,6 +84,10 @@ public class ModeTests : GameTest
 	public void J13_PerfectFightButtonStartsThePresetMatch()
 	{
 		GM.SetGameMode(GMT.GameModeType.SingleLevelMode);
+		TELBELOR_CustomSelectPlayerButton striker = Go("Striker").AddComponent<TELBELOR_CustomSelectPlayerButton>();
+		striker.player = GMT.PlayerType.StrikerEureka;
+		striker.SendMessage("OnClick");
+		Assert.Equal(GMT.PlayerType.StrikerEureka, GM.GetSelectedPlayer());
 		Go("Perfect").AddComponent<TELBELOR_CustomSelectPerfectFight>().SendMessage("OnClick");
 		EngineLoop.Frame();
 		Assert.Equal("HongKong_1", Application.loadedLevelName);
