@@ -33,10 +33,4 @@ public class DelegateHandler : MonoBehaviour
 		if (TELBELOR_PopupInstance.Instance != null)
 			TELBELOR_PopupInstance.Instance.m_popUpOnScreen = false;
 	}
-
-	void OnDestroy()
-	{
-		m_yesEvent = null;
-		m_noEvent = null;
-	}
 }

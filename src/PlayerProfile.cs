@@ -210,7 +210,6 @@ public class PlayerProfile
 	/// </summary>
 	public void LoadProfileData()
 	{
-		SetDefaults();
 		string json = PlayerPrefs.GetString(PrefsKey, string.Empty);
 		if (string.IsNullOrEmpty(json))
 			return;
@@ -224,7 +223,6 @@ public class PlayerProfile
 			if (value != null)
 				field.SetValue(this, value);
 		}
-		m_lastTimeUpdate = Time.realtimeSinceStartup;
 	}
 
 	/// <summary>

@@ -32,7 +32,6 @@ public class StoreManager : MonoBehaviour
 	{
 		if (m_instance == this)
 			m_instance = null;
-		m_productDetailList = null;
 	}
 
 	/// <summary>

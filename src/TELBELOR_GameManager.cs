@@ -204,12 +204,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 	public SCR_WeaponsAssetsMap				m_weaponsAssetManager;
 	public TELBELOR_RewardManager			m_rewardManager;
 
-	// The list of weapon sources the weapon catalogue is built from; loaded from Resources when unset.
-	public TextAsset						m_weaponsListFile;
-	public string							m_weaponsListPath = "WeaponsList";
-	// Scene of the results screen.
-	public string							m_scoreSceneName = "tally";
-
 	public int								m_shareReward = 50;
 	public string[]							AdColontZoneIds = new string[] { string.Empty };
 	public bool								isMusicPlaying = false;
@@ -381,7 +375,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 		m_storyManager = gameObject.AddComponent<StoryManager>();
 		m_rewardManager = gameObject.AddComponent<TELBELOR_RewardManager>();
 		m_levelUpConfig = gameObject.AddComponent<TELBELOR_LevelUpConfig>();
-		LoadLevelUpTable();
 
 		m_survivalManager = new SurvivalManager();
 		m_singleLevelManager = new SingleLevelManager();
@@ -392,18 +385,8 @@ public class TELBELOR_GameManager : MonoBehaviour
 		m_achievementManager.ReadFromProfile();
 
 		m_weaponsAssetManager = new SCR_WeaponsAssetsMap();
-		if (m_weaponsListFile == null)
-		{
-			m_weaponsListFile = Resources.Load(m_weaponsListPath, typeof(TextAsset)) as TextAsset;
-		}
-		if (m_weaponsListFile != null)
-		{
-			m_weaponsAssetManager.LoadWeaponsInfo(m_weaponsListFile);
-		}
+		m_weaponsAssetManager.LoadWeaponsInfo(Resources.Load("WeaponsList", typeof(TextAsset)) as TextAsset);
 
-		SelectedRandomMissionIdx = -1;
-		SelectedBlackMarketMissionIdx = -1;
-		SelectedBetaMission = -1;
 		SelectedMissionNum = GetNextMissionNum();
 
 		LoadSelectionsFromProfile();
@@ -597,8 +580,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 		m_storyManager.m_isBetaTest = false;
 		m_storyManager.m_isBlackMarketRequest = false;
 		SelectedRandomMissionIdx = -1;
-		SelectedBlackMarketMissionIdx = -1;
-		SelectedBetaMission = -1;
 
 		PrepareStoryMode();
 		if (saveProfile)
@@ -674,7 +655,7 @@ public class TELBELOR_GameManager : MonoBehaviour
 	/// </summary>
 	public void ShowScoreScreen(bool canContinue)
 	{
-		Application.LoadLevelAsync(m_scoreSceneName);
+		Application.LoadLevelAsync("tally");
 	}
 
 	#endregion
@@ -1221,19 +1202,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 		return last + (level - table.Length) * step;
 	}
 
-	private void LoadLevelUpTable()
-	{
-		if (m_levelUpConfig.scoreForLevel != null && m_levelUpConfig.scoreForLevel.Length > 0)
-		{
-			return;
-		}
-		TELBELOR_LevelUpConfig data = Resources.Load("PFB_LevelUpConfig", typeof(TELBELOR_LevelUpConfig)) as TELBELOR_LevelUpConfig;
-		if (data != null)
-		{
-			m_levelUpConfig.scoreForLevel = data.scoreForLevel;
-		}
-	}
-
 	#endregion
 
 	#region Story mode
@@ -1244,10 +1212,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 	/// </summary>
 	private void PrepareStoryMode()
 	{
-		if (Resources.Load("PFB_MainMissions") == null)
-		{
-			return;
-		}
 		m_storyManager.GenerateMissions();
 		if (m_sideMissionsGeneratedNum != GetNextMissionNum())
 		{
@@ -1725,9 +1689,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 		m_blackMarketMissions.Clear();
 		m_betaTestMission = new StoryManager.MissionInfo();
 		m_sideMissionsGeneratedNum = 0;
-		SelectedRandomMissionIdx = -1;
-		SelectedBlackMarketMissionIdx = -1;
-		SelectedBetaMission = -1;
 		SelectedMissionNum = GetNextMissionNum();
 		if (m_gameMode == GameModeType.StoryMode)
 		{

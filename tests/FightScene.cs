@@ -1,11 +1,13 @@
 using System;
 using UnityEngine;
 using com.sellaria;
+using static MenuScene;
 
 // The objects of a fight stage as the scene holds them (HUD, buttons, sequences, cameras, markers, effects),
 // the game's way into a fight, and the engine's part of it (a sequence's end, the enemy's animator).
 // Use: start a mode through GM (or StartCustomMatch), then Build(); EndSequence() ends the playing cutscene (the intro
-// first); Swipe/Swing/OpenEnemy/EnemyAttack drive one exchange; Win()/Lose() play the fight out to its end sequence.
+// first); Swipe/Swing (both: Strike)/OpenEnemy/StartAttack/EnemyAttack drive one exchange; Win()/Lose() play the fight out
+// to its end sequence.
 public static class FightScene
 {
 	// A custom match as the custom-match screen starts it: GM loads the stage.
@@ -85,12 +87,7 @@ public static class FightScene
 		Obj("DefensePBar", hud, typeof(UISlider));
 		GameObject nano = Obj("NanoBots_Bar", hud, typeof(UISlider));
 		Obj("RepairFx", nano.transform, typeof(ParticleSystem));
-		GameObject[] dots = new GameObject[12];
-		for (int i = 0; i < dots.Length; i++)
-		{
-			dots[i] = Obj("Dot" + i, nano.transform);
-			dots[i].SetActive(false);
-		}
+		GameObject[] dots = Inactive("Dot", 12, nano.transform);
 		Obj("Sprite_AirStrike", hud);
 
 		// finisher bar and its prizes
@@ -107,8 +104,8 @@ public static class FightScene
 			Obj("off", finisher.m_rewardsIcons[i].transform);
 			finisher.m_rewardsEarnedFx[i] = Obj("PrizeFx" + i, finisher.transform, typeof(ParticleSystem));
 		}
-		finisher.m_bodyPartsIconsPrefabs = Icons("Part", 7);
-		finisher.m_consumableIconsPrefabs = Icons("Consumable", 6);
+		finisher.m_bodyPartsIconsPrefabs = Inactive("Part", 7);
+		finisher.m_consumableIconsPrefabs = Inactive("Consumable", 6);
 		GameObject finishHim = Obj("FinishHim", hud);
 		finishHim.SetActive(false);
 
@@ -137,8 +134,8 @@ public static class FightScene
 		gui.m_healthBarDivisions = playerDivisions;
 		gui.m_healthBarDivisionsKaiju = enemyDivisions;
 		gui.m_nanoBotsDots = dots;
-		gui.m_JaegersIcons = Icons("JaegerIcon", 9);
-		gui.m_KaijusIcons = Icons("KaijuIcon", 9);
+		gui.m_JaegersIcons = Inactive("JaegerIcon", 9);
+		gui.m_KaijusIcons = Inactive("KaijuIcon", 9);
 		gui.m_pauseCollider = pause.GetComponent<BoxCollider>();
 		gui.m_pauseJaegerModelAnchor = Obj("PauseModelAnchor", pausePanel.transform);
 
@@ -206,6 +203,13 @@ public static class FightScene
 		EngineLoop.Frame();
 	}
 
+	// A side swipe (left on odd i) and its swing.
+	public static void Strike(int i)
+	{
+		Swipe(i % 2 == 0 ? 400 : -400, 0);
+		Swing();
+	}
+
 	// The enemy's animator goes to a state (a transition, or at once), as its controller would.
 	public static void Animate(string state, bool crossFade = true)
 	{
@@ -222,8 +226,8 @@ public static class FightScene
 		Animate("OpenForAttack.Open", false);
 	}
 
-	// The enemy's attack clip: its curves start the attack, hit a lane for two frames, and it ends.
-	public static void EnemyAttack(float parryWindow = 0f, bool end = true, string lane = "HitCenter")
+	// The attack clip's first curves: the attack starts (parryable while parryWindow is up).
+	public static void StartAttack(float parryWindow = 0f)
 	{
 		Animator a = Enemy.m_animator;
 		a.SetFloat("HitMultiplier", 1f);
@@ -234,6 +238,13 @@ public static class FightScene
 		a.SetFloat("CanBeParried", parryWindow);
 		EngineLoop.Frame();
 		a.SetFloat("StartAttackKaiju", 0f);
+	}
+
+	// The enemy's attack clip: its curves start the attack, hit a lane for two frames, and it ends.
+	public static void EnemyAttack(float parryWindow = 0f, bool end = true, string lane = "HitCenter")
+	{
+		StartAttack(parryWindow);
+		Animator a = Enemy.m_animator;
 		a.SetFloat(lane, 1f);
 		EngineLoop.Run(2);
 		a.SetFloat(lane, 0f);
@@ -242,19 +253,23 @@ public static class FightScene
 			Animate("Base Layer.Start");
 	}
 
-	// After the intro's end: hits the open enemy through its phases down to the finisher, and lets the finisher
-	// run out; the outro (or finisher) sequence is then playing and GM has heard the fight's end.
-	public static void Win()
+	// After the intro's end: hits the open enemy through its phases down to the finisher (afterTransition runs
+	// when a phase change's sequence has ended), and lets the finisher run out; the outro (or finisher) sequence
+	// is then playing and GM has heard the fight's end.
+	public static void Win(Action afterTransition = null)
 	{
 		TELBELOR_LevelManager level = TELBELOR_LevelManager.Instance;
 		for (int i = 0; i < 2000 && !level.IsOnFinisher(); i++)
 		{
 			if (level.m_transitionNormalSequence.IsPlaying || level.m_transitionLeftDestructionSequence.IsPlaying || level.m_transitionRightDestructionSequence.IsPlaying)
+			{
 				EndSequence();
+				if (afterTransition != null)
+					afterTransition();
+			}
 			if (!(Enemy.m_stateManager.GetCurrentState() is EnemyUtil.OpenState))
 				OpenEnemy();
-			Swipe(i % 2 == 0 ? 400 : -400, 0);
-			Swing();
+			Strike(i);
 		}
 		EngineLoop.RunUntil(() => level.m_outroSequence.IsPlaying || level.m_finisherSequence.IsPlaying, 600);
 	}
@@ -268,9 +283,7 @@ public static class FightScene
 
 	static GameObject Obj(string name, Transform parent, params Type[] components)
 	{
-		GameObject go = new GameObject(name);
-		if (parent != null)
-			go.transform.parent = parent;
+		GameObject go = Go(name, parent);
 		foreach (Type t in components)
 			go.AddComponent(t);
 		return go;
@@ -286,18 +299,7 @@ public static class FightScene
 		GameObject flash = Obj("HitFlash", slider.transform);
 		flash.SetActive(false);
 		slider.GetComponent<SCR_GetHit>().guiChild = flash;
-		return Icons(name + "_Division", divisions, slider.transform);
-	}
-
-	static GameObject[] Icons(string name, int count, Transform parent = null)
-	{
-		GameObject[] icons = new GameObject[count];
-		for (int i = 0; i < count; i++)
-		{
-			icons[i] = Obj(name + i, parent);
-			icons[i].SetActive(false);
-		}
-		return icons;
+		return Inactive(name + "_Division", divisions, slider.transform);
 	}
 
 	static USSequencer Sequence(string name)

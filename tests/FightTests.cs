@@ -7,7 +7,7 @@ public class FightTests : GameTest
 {
 	static UISlider Slider(string name) { return GameObject.Find(name).GetComponent<UISlider>(); }
 
-	static string Popup { get { return GameObject.Find("HUD_POPUP").transform.Find("front_label").GetComponent<UILocalize>().key; } }
+	static string Popup { get { return GameObject.Find("HUD_POPUP").transform.Find("front_label").GetComponent<UILabel>().text; } }
 
 	TELBELOR_LevelManager m_level;
 	TELBELOR_Player m_player;
@@ -22,12 +22,6 @@ public class FightTests : GameTest
 		m_player = Player;
 		m_enemy = Enemy;
 		EndSequence();
-	}
-
-	static void Strike(int i)
-	{
-		Swipe(i % 2 == 0 ? 400 : -400, 0);
-		Swing();
 	}
 
 	static void Press(string button, bool down = true)
@@ -77,7 +71,7 @@ public class FightTests : GameTest
 		StartFight();
 		Swipe(-400, 0);
 		Swing();
-		Assert.Equal("HUD_POPUP_BLOCKED", Popup);
+		Assert.Equal("BLOCKED!", Popup);
 		Assert.Equal(100f, m_enemy.m_health);
 
 		OpenEnemy();
@@ -85,7 +79,7 @@ public class FightTests : GameTest
 		{
 			Strike(i);
 		}
-		Assert.Equal("HUD_POPUP_COMBO1", Popup);
+		Assert.Equal("COMBO!", Popup);
 		Assert.True(m_enemy.m_health < 100f);
 		Assert.Equal(m_enemy.m_health / 100f, Slider("Health_K").sliderValue, 3);
 		Assert.Equal(1f, Slider("Special Progress Bar").sliderValue);
@@ -100,7 +94,7 @@ public class FightTests : GameTest
 		float health = m_player.m_health;
 		Assert.True(health < m_player.m_startHealth);
 		Assert.Equal(health / m_player.m_startHealth, Slider("Health_J").sliderValue, 3);
-		Assert.Equal("HUD_POPUP_DAMAGE", Popup);
+		Assert.Equal("DAMAGE!", Popup);
 
 		Lose();
 		Assert.Equal(0f, m_player.m_health);
@@ -149,7 +143,7 @@ public class FightTests : GameTest
 		EngineLoop.Run(3);
 		Assert.Equal(before, m_player.m_health);
 		Assert.Equal(1, m_level.GetTimesParriedAttack());
-		Assert.Equal("HUD_POPUP_PARRY", Popup);
+		Assert.Equal("PARRY!", Popup);
 	}
 
 	[Fact]
@@ -378,7 +372,7 @@ public class FightTests : GameTest
 			EnemyAttack(0f, false);
 		Assert.Equal(full, m_player.m_health);
 		Assert.Equal(4, m_level.GetTimesEvaded());
-		Assert.Equal("HUD_POPUP_PERFECTDODGE", Popup);
+		Assert.Equal("PERFECT DODGE!", Popup);
 		Assert.True(Time.timeScale < 1f);
 
 		// a swipe in the slow motion opens the enemy; the swing runs when the evade ends
@@ -405,16 +399,16 @@ public class FightTests : GameTest
 		Swing();
 		for (int i = 0; i < 4; i++)
 			Strike(i);
-		Assert.Equal("HUD_POPUP_COMBO2", Popup);
+		Assert.Equal("SUPER COMBO!", Popup);
 
 		Animate("Base Layer.Start");
 		EnemyAttack();
 		OpenEnemy();
 		for (int i = 0; i < 2; i++)
 			Strike(i);
-		Assert.Equal("HUD_POPUP_DAMAGE", Popup);
+		Assert.Equal("DAMAGE!", Popup);
 		Strike(0);
-		Assert.Equal("HUD_POPUP_COMBO1", Popup);
+		Assert.Equal("COMBO!", Popup);
 	}
 
 	[Fact]

@@ -28,6 +28,14 @@ public abstract class GameTest : IDisposable
 
 	protected static PlayerProfile Profile { get { return GM.m_playerProfile; } }
 
+	// The profile as the next start loads it.
+	protected static PlayerProfile Saved()
+	{
+		PlayerProfile saved = new PlayerProfile();
+		saved.LoadProfileData();
+		return saved;
+	}
+
 	// An object of the scene with one script, as the scene would hold it.
 	protected static T Make<T>(string name = null, Transform parent = null) where T : Component
 	{

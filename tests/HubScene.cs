@@ -1,4 +1,5 @@
 using UnityEngine;
+using static MenuScene;
 
 // The shatterdome scene's objects (city map, briefing panel, Loccent dialogue), as the scene holds them.
 // City slots follow the map script: 0 Hong Kong, 1 San Francisco, 2 Sydney.
@@ -18,22 +19,6 @@ public class HubScene
 	public UILabel m_speaker;
 	public GameObject m_deploy, m_loadingLogo;
 
-	public static GameObject Go(string name, Transform parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
-	static GameObject[] Hidden(string name, int count)
-	{
-		GameObject[] items = new GameObject[count];
-		for (int i = 0; i < count; i++)
-			items[i] = Go(name + i, null, false);
-		return items;
-	}
-
 	public static int City(TELBELOR_GameManager.LocationType location)
 	{
 		return location == TELBELOR_GameManager.LocationType.HongKong ? 0 : location == TELBELOR_GameManager.LocationType.SanFrancisco ? 1 : 2;
@@ -49,27 +34,23 @@ public class HubScene
 	public HubScene()
 	{
 		GameObject panel = Go("Briefing");
-		m_cats = new GameObject[5];
-		m_icons = new GameObject[9];
-		for (int i = 0; i < 5; i++)
-			m_cats[i] = Go("Cat" + (i + 1), panel.transform);
-		for (int i = 0; i < 9; i++)
-			m_icons[i] = Go("Icon" + i, panel.transform);
-		m_kaijuName = Go("KaijuName", panel.transform).AddComponent<UILabel>();
-		m_missionLbl = Go("MissionLbl", panel.transform).AddComponent<UILabel>();
-		m_missionName = Go("MissionName", panel.transform).AddComponent<UILabel>();
+		m_cats = Many(5, i => Go("Cat" + (i + 1), panel.transform));
+		m_icons = Many(9, i => Go("Icon" + i, panel.transform));
+		m_kaijuName = Label("KaijuName", panel.transform);
+		m_missionLbl = Label("MissionLbl", panel.transform);
+		m_missionName = Label("MissionName", panel.transform);
 		GameObject objectives = Go("Objectives", panel.transform);
 		m_descriptionTitle = Go("Label", objectives.transform);
-		m_description = Go("Description", objectives.transform).AddComponent<UILabel>();
-		m_secondary = Go("Secondary", objectives.transform).AddComponent<UILabel>();
+		m_description = Label("Description", objectives.transform);
+		m_secondary = Label("Secondary", objectives.transform);
 
 		string[] cities = { "HK", "SF", "SY" };
 		for (int c = 0; c < 3; c++)
 		{
-			m_main[c] = Hidden(cities[c] + "Main", 6);
-			m_random[c] = Hidden(cities[c] + "Random", 6);
-			m_beta[c] = Hidden(cities[c] + "Beta", 6);
-			m_bmr[c] = Hidden(cities[c] + "BMR", 6);
+			m_main[c] = Inactive(cities[c] + "Main", 6);
+			m_random[c] = Inactive(cities[c] + "Random", 6);
+			m_beta[c] = Inactive(cities[c] + "Beta", 6);
+			m_bmr[c] = Inactive(cities[c] + "BMR", 6);
 			for (int i = 0; i < 6; i++)
 			{
 				Briefing(m_main[c][i].AddComponent<SCR_GetSetMissionData>());
@@ -80,11 +61,11 @@ public class HubScene
 				Briefing(m_beta[c][i].AddComponent<SCR_GetSetBetaMissionData>());
 			}
 		}
-		m_story = Hidden("StoryCity", 4);
-		m_survival = Hidden("SurvivalCity", 3);
+		m_story = Inactive("StoryCity", 4);
+		m_survival = Inactive("SurvivalCity", 3);
 		foreach (GameObject city in m_survival)
 			city.AddComponent<BoxCollider>();
-		m_pointers = Hidden("Pointer", 3);
+		m_pointers = Inactive("Pointer", 3);
 
 		GameObject mapGo = Go("Shatterdome", null, false);
 		m_map = mapGo.AddComponent<SCR_ShatterdomeModeHandler>();
@@ -95,8 +76,8 @@ public class HubScene
 		m_map.HKBetaLocations = m_beta[0]; m_map.SFBetaLocations = m_beta[1]; m_map.SYBetaLocations = m_beta[2];
 		m_map.HKBMRLocations = m_bmr[0]; m_map.SFBMRLocations = m_bmr[1]; m_map.SYBMRLocations = m_bmr[2];
 		m_map.HKPointer = m_pointers[0]; m_map.SFPointer = m_pointers[1]; m_map.SYPointer = m_pointers[2];
-		m_map.qualcomAndRadarLogos = Hidden("Qualcom", 1);
-		m_map.kaijuAlertSystemLogos = Hidden("KaijuAlert", 1);
+		m_map.qualcomAndRadarLogos = Inactive("Qualcom", 1);
+		m_map.kaijuAlertSystemLogos = Inactive("KaijuAlert", 1);
 		m_map.fonts = new UIFont[0];
 
 		GameObject loccent = Go("Loccent", null, false);
@@ -105,7 +86,7 @@ public class HubScene
 		m_storyText = Go("StoryText", m_storyDialogue.transform).AddComponent<UILocalize>();
 		m_storyText.gameObject.AddComponent<UILabel>();
 		GameObject speaker = Go("Speaker", m_storyDialogue.transform);
-		m_speaker = Go("Label_StackerName", speaker.transform).AddComponent<UILabel>();
+		m_speaker = Label("Label_StackerName", speaker.transform);
 		m_survivalDialogue = Go("SurvivalDialogue", loccent.transform, false);
 		m_survivalText = Go("SurvivalText", m_survivalDialogue.transform).AddComponent<UILocalize>();
 		m_survivalText.gameObject.AddComponent<UILabel>();

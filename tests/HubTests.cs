@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static MenuScene;
 using GM_ = TELBELOR_GameManager;
 
 public class HubTests : GameTest
@@ -117,8 +118,6 @@ public class HubTests : GameTest
 		Assert.Equal(1, GM.SelectedBetaMission);
 	}
 
-	static void Click(GameObject go) { go.SendMessage("OnClick"); }
-
 	static GameObject Button<T>(string name) where T : Component
 	{
 		return Make<T>(name).gameObject;
@@ -177,10 +176,7 @@ public class HubTests : GameTest
 	// The results screen's Continue: back to the city map, built anew.
 	static HubScene BackToHub()
 	{
-		TELBELOR_LoadLevelOnClick back = Make<TELBELOR_LoadLevelOnClick>("BUT_Continue");
-		back.gameObject.AddComponent<BoxCollider>();
-		back.levelName = "shatterdome";
-		Click(back.gameObject);
+		Click(LoadButton("BUT_Continue", "shatterdome"));
 		EngineLoop.Frame();
 		Assert.Equal("shatterdome", Application.loadedLevelName);
 		return new HubScene();
@@ -294,11 +290,7 @@ public class HubTests : GameTest
 		Profile.jaegersUnlockedMask |= 1 << (int)GM_.PlayerType.StrikerEureka;
 		Profile.jaegerSelected = (int)GM_.PlayerType.StrikerEureka;
 		Restart();
-		TELBELOR_LoadLevelOnClick survival = Make<TELBELOR_LoadLevelOnClick>("BUT_Survival");
-		survival.gameObject.AddComponent<BoxCollider>();
-		survival.levelName = "shatterdome";
-		survival.m_gameModeSelected = GM_.GameModeType.SurvivalMode;
-		Click(survival.gameObject);
+		Click(LoadButton("BUT_Survival", "shatterdome", GM_.GameModeType.SurvivalMode));
 		EngineLoop.Frame();
 		HubScene hub = new HubScene();
 		Click(hub.m_deploy);
@@ -333,7 +325,7 @@ public class HubTests : GameTest
 		SCR_RevivalKitHandler revive = Make<SCR_RevivalKitHandler>("BUT_Revive");
 		revive.m_OnClickOption = SCR_RevivalKitHandler.SurvivalOptions.Revive;
 		UILabel price = Make<UILabel>("Price", revive.transform);
-		revive.m_discountObject = HubScene.Go("Discount", revive.transform, false);
+		revive.m_discountObject = Go("Discount", revive.transform, false);
 		EngineLoop.Frame();
 		Assert.Equal("PP$ 500", price.text);
 		Click(revive.gameObject);
@@ -402,7 +394,7 @@ public class HubTests : GameTest
 	{
 		SCR_LoadSceneWithBlackMarket button = Make<SCR_LoadSceneWithBlackMarket>("BUT_BlackMarket");
 		button.gameObject.AddComponent<BoxCollider>();
-		button.m_loadingScreen = HubScene.Go("Loading", null, false);
+		button.m_loadingScreen = Go("Loading", null, false);
 		Click(button.gameObject);
 		Assert.False(button.collider.enabled);
 		Assert.True(button.m_loadingScreen.activeSelf);

@@ -3,6 +3,7 @@ using System.Reflection;
 using UnityEngine;
 
 // Menu objects as the scenes hold them: a script's unset object references get their own child objects.
+// Go, Label, Many, Inactive and LoadButton serve the other *Scene builders and tests too.
 public static class MenuScene
 {
 	public static GameObject Go(string name, Transform parent = null, bool active = true)
@@ -12,6 +13,36 @@ public static class MenuScene
 			go.transform.parent = parent;
 		go.SetActive(active);
 		return go;
+	}
+
+	public static UILabel Label(string name, Transform parent = null)
+	{
+		return Go(name, parent).AddComponent<UILabel>();
+	}
+
+	public static T[] Many<T>(int count, Func<int, T> make)
+	{
+		T[] items = new T[count];
+		for (int i = 0; i < count; i++)
+			items[i] = make(i);
+		return items;
+	}
+
+	// Hidden objects name0, name1, ... (locked images, markers, icons the scripts show).
+	public static GameObject[] Inactive(string name, int count, Transform parent = null)
+	{
+		return Many(count, i => Go(name + i, parent, false));
+	}
+
+	// A menu button that loads a level (and selects a game mode, where it names one) behind its loading screen.
+	public static TELBELOR_LoadLevelOnClick LoadButton(string name, string level, TELBELOR_GameManager.GameModeType mode = TELBELOR_GameManager.GameModeType.None)
+	{
+		TELBELOR_LoadLevelOnClick button = Go(name).AddComponent<TELBELOR_LoadLevelOnClick>();
+		button.gameObject.AddComponent<BoxCollider>();
+		button.levelName = level;
+		button.m_gameModeSelected = mode;
+		button.m_loadingScreen = Go("Loading", null, false);
+		return button;
 	}
 
 	// A touchable NGUI button (its collider is what UIButton.isEnabled turns off).
@@ -46,6 +77,14 @@ public static class MenuScene
 		}
 		go.SetActive(true);
 		return c;
+	}
+
+	// A support item's equip toggle in the hangar.
+	public static SCR_ToggleEquipConsumable Toggle(TELBELOR_GameManager.SupportItemType type)
+	{
+		SCR_ToggleEquipConsumable toggle = Go(type.ToString()).AddComponent<SCR_ToggleEquipConsumable>();
+		toggle.m_type = type;
+		return toggle;
 	}
 
 	public static void Click(Component c)

@@ -243,8 +243,7 @@ public class MenuTests : GameTest, IDisposable
 		settings.popup.selection = "MainMenu_Settings_Klingon";
 		Assert.Equal("Japanese", Localization.instance.currentLanguage);
 		Assert.Equal("日本語", settings.popUpLanguageLabel.text);
-		PlayerProfile saved = new PlayerProfile();
-		saved.LoadProfileData();
+		PlayerProfile saved = Saved();
 		Assert.Equal("Japanese", saved.language);
 	}
 
@@ -283,8 +282,7 @@ public class MenuTests : GameTest, IDisposable
 		Click(yes);
 		Assert.Equal("0%", yes.m_storyProgression.text);
 		Assert.False(popup.activeSelf);
-		PlayerProfile saved = new PlayerProfile();
-		saved.LoadProfileData();
+		PlayerProfile saved = Saved();
 		Assert.Equal(1, saved.nextMissionNum);
 		Assert.Equal(700, saved.PPD);
 		Assert.Equal(1, saved.passedTutorial);
@@ -310,13 +308,6 @@ public class MenuTests : GameTest, IDisposable
 			p.m_sheildMessage = YesNoPopup("ShieldPopup");
 			p.m_airStrikeMessage = YesNoPopup("AirStrikePopup");
 		});
-	}
-
-	static SCR_ToggleEquipConsumable Toggle(TELBELOR_GameManager.SupportItemType type)
-	{
-		SCR_ToggleEquipConsumable toggle = Make<SCR_ToggleEquipConsumable>(type.ToString());
-		toggle.m_type = type;
-		return toggle;
 	}
 
 	[Fact]
@@ -431,18 +422,14 @@ public class MenuTests : GameTest, IDisposable
 		Assert.Equal("LEATHERBACK", stats.m_nemesis.text);
 		Assert.Equal("01:02:05", stats.m_totalTimePlayed.text);
 		Assert.Equal(GM.GetPlayerExpProgression(), stats.m_playerLevelProgress.sliderValue);
-	}
 
-	[Fact]
-	public void J5_StoryProgressThresholds()
-	{
-		// next mission, last story level completed -> progress shown
+		// Story progress thresholds: next mission, last story level completed -> progress shown
 		int[,] cases = { { 1, 0, 0 }, { 17, 16, 50 }, { 32, 31, 96 }, { 32, 32, 100 } };
 		for (int c = 0; c < cases.GetLength(0); c++)
 		{
 			Profile.nextMissionNum = cases[c, 0];
 			Profile.lastStoryLevelCompleted = cases[c, 1];
-			TELBELOR_Stats stats = Build<TELBELOR_Stats>("Stats");
+			stats = Build<TELBELOR_Stats>("Stats");
 			EngineLoop.Frame();
 			Assert.Equal(cases[c, 2] + "%", stats.m_storyProgression.text);
 		}

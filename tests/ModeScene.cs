@@ -1,36 +1,10 @@
-using System;
 using com.sellaria;
 using UnityEngine;
+using static MenuScene;
 
 // Scene objects of the mode screens (custom match, tally, mission history), as their scenes hold them.
 public static class ModeScene
 {
-	public static GameObject Go(string name, Transform parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
-	public static UILabel Label(string name, Transform parent = null)
-	{
-		return Go(name, parent).AddComponent<UILabel>();
-	}
-
-	public static T[] Many<T>(int count, Func<int, T> make)
-	{
-		T[] items = new T[count];
-		for (int i = 0; i < count; i++)
-			items[i] = make(i);
-		return items;
-	}
-
-	public static GameObject[] Inactive(string name, int count, Transform parent = null)
-	{
-		return Many(count, i => Go(name + i, parent, false));
-	}
-
 	// A scrolling list: a draggable panel over a centring grid whose items stand 500 apart.
 	public static UICenterOnChild List(string name, Transform parent, params string[] items)
 	{
@@ -192,101 +166,5 @@ public static class ModeScene
 		m.audioTally = Many(2, i => Go("Audio" + i, root).AddComponent<AudioSource>());
 		t.root.SetActive(true);
 		return t;
-	}
-}
-
-// The player's and the engine's part in a fight on the stage FightScene builds: touches, clip events, animator
-// states and curves.
-public static class ModeFight
-{
-	static Touch Finger(float x, float y, TouchPhase phase)
-	{
-		return new Touch { position = new Vector2(x, y), phase = phase, tapCount = 1 };
-	}
-
-	public static void Swipe(float dx)
-	{
-		Input.SetTouches(Finger(960, 540, TouchPhase.Began));
-		EngineLoop.Frame();
-		Input.SetTouches(Finger(960 + dx, 540, TouchPhase.Moved));
-		EngineLoop.Frame();
-		Input.SetTouches(Finger(960 + dx, 540, TouchPhase.Ended));
-		EngineLoop.Frame();
-		Input.SetTouches();
-	}
-
-	// A side swipe and the swing's clip events.
-	public static void Hit(int i)
-	{
-		Swipe(i % 2 == 0 ? 400 : -400);
-		TELBELOR_Player player = FightScene.Player;
-		player.SendMessage("IncomingAttackJaeger");
-		player.SendMessage("TeleportAttack");
-		EngineLoop.Frame();
-		player.SendMessage("OnAttackFinished");
-		EngineLoop.Frame();
-	}
-
-	public static void Animator(string state, bool crossFade = true)
-	{
-		Animator a = FightScene.Enemy.m_animator;
-		if (crossFade)
-			a.CrossFade(state, 0.1f);
-		else
-			a.Play(state);
-		EngineLoop.Frame();
-	}
-
-	public static void OpenEnemy()
-	{
-		Animator("OpenForAttack.Open");
-		Animator("OpenForAttack.Open", false);
-	}
-
-	// The attack clip's curves: the attack starts and slows down, then speeds up again.
-	public static void StartEnemyAttack()
-	{
-		Animator a = FightScene.Enemy.m_animator;
-		a.SetFloat("HitMultiplier", 1f);
-		a.SetFloat("StartAttackKaiju", 0f);
-		EngineLoop.Frame();
-		a.SetFloat("StartAttackKaiju", 1f);
-		EngineLoop.Frame();
-		a.SetFloat("StartAttackKaiju", 0f);
-		a.SetFloat("AttackSpeed", 1f);
-		EngineLoop.Run(4);
-		a.SetFloat("AttackSpeed", 0f);
-		EngineLoop.Frame();
-	}
-
-	// The attack lands in a lane for a few frames, then the enemy goes back to idle.
-	public static void EndEnemyAttack(string lane = "HitCenter")
-	{
-		Animator a = FightScene.Enemy.m_animator;
-		a.SetFloat(lane, 1f);
-		EngineLoop.Run(2);
-		a.SetFloat(lane, 0f);
-		EngineLoop.Run(2);
-		Animator("Base Layer.Start");
-	}
-
-	// Hits the open enemy until it goes down (through its phase change); returns once the fight's end sequence plays.
-	public static void Win(TELBELOR_LevelManager level, System.Action onTransition = null)
-	{
-		OpenEnemy();
-		for (int i = 0; i < 40 && !level.m_transitionNormalSequence.IsPlaying && !level.IsOnFinisher(); i++)
-			Hit(i);
-		if (level.m_transitionNormalSequence.IsPlaying)
-		{
-			FightScene.EndSequence();
-			if (onTransition != null)
-				onTransition();
-			OpenEnemy();
-		}
-		for (int i = 0; i < 40 && !level.IsOnFinisher(); i++)
-			Hit(i);
-		for (int i = 0; i < 40 && !SCR_HUDFinisherHandler.Instance.IsPrizeEarned[2]; i++)
-			Hit(i);
-		EngineLoop.RunUntil(() => level.m_finisherSequence.IsPlaying || level.m_outroSequence.IsPlaying, 60);
 	}
 }

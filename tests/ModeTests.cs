@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MenuScene;
 using static ModeScene;
 using GMT = TELBELOR_GameManager;
 
@@ -13,12 +14,7 @@ public class ModeTests : GameTest
 		Profile.meleeWeaponLevel[(int)GMT.OrderedMeleeWeapons.RetractileSword] = 2;
 		Profile.rangeWeaponLevel[(int)GMT.ProjectileWeaponType.PlasmaCannon] = 3;
 		Profile.kaijuMaxLevelFighted[(int)GMT.EnemyType.Onibaba] = 4;
-		TELBELOR_LoadLevelOnClick custom = Go("BUT_Custom").AddComponent<TELBELOR_LoadLevelOnClick>();
-		custom.gameObject.AddComponent<BoxCollider>();
-		custom.levelName = "custom";
-		custom.m_gameModeSelected = GMT.GameModeType.SingleLevelMode;
-		custom.m_loadingScreen = Go("Loading", null, false);
-		custom.SendMessage("OnClick");
+		LoadButton("BUT_Custom", "custom", GMT.GameModeType.SingleLevelMode).SendMessage("OnClick");
 		EngineLoop.Frame();
 		Assert.Equal("custom", Application.loadedLevelName);
 		SCR_CustomMatchManager m = CustomMatch();
@@ -212,8 +208,7 @@ public class ModeTests : GameTest
 		FightScene.EndSequence();
 		GameObject.Find("BUT_Defense").SendMessage("OnPress", true);
 		EngineLoop.Frame();
-		ModeFight.StartEnemyAttack();
-		ModeFight.EndEnemyAttack();
+		FightScene.EnemyAttack();
 		GameObject.Find("BUT_Defense").SendMessage("OnPress", false);
 		Assert.Equal(1, level.GetTimesBlocked());
 		Assert.Equal(100, Profile.gameBlocksCounter);
@@ -221,18 +216,16 @@ public class ModeTests : GameTest
 		// A completed achievement counts no further.
 		GameObject.Find("BUT_Defense").SendMessage("OnPress", true);
 		EngineLoop.Run(40);
-		ModeFight.StartEnemyAttack();
-		ModeFight.EndEnemyAttack();
+		FightScene.EnemyAttack();
 		GameObject.Find("BUT_Defense").SendMessage("OnPress", false);
 		Assert.Equal(2, level.GetTimesBlocked());
 		Assert.Equal(100, Profile.gameBlocksCounter);
 
-		ModeFight.Win(level);
+		FightScene.Win();
 		Assert.True(GM.WasVictory());
 		Assert.Equal(3, Profile.kaijuIntelFiles);
 		// Three intel files complete the Seeker (3), not the Collector (6).
-		PlayerProfile saved = new PlayerProfile();
-		saved.LoadProfileData();
+		PlayerProfile saved = Saved();
 		Assert.True(Done(saved, EAchievementType.KaijuSeeker));
 		Assert.False(Done(saved, EAchievementType.KaijuCollector));
 		Assert.True(Done(saved, EAchievementType.RockSolidFighter));
@@ -248,7 +241,7 @@ public class ModeTests : GameTest
 		{
 			// The step ignores swipes in its first 20 frames.
 			EngineLoop.Run(21);
-			ModeFight.Hit(0);
+			FightScene.Strike(0);
 		}
 		else if (how == "click")
 			screen.SendMessage("OnClick");
@@ -284,7 +277,7 @@ public class ModeTests : GameTest
 		Assert.False(deploy.GetComponent<Collider>().enabled);
 		Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "SanFrancisco_5", 60));
 
-		TELBELOR_LevelManager level = FightScene.Build();
+		FightScene.Build();
 		Assert.Equal(GMT.PlayerType.GipsyDanger, GM.GetSelectedPlayer());
 		Assert.Equal("PFB_Leatherback_C1", GM.GetPrefabName());
 		string[] answers = { "BUT_EvadeRight", "BUT_EvadeLeft", "swipe", "BUT_Defense", "click", "swipe", "swipe", "swipe", "swipe", "swipe", "click", "click" };
@@ -310,13 +303,18 @@ public class ModeTests : GameTest
 		for (int i = 0; i < 10; i++)
 		{
 			if (open[i])
-				ModeFight.OpenEnemy();
+				FightScene.OpenEnemy();
 			else
 			{
 				// The enemy picks the scripted combo of its attack number: two attacks, two attacks, three.
 				int combo = open.Take(i).Count(o => o);
 				Assert.True(EngineLoop.RunUntil(() => FightScene.Enemy.m_animator.GetBool("combo" + combo), 200), "combo " + combo);
-				ModeFight.StartEnemyAttack();
+				FightScene.StartAttack();
+				// Its AttackSpeed curve slows the attack down for a few frames.
+				FightScene.Enemy.m_animator.SetFloat("AttackSpeed", 1f);
+				EngineLoop.Run(4);
+				FightScene.Enemy.m_animator.SetFloat("AttackSpeed", 0f);
+				EngineLoop.Frame();
 			}
 			GameObject screen = gui.m_tutorialScreens[i];
 			Assert.True(screen.activeSelf, "step " + i);
@@ -328,7 +326,7 @@ public class ModeTests : GameTest
 			Answer(screen, answers[i]);
 			Assert.False(screen.activeSelf, "step " + i);
 			if (i < 9)
-				ModeFight.Animator("Base Layer.Start");
+				FightScene.Animate("Base Layer.Start");
 		}
 		Assert.False(GM.IsTutorialBound());
 		Assert.True(GM.CanParry());
@@ -336,7 +334,7 @@ public class ModeTests : GameTest
 
 		// After the phase change the special attack step shows, with momentum full.
 		bool special = false;
-		ModeFight.Win(level, () =>
+		FightScene.Win(() =>
 		{
 			special = gui.m_tutorialScreens[10].activeSelf && FightScene.Player.GetCurrentMomentum() > 0f;
 			Answer(gui.m_tutorialScreens[10], "click");
@@ -346,16 +344,11 @@ public class ModeTests : GameTest
 		Assert.True(GM.WasVictory());
 		Assert.Equal(1, Profile.passedTutorial);
 		Assert.Equal(GMT.PlayerType.CoyoteTango, GM.GetSelectedPlayer());
-		PlayerProfile saved = new PlayerProfile();
-		saved.LoadProfileData();
+		PlayerProfile saved = Saved();
 		Assert.Equal(1, saved.passedTutorial);
 
 		// The results' continue takes the player on into story mode.
-		TELBELOR_LoadLevelOnClick next = Go("Continue").AddComponent<TELBELOR_LoadLevelOnClick>();
-		next.gameObject.AddComponent<BoxCollider>();
-		next.levelName = "shatterdome";
-		next.m_loadingScreen = Go("Loading", null, false);
-		next.SendMessage("OnClick");
+		LoadButton("Continue", "shatterdome").SendMessage("OnClick");
 		EngineLoop.Frame();
 		Assert.Equal("shatterdome", Application.loadedLevelName);
 		Assert.Equal(GMT.GameModeType.StoryMode, GM.GetGameMode());
@@ -366,9 +359,9 @@ public class ModeTests : GameTest
 	{
 		GM.SetGameMode(GMT.GameModeType.StoryMode);
 		GM.StartSelectedGameMode();
-		TELBELOR_LevelManager level = FightScene.Build();
+		FightScene.Build();
 		FightScene.EndSequence();
-		ModeFight.Win(level);
+		FightScene.Win();
 		Assert.Equal(2, Profile.nextMissionNum);
 		Assert.Equal(1, Profile.lastStoryLevelCompleted);
 		int total = GM.GetPlayerScore();

@@ -37,10 +37,7 @@ public class ShopScene
 
 	public static T[] Many<T>(Transform root, string name, int count) where T : Component
 	{
-		T[] items = new T[count];
-		for (int i = 0; i < count; i++)
-			items[i] = Add<T>(root, name + i);
-		return items;
+		return MenuScene.Many(count, i => Add<T>(root, name + i));
 	}
 
 	// Every unset public widget field gets a child named after the field.
@@ -106,10 +103,7 @@ public class ShopScene
 
 	static GameObject[] Objects(Transform root, string name, int count)
 	{
-		GameObject[] items = new GameObject[count];
-		for (int i = 0; i < count; i++)
-			items[i] = Node(root, name + i);
-		return items;
+		return MenuScene.Many(count, i => Node(root, name + i));
 	}
 
 	// Nine robot anchors with their store card and banner, the tab buttons and the carousel swipe.
@@ -196,7 +190,8 @@ public class ShopScene
 		return screen;
 	}
 
-	// The Weapons tab and its card row; the card prefab waits on an inactive shelf, as an asset would.
+	// The Weapons tab and its card row, opened by the player's click on the tab; the card prefab waits on an inactive
+	// shelf, as an asset would.
 	public SCR_ItemCardManager WeaponCards()
 	{
 		GameObject screen = new GameObject("WeaponsScreen");
@@ -224,6 +219,8 @@ public class ShopScene
 		SCR_JBayProjectilesBtn tab = Bay.buttons[1].AddComponent<SCR_JBayProjectilesBtn>();
 		tab.manager = Bay;
 		tab.cardManager = cards;
+		MenuScene.Click(tab);
+		EngineLoop.Run(5);
 		return cards;
 	}
 
@@ -236,11 +233,6 @@ public class ShopScene
 		EngineLoop.Frame();
 		Input.SetTouches();
 		EngineLoop.Run(15);
-	}
-
-	public static void Click(GameObject go)
-	{
-		go.SendMessage("OnClick");
 	}
 
 	public static void Click(Transform root, string path)

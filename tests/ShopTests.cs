@@ -4,16 +4,9 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-	static void Click(GameObject go) { ShopScene.Click(go); }
+	static void Click(GameObject go) { MenuScene.Click(go); }
 	static void Click(Component c, string path) { ShopScene.Click(c.transform, path); }
 	static string Text(Component c, string path) { return ShopScene.Text(c.transform, path); }
-
-	static PlayerProfile Saved()
-	{
-		PlayerProfile saved = new PlayerProfile();
-		saved.LoadProfileData();
-		return saved;
-	}
 
 	[Fact]
 	public void J26_BrowseBuyAndSelectRobots()
@@ -102,8 +95,6 @@ public class ShopTests : GameTest
 		Profile.nextMissionNum = 2;
 		ShopScene s = new ShopScene();
 		SCR_ItemCardManager cards = s.WeaponCards();
-		Click(s.Bay.buttons[1]);
-		EngineLoop.Run(5);
 		// Coyote's three melee weapons, its two ranged ones, then the unequip card.
 		Assert.Equal(6, cards.cardsList.Count);
 		Transform blade = cards.cardsList[0];
@@ -178,8 +169,6 @@ public class ShopTests : GameTest
 		Profile.PPD = 1600;
 		ShopScene s = new ShopScene();
 		SCR_ItemCardManager cards = s.WeaponCards();
-		Click(s.Bay.buttons[1]);
-		EngineLoop.Run(5);
 		Transform mortar = cards.cardsList[3];
 		Click(mortar, "Buy_Upgrade");
 		Assert.Equal(100, Profile.PPD);
@@ -318,8 +307,7 @@ public class ShopTests : GameTest
 		Profile.PPD = 2000;
 		ShopScene s = new ShopScene(false);
 		SCR_SupportItemCard large = SupportCard(2235), air = SupportCard(2240);
-		SCR_ToggleEquipConsumable toggle = new GameObject("ShieldToggle").AddComponent<SCR_ToggleEquipConsumable>();
-		toggle.m_type = TELBELOR_GameManager.SupportItemType.Shield;
+		SCR_ToggleEquipConsumable toggle = MenuScene.Toggle(TELBELOR_GameManager.SupportItemType.Shield);
 		EngineLoop.Frame();
 		Assert.Equal("PP$ 850", large.m_priceText.text);
 		Assert.True(large.m_discountText.gameObject.activeSelf);

@@ -24,8 +24,7 @@ public class StartupTests : GameTest
 		Assert.Equal("mainmenu", Application.loadedLevelName);
 		Assert.True(splash == null);
 		Assert.NotNull(GM);
-		PlayerProfile saved = new PlayerProfile();
-		saved.LoadProfileData();
+		PlayerProfile saved = Saved();
 		Assert.Equal(1, saved.timesStarted);
 	}
 }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace PlayerUtil
 {
 	/// <summary>
@@ -9,11 +7,6 @@ namespace PlayerUtil
 	public class BlockState : BaseState
 	{
 		private bool m_playingHit = false;
-
-		public BlockState()
-		{
-
-		}
 
 		public override string GetName() { return "Block State"; }
 

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace PlayerUtil
 {
 	/// <summary>
@@ -8,11 +6,6 @@ namespace PlayerUtil
 	/// </summary>
 	public class EvadeLeftState : BaseState
 	{
-		public EvadeLeftState()
-		{
-
-		}
-
 		public override string GetName() { return "Evade Left State"; }
 
 		public override void Enter(com.sellaria.TELBELOR_Player player)

@@ -12,11 +12,6 @@ namespace PlayerUtil
 		// 1-based number of the swing playing; 0 while the charge runs.
 		public int m_currentAttack = 0;
 
-		public SpecialAttackState()
-		{
-
-		}
-
 		public override string GetName() { return "Special Attack State"; }
 
 		public override void Enter(com.sellaria.TELBELOR_Player player)

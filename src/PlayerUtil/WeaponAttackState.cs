@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace PlayerUtil
 {
 	/// <summary>
@@ -10,11 +8,6 @@ namespace PlayerUtil
 	/// </summary>
 	public class WeaponAttackState : BaseState
 	{
-		public WeaponAttackState()
-		{
-
-		}
-
 		public override string GetName() { return "Weapon Attack State"; }
 
 		public override void Enter(com.sellaria.TELBELOR_Player player)

@@ -4,10 +4,8 @@ using UnityEngine;
 public class Gesture
 {
 	internal FingerGestures.FingerList m_fingers = new FingerGestures.FingerList();
-	internal Vector2 m_position;
 
 	public FingerGestures.IFingerList Fingers { get { return m_fingers; } }
-	public Vector2 Position { get { return m_position; } }
 }
 
 public class SwipeGesture : Gesture

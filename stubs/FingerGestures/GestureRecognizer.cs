@@ -26,7 +26,6 @@ public abstract class GestureRecognizer : MonoBehaviour
 				FingerGestures.Finger finger = NewFinger(touches[i]);
 				Gesture gesture = NewGesture();
 				gesture.m_fingers.Add(finger);
-				gesture.m_position = finger.m_position;
 				if(Delegate != null && !Delegate.CanBegin(gesture, AllFingers(touches)))
 					continue;
 				m_finger = finger;
@@ -54,7 +53,7 @@ public abstract class GestureRecognizer : MonoBehaviour
 		if(found)
 			m_finger.m_position = touch.position;
 		m_finger.m_deltaPosition = Minus(m_finger.m_position, last);
-		m_finger.m_isDown = found && touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled;
+		m_finger.m_isDown = found && touch.phase != TouchPhase.Ended;
 
 		OnFingerStep();
 
@@ -98,7 +97,7 @@ public abstract class GestureRecognizer : MonoBehaviour
 	{
 		FingerGestures.FingerList list = new FingerGestures.FingerList();
 		for(int i = 0; i < touches.Length; ++i)
-			if(touches[i].phase != TouchPhase.Ended && touches[i].phase != TouchPhase.Canceled)
+			if(touches[i].phase != TouchPhase.Ended)
 				list.Add(NewFinger(touches[i]));
 		return list;
 	}
@@ -132,7 +131,6 @@ public class SwipeRecognizer : GestureRecognizer
 
 		SwipeGesture gesture = new SwipeGesture();
 		gesture.m_fingers.Add(m_finger);
-		gesture.m_position = m_finger.Position;
 		gesture.m_velocity = velocity;
 		gesture.m_direction = DirectionOf(move);
 		Send(gesture);
@@ -184,7 +182,6 @@ public class DragRecognizer : GestureRecognizer
 		}
 
 		gesture.m_fingers.Add(m_finger);
-		gesture.m_position = m_finger.Position;
 		if(!m_finger.IsDown)
 			m_dragging = false;
 		Send(gesture);

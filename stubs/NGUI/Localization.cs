@@ -6,9 +6,6 @@ public class Localization : MonoBehaviour
 {
 	static Localization mInstance;
 
-	// The language before any is chosen; the chosen one is kept in PlayerPrefs "Language".
-	public string startingLanguage = "English";
-
 	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 	string mLanguage;
 	string mPreviousLanguage = "";
@@ -39,7 +36,8 @@ public class Localization : MonoBehaviour
 		get
 		{
 			if (mLanguage == null)
-				Load(PlayerPrefs.GetString("Language", startingLanguage));
+				// English before any is chosen; the chosen one is kept in PlayerPrefs "Language".
+				Load(PlayerPrefs.GetString("Language", "English"));
 			return mLanguage;
 		}
 		set

@@ -1,14 +1,7 @@
-// Replacement for NGUI (outside UI library): UIButtonSound (a button's sound, played when a script asks).
+// Replacement for NGUI (outside UI library): UIButtonSound (a button's sound; no clip here, so playing it does nothing).
 using UnityEngine;
 
 public class UIButtonSound : MonoBehaviour
 {
-	public AudioClip audioClip;
-	public float volume = 1f;
-	public float pitch = 1f;
-
-	public void PlaySoundByScript()
-	{
-		NGUITools.PlaySound(audioClip, volume, pitch);
-	}
+	public void PlaySoundByScript() { }
 }

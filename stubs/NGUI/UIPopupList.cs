@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class UIPopupList : MonoBehaviour
 {
-	// Gets functionName(selection) when the selection changes; this object when not set.
-	public GameObject eventReceiver;
-	public string functionName = "OnSelectionChange";
-
 	[SerializeField] string mSelectedItem;
 
 	public string selection
@@ -17,9 +13,8 @@ public class UIPopupList : MonoBehaviour
 			if (mSelectedItem == value)
 				return;
 			mSelectedItem = value;
-			GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
-			if (!string.IsNullOrEmpty(functionName))
-				receiver.SendMessage(functionName, mSelectedItem, SendMessageOptions.DontRequireReceiver);
+			// Its object gets OnSelectionChange(selection).
+			gameObject.SendMessage("OnSelectionChange", mSelectedItem, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

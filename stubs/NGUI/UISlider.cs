@@ -7,9 +7,6 @@ public class UISlider : MonoBehaviour
 	public Transform thumb;
 	// The foreground's size at 1 (taken from the foreground's scale when left at zero).
 	public Vector2 fullSize;
-	// Gets functionName(value) when the value changes; this object when not set.
-	public GameObject eventReceiver;
-	public string functionName = "OnSliderChange";
 
 	[SerializeField] float rawValue = 1f;
 
@@ -32,9 +29,8 @@ public class UISlider : MonoBehaviour
 			return;
 		rawValue = value;
 		UpdateVisuals();
-		GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
-		if (!string.IsNullOrEmpty(functionName))
-			receiver.SendMessage(functionName, rawValue, SendMessageOptions.DontRequireReceiver);
+		// Its object gets OnSliderChange(value).
+		gameObject.SendMessage("OnSliderChange", rawValue, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// Horizontal bar: the foreground is scaled (or filled) to the value; the thumb sits at the value's length from the bar's start.

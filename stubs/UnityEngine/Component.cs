@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): Component (base of everything attached to a GameObject).
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -19,12 +17,6 @@ namespace UnityEngine
 		{
 			get { return m_gameObject != null ? m_gameObject.name : base.name; }
 			set { if (m_gameObject != null) m_gameObject.name = value; else base.name = value; }
-		}
-
-		public string tag
-		{
-			get { return m_gameObject.tag; }
-			set { m_gameObject.tag = value; }
 		}
 
 		internal virtual bool IsEnabled { get { return true; } }
@@ -75,9 +67,6 @@ namespace UnityEngine
 		internal virtual void OnDeactivated() { }
 
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -86,14 +75,10 @@ namespace UnityEngine
 		public Collider collider { get { return m_gameObject.collider; } }
 		public AudioSource audio { get { return m_gameObject.audio; } }
 		public ParticleSystem particleSystem { get { return m_gameObject.particleSystem; } }
-		public GUIText guiText { get { return m_gameObject.guiText; } }
 
 		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
 		public void BroadcastMessage(string methodName, object parameter) { m_gameObject.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
 	}
 }

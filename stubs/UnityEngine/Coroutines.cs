@@ -19,7 +19,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_owner;
-		internal string m_methodName;
 		internal Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		internal bool m_done;
 		internal int m_waitFrame;
@@ -43,7 +42,7 @@ namespace UnityEngine
 
 		static List<InvokeEntry> s_invokes = new List<InvokeEntry>();
 
-		public static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		public static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null)
 				return null;
@@ -52,7 +51,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { m_owner = owner, m_methodName = methodName };
+			var co = new Coroutine { m_owner = owner };
 			co.m_stack.Push(routine);
 			s_running.Add(co);
 			Step(co);

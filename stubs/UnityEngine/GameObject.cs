@@ -16,8 +16,6 @@ namespace UnityEngine
 		internal bool m_dontDestroyOnLoad;
 		internal string m_tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool inScene)
@@ -34,7 +32,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_transform; } }
-		public GameObject gameObject { get { return this; } }
 
 		public string tag
 		{
@@ -43,8 +40,6 @@ namespace UnityEngine
 		}
 
 		public int layer { get; set; }
-
-		public bool CompareTag(string tag) { return m_tag == tag; }
 
 		public bool activeSelf { get { return m_activeSelf; } }
 
@@ -235,15 +230,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		public T[] GetComponents<T>()
-		{
-			var list = new List<T>();
-			foreach (Component c in m_components)
-				if (c is T && !c.m_destroyed)
-					list.Add((T)(object)c);
-			return list.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			if (!activeInHierarchy)
@@ -313,25 +299,9 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
 		public void BroadcastMessage(string methodName, object parameter)
 		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool received = Broadcast(methodName, parameter);
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!Broadcast(methodName, parameter))
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 

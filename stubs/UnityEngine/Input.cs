@@ -61,8 +61,8 @@ namespace UnityEngine
 
 		// Unity simulates the left button with the first touch (Input.simulateMouseWithTouches).
 		public static Vector3 mousePosition { get { return s_touches.Length > 0 ? new Vector3(s_touches[0].position.x, s_touches[0].position.y, 0f) : new Vector3(0f, 0f, 0f); } }
-		public static bool GetMouseButton(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase != TouchPhase.Ended && s_touches[0].phase != TouchPhase.Canceled; }
+		public static bool GetMouseButton(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase != TouchPhase.Ended; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Began; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && s_touches.Length > 0 && (s_touches[0].phase == TouchPhase.Ended || s_touches[0].phase == TouchPhase.Canceled); }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Ended; }
 	}
 }

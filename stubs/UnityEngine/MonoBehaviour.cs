@@ -17,24 +17,19 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Coroutines.Start(this, routine, null);
+			return Coroutines.Start(this, routine);
 		}
 
 		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var methods = Messages.Find(GetType(), methodName);
 			foreach (var m in methods)
 			{
 				if (!typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
 					continue;
-				object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
+				object[] args = m.GetParameters().Length == 1 ? new object[] { null } : null;
 				var routine = (IEnumerator)m.Invoke(this, System.Reflection.BindingFlags.DoNotWrapExceptions, null, args, null);
-				return Coroutines.Start(this, routine, methodName);
+				return Coroutines.Start(this, routine);
 			}
 			Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 			return null;

@@ -8,8 +8,6 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int s_nextId;
-		int m_instanceId = ++s_nextId;
 		string m_name = "";
 		internal bool m_destroyed;
 
@@ -18,8 +16,6 @@ namespace UnityEngine
 			get { return m_name; }
 			set { m_name = value; }
 		}
-
-		public int GetInstanceID() { return m_instanceId; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -36,9 +32,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-
-		public override bool Equals(object other) { return ReferenceEquals(this, other); }
-		public override int GetHashCode() { return m_instanceId; }
 
 		// --- Instantiate ---
 
@@ -62,7 +55,6 @@ namespace UnityEngine
 			if (go == null)
 			{
 				Object copy = (Object)original.MemberwiseClone();
-				copy.m_instanceId = ++s_nextId;
 				copy.m_destroyed = false;
 				copy.m_name = original.name + "(Clone)";
 				return copy;
@@ -166,29 +158,17 @@ namespace UnityEngine
 
 		// --- Destroy ---
 
-		internal struct PendingDestroy
-		{
-			public Object target;
-			public float time;
-		}
-
-		internal static List<PendingDestroy> s_pendingDestroy = new List<PendingDestroy>();
+		internal static List<Object> s_pendingDestroy = new List<Object>();
 
 		public static void Destroy(Object obj)
 		{
-			Destroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t)
-		{
-			if (IsNull(obj))
-				return;
-			s_pendingDestroy.Add(new PendingDestroy { target = obj, time = Time.time + t });
+			if (!IsNull(obj))
+				s_pendingDestroy.Add(obj);
 		}
 
 		public static void DestroyObject(Object obj)
 		{
-			Destroy(obj, 0f);
+			Destroy(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -211,17 +191,15 @@ namespace UnityEngine
 				obj.m_destroyed = true;
 		}
 
-		// Runs the deferred destroys that are due (end of frame).
+		// Runs the deferred destroys (end of frame).
 		internal static void ProcessPendingDestroys()
 		{
 			for (int guard = 0; guard < 100 && s_pendingDestroy.Count > 0; guard++)
 			{
-				var due = s_pendingDestroy.FindAll(p => p.time <= Time.time);
-				if (due.Count == 0)
-					break;
-				s_pendingDestroy.RemoveAll(p => p.time <= Time.time);
-				foreach (var p in due)
-					DestroyNow(p.target);
+				var due = new List<Object>(s_pendingDestroy);
+				s_pendingDestroy.Clear();
+				foreach (Object o in due)
+					DestroyNow(o);
 			}
 		}
 

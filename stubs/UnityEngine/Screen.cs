@@ -11,7 +11,7 @@ namespace UnityEngine
 
 		public static Resolution[] resolutions
 		{
-			get { return new Resolution[] { new Resolution { width = DefaultWidth, height = DefaultHeight, refreshRate = 60 } }; }
+			get { return new Resolution[] { new Resolution { width = DefaultWidth, height = DefaultHeight} }; }
 		}
 
 		public static void SetResolution(int width, int height, bool fullscreen)
@@ -31,6 +31,5 @@ namespace UnityEngine
 	{
 		public int width;
 		public int height;
-		public int refreshRate;
 	}
 }

@@ -15,6 +15,5 @@ namespace UnityEngine
 				return bom ? Encoding.UTF8.GetString(m_bytes, 3, m_bytes.Length - 3) : Encoding.UTF8.GetString(m_bytes);
 			}
 		}
-		public byte[] bytes { get { return m_bytes; } }
 	}
 }

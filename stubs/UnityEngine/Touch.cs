@@ -5,10 +5,8 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 		public int tapCount;
-		public float deltaTime;
 	}
 
 	public enum TouchPhase
@@ -17,6 +15,5 @@ namespace UnityEngine
 		Moved = 1,
 		Stationary = 2,
 		Ended = 3,
-		Canceled = 4,
 	}
 }

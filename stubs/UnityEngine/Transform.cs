@@ -175,8 +175,6 @@ namespace UnityEngine
 			m_localRotation = m_localRotation * new Quaternion(a.x * s, a.y * s, a.z * s, (float)Math.Cos(half));
 		}
 
-		public void LookAt(Transform target) { LookAt(target.position); }
-
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, new Vector3(0f, 1f, 0f)); }
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)

@@ -40,9 +40,5 @@ namespace UnityEngine
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-
-		public override bool Equals(object other) { return other is Vector2 v && x.Equals(v.x) && y.Equals(v.y); }
-		public override int GetHashCode() { return HashCode.Combine(x, y); }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
 	}
 }

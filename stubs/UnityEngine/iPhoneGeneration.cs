@@ -3,6 +3,5 @@ namespace UnityEngine
 {
 	public enum iPhoneGeneration
 	{
-		Unknown = 0,
 	}
 }

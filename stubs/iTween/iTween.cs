@@ -44,7 +44,6 @@ public class iTween : MonoBehaviour
 
 	float m_time = DefaultTime;
 	float m_speed;
-	float m_delay;
 	float m_elapsed;
 	EaseType m_ease = DefaultEase;
 	LoopType m_loop = LoopType.none;
@@ -55,7 +54,6 @@ public class iTween : MonoBehaviour
 
 	string m_onComplete;
 	GameObject m_onCompleteTarget;
-	object m_onCompleteParams;
 
 	//-------------------------------------------------------------------------------------------
 	// Public calls as src makes them.
@@ -76,21 +74,11 @@ public class iTween : MonoBehaviour
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		args = Clean(args);
-		bool local = GetBool(args, "islocal");
 		Transform t = target.transform;
 		iTween tween = Launch(target, Kind.Move, args);
-		tween.m_get = () => local ? t.localPosition : t.position;
-		tween.m_set = v => { if(local) t.localPosition = v; else t.position = v; };
-		tween.m_target = from =>
-		{
-			Vector3 to = from;
-			if(args.Contains("position"))
-			{
-				object p = args["position"];
-				to = p is Transform ? (local ? ((Transform)p).localPosition : ((Transform)p).position) : (Vector3)p;
-			}
-			return Axes(args, to);
-		};
+		tween.m_get = () => t.position;
+		tween.m_set = v => t.position = v;
+		tween.m_target = from => Axes(args, args.Contains("position") ? (Vector3)args["position"] : from);
 	}
 
 	public static void MoveBy(GameObject target, Vector3 amount, float time)
@@ -303,13 +291,11 @@ public class iTween : MonoBehaviour
 		tween.m_kind = kind;
 		if(args.Contains("time")) tween.m_time = GetFloat(args, "time");
 		if(args.Contains("speed")) tween.m_speed = GetFloat(args, "speed");
-		if(args.Contains("delay")) tween.m_delay = GetFloat(args, "delay");
 		if(args.Contains("easetype")) tween.m_ease = ParseEnum(args["easetype"], DefaultEase);
 		if(args.Contains("looptype")) tween.m_loop = ParseEnum(args["looptype"], LoopType.none);
 		tween.m_ignoreTimeScale = GetBool(args, "ignoretimescale");
 		tween.m_onComplete = args["oncomplete"] as string;
 		tween.m_onCompleteTarget = args["oncompletetarget"] as GameObject;
-		tween.m_onCompleteParams = args["oncompleteparams"];
 		tween.m_lastRealTime = Time.realtimeSinceStartup;
 		s_running.Add(tween);
 		return tween;
@@ -362,12 +348,6 @@ public class iTween : MonoBehaviour
 		if(m_ignoreTimeScale)
 			dt = Time.realtimeSinceStartup - m_lastRealTime;
 		m_lastRealTime = Time.realtimeSinceStartup;
-
-		if(m_delay > 0f)
-		{
-			m_delay -= dt;
-			return;
-		}
 
 		if(!m_started)
 			Begin();
@@ -466,10 +446,7 @@ public class iTween : MonoBehaviour
 		GameObject target = m_onCompleteTarget != null ? m_onCompleteTarget : gameObject;
 		if(target == null)
 			return;
-		if(m_onCompleteParams != null)
-			target.SendMessage(m_onComplete, m_onCompleteParams, SendMessageOptions.DontRequireReceiver);
-		else
-			target.SendMessage(m_onComplete, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage(m_onComplete, SendMessageOptions.DontRequireReceiver);
 	}
 
 	void Kill()
