@@ -97,6 +97,7 @@ namespace UnityEngine
 			Object.s_pendingDestroy.Clear();
 			Coroutines.Clear();
 			Time.Reset();
+			Random.Reset();
 			Input.Reset();
 			Application.Reset();
 			LoadedLevels.Clear();

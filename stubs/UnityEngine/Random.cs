@@ -3,8 +3,13 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		// Fixed seed so that runs repeat.
+		// Fixed seed so that runs repeat; EngineLoop.Reset starts the sequence again.
 		static System.Random s_random = new System.Random(0);
+
+		internal static void Reset()
+		{
+			s_random = new System.Random(0);
+		}
 
 		// Max exclusive; returns min when max <= min.
 		public static int Range(int min, int max)
