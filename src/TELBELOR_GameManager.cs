@@ -307,7 +307,6 @@ public class TELBELOR_GameManager : MonoBehaviour
 	private string					m_prefabName = string.Empty;
 	private Texture					m_enemySkin;
 	private string					m_stageName = string.Empty;
-	private bool					m_stageStartPending = false;
 	private bool					m_lastFightWon = false;
 	private int[]					m_partialScores = new int[System.Enum.GetValues(typeof(ScoreType)).Length];
 	private float					m_expFactor = 1f;
@@ -399,25 +398,11 @@ public class TELBELOR_GameManager : MonoBehaviour
 		m_achievementManager.UploadAllAchievements();
 	}
 
-	void Update()
-	{
-		// A stage scene can finish building after the load; the level starts once its manager exists.
-		if (m_stageStartPending)
-		{
-			TryStartLoadedStage();
-		}
-	}
-
 	void OnLevelWasLoaded(int level)
 	{
 		if (!string.IsNullOrEmpty(m_stageName) && Application.loadedLevelName == m_stageName)
 		{
-			m_stageStartPending = true;
-			TryStartLoadedStage();
-		}
-		else
-		{
-			m_stageStartPending = false;
+			StartLoadedStage();
 		}
 	}
 
@@ -2532,13 +2517,12 @@ public class TELBELOR_GameManager : MonoBehaviour
 	/// <summary>
 	/// A stage of the active mode has loaded: its mode starts the level.
 	/// </summary>
-	private void TryStartLoadedStage()
+	private void StartLoadedStage()
 	{
 		if (TELBELOR_LevelManager.Instance == null)
 		{
 			return;
 		}
-		m_stageStartPending = false;
 		switch (m_gameMode)
 		{
 		case GameModeType.StoryMode:

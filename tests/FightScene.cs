@@ -23,11 +23,22 @@ public static class FightScene
 		gm.StartSelectedGameMode();
 	}
 
-	// After GM started a fight (the stage load asked for): lets the load happen, builds the stage's objects and
+	// After GM started a fight (the stage load asked for): lets the load happen, the stage's objects built at it, and
 	// runs frames until the level has spawned the fighters and GM has started it (the intro is playing).
 	public static TELBELOR_LevelManager Build()
 	{
-		EngineLoop.Frame();
+		TELBELOR_LevelManager level = null;
+		EngineLoop.BuildLevel = stage =>
+		{
+			EngineLoop.BuildLevel = null;
+			level = BuildStage();
+		};
+		EngineLoop.RunUntil(() => level != null && level.m_introSequence.IsPlaying && Player != null && Enemy != null, 60);
+		return level;
+	}
+
+	static TELBELOR_LevelManager BuildStage()
+	{
 
 		Obj("Directional light_CHARACTER_back", null);
 		Obj("Directional light_CHARACTER_front", null);
@@ -148,8 +159,6 @@ public static class FightScene
 		level.m_outroSequence = Sequence("Sequence_Outro");
 		level.m_gameOverSequence = Sequence("Sequence_GameOver");
 		level.m_finisherSequence = Sequence("Sequence_Finisher");
-
-		EngineLoop.RunUntil(() => level.m_introSequence.IsPlaying && Player != null && Enemy != null, 10);
 		return level;
 	}
 

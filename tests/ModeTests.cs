@@ -275,9 +275,8 @@ public class ModeTests : GameTest
 		Assert.Equal("", Application.loadedLevelName);
 		deploy.SendMessage("OnClick");
 		Assert.False(deploy.GetComponent<Collider>().enabled);
-		Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "SanFrancisco_5", 60));
-
 		FightScene.Build();
+		Assert.Equal("SanFrancisco_5", Application.loadedLevelName);
 		Assert.Equal(GMT.PlayerType.GipsyDanger, GM.GetSelectedPlayer());
 		Assert.Equal("PFB_Leatherback_C1", GM.GetPrefabName());
 		string[] answers = { "BUT_EvadeRight", "BUT_EvadeLeft", "swipe", "BUT_Defense", "click", "swipe", "swipe", "swipe", "swipe", "swipe", "click", "click" };

@@ -98,6 +98,8 @@ namespace UnityEngine
 			EngineLoop.LoadedLevels.Add(load.name != "" ? load.name : "#" + load.index);
 			if (load.operation != null)
 				load.operation.m_isDone = true;
+			if (EngineLoop.BuildLevel != null)
+				EngineLoop.BuildLevel(load.name);
 			foreach (GameObject go in GameObject.s_scene.ToArray())
 				if (!go.m_destroyed && go.activeInHierarchy)
 					Messages.SendToObject(go, "OnLevelWasLoaded", load.index);

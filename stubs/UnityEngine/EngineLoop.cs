@@ -12,6 +12,10 @@ namespace UnityEngine
 
 		public static List<string> LoadedLevels = new List<string>();
 
+		// Builds the objects of the level being loaded, as its scene holds them (scenes are not written; the host
+		// or a test sets it); run at the load, before OnLevelWasLoaded.
+		public static Action<string> BuildLevel;
+
 		public static void Frame()
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
@@ -101,6 +105,7 @@ namespace UnityEngine
 			Input.Reset();
 			Application.Reset();
 			LoadedLevels.Clear();
+			BuildLevel = null;
 			Screen.Reset();
 			QualitySettings.Reset();
 			Resources.Reset();
