@@ -1291,6 +1291,8 @@ public class TELBELOR_GameManager : MonoBehaviour
 	private void StartSideMission(StoryManager.MissionInfo mission)
 	{
 		m_storyManager.m_isSideMission = true;
+		// StoryManager clears these only for a main mission; the map reads them after this fight.
+		m_storyManager.m_playerWasDefeated = m_storyManager.m_failedMission = false;
 		m_missionFightsTime = new float[1];
 		m_storyManager.StartSideMission(mission);
 	}
@@ -1357,8 +1359,8 @@ public class TELBELOR_GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A cleared mission counts its completion and each secondary objective met, e.g. cleared with
-	/// one of three objectives met gives 50.
+	/// A cleared mission is worth 50 (the history shows its primaries complete from 50) and its
+	/// secondary objectives share the other 50, e.g. cleared with one of two met gives 75.
 	/// </summary>
 	public float GetMissionProgressPercentage(int missionNum)
 	{
@@ -1377,7 +1379,7 @@ public class TELBELOR_GameManager : MonoBehaviour
 				met++;
 			}
 		}
-		return (float)System.Math.Round(100f * (1 + met) / (1 + objectives));
+		return (objectives == 0) ? 100f : (float)System.Math.Round(50f + 50f * met / objectives);
 	}
 
 	public bool IsMissionFinished()
@@ -1601,7 +1603,7 @@ public class TELBELOR_GameManager : MonoBehaviour
 		int player = (int)m_selectedPlayer;
 		m_selectedMeleeWeapon = (OrderedMeleeWeapons)Mathf.Clamp(m_playerProfile.m_meleeWeaponsSelectedArray[player], 0, (int)OrderedMeleeWeapons.None);
 		m_selectedMeleeWeaponLevel = (m_selectedMeleeWeapon == OrderedMeleeWeapons.None) ? 0 : m_playerProfile.meleeWeaponLevel[(int)m_selectedMeleeWeapon];
-		m_playerProfile.meleeWeaponSelected = (m_selectedMeleeWeapon == OrderedMeleeWeapons.None) ? 999 : (int)GetMeleeTypeFromOrdered(m_selectedMeleeWeapon);
+		m_playerProfile.meleeWeaponSelected = (m_selectedMeleeWeapon == OrderedMeleeWeapons.None) ? 999 : (int)m_selectedMeleeWeapon;
 		if (!m_weaponForMissionOnly)
 		{
 			m_selectedWeapon = (ProjectileWeaponType)Mathf.Clamp(m_playerProfile.m_rangeWeaponsSelectedArray[player], 0, (int)ProjectileWeaponType.None);
@@ -1824,7 +1826,7 @@ public class TELBELOR_GameManager : MonoBehaviour
 		m_selectedMeleeWeapon = weapon;
 		m_selectedMeleeWeaponLevel = (weapon == OrderedMeleeWeapons.None) ? 0 : level;
 		m_playerProfile.m_meleeWeaponsSelectedArray[(int)m_selectedPlayer] = (int)weapon;
-		m_playerProfile.meleeWeaponSelected = (weapon == OrderedMeleeWeapons.None) ? 999 : (int)GetMeleeTypeFromOrdered(weapon);
+		m_playerProfile.meleeWeaponSelected = (weapon == OrderedMeleeWeapons.None) ? 999 : (int)weapon;
 		m_profileInfoChanged = true;
 	}
 

@@ -219,6 +219,11 @@ public class HubTests : GameTest
 
 		hub = BackToHub();
 		Assert.Matches("^Shatterdome_Dialog_Mision_Defeated[1-5]$", hub.m_storyText.key);
+		// A side mission won next brings no defeat text back.
+		Fight(hub.Marker(hub.m_random, GM.GetRandomEventsInfo()[0]), hub);
+		GM.OnFightFinished(Victory, 1f);
+		hub = BackToHub();
+		Assert.False(hub.m_storyDialogue.activeSelf);
 
 		// Mission 1 replayed (as the mission history selects it): won, but no completion score, no unlock.
 		GM.SelectedMissionNum = 1;
@@ -429,6 +434,8 @@ public class HubTests : GameTest
 		Assert.Equal(32, Profile.nextMissionNum);
 		Assert.True(GM.AllMainMissionsFinished());
 		Assert.Equal(100f, GM.GetMissionProgressPercentage(32));
+		// Mission 14 cleared with neither of its two secondaries: the clear alone is half.
+		Assert.Equal(50f, GM.GetMissionProgressPercentage(14));
 		HubScene hub = BackToHub();
 		foreach (GameObject[] city in hub.m_main)
 			Assert.All(city, marker => Assert.False(marker.activeSelf));

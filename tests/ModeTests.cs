@@ -12,6 +12,7 @@ public class ModeTests : GameTest
 	{
 		Profile.jaegersUnlockedMask |= 1 << (int)GMT.PlayerType.GipsyDanger;
 		Profile.meleeWeaponLevel[(int)GMT.OrderedMeleeWeapons.RetractileSword] = 2;
+		Profile.m_meleeWeaponsSelectedArray[(int)GMT.PlayerType.GipsyDanger] = (int)GMT.OrderedMeleeWeapons.RetractileSword;
 		Profile.rangeWeaponLevel[(int)GMT.ProjectileWeaponType.PlasmaCannon] = 3;
 		Profile.kaijuMaxLevelFighted[(int)GMT.EnemyType.Onibaba] = 4;
 		LoadButton("BUT_Custom", "custom", GMT.GameModeType.SingleLevelMode).SendMessage("OnClick");
@@ -35,6 +36,9 @@ public class ModeTests : GameTest
 		Assert.Equal(GMT.PlayerType.GipsyDanger, GM.GetSelectedPlayer());
 		Assert.Equal("2", m._meleeWeapons[6].GetComponentInChildren<UILabel>().text);
 		Assert.Equal("", m._meleeWeapons[7].GetComponentInChildren<UILabel>().text);
+		// the equipped sword: its level and its marker
+		Assert.Equal("2", m._levelMelee.text);
+		Assert.True(m._selectedMeleeWeapon[(int)GMT.OrderedMeleeWeapons.RetractileSword].activeSelf);
 		Assert.False(m._meleeWeapons[0].activeSelf);
 		Assert.Equal("Onibaba", m._kaijuName.text);
 		// Onibaba comes from tier 2; tiers 2-4 fought, the lowest is checked.

@@ -92,7 +92,7 @@ public class ShopScene
 		Info = info.AddComponent<SCR_GetSetLoccentPlayerInfo>();
 		Info.m_jaegerIcons = Objects(info.transform, "Portrait", 9);
 		Info.JaegerCards = Objects(info.transform, "Card", 9);
-		Info.m_playerMeleeWeaponArray = Many<UISprite>(info.transform, "Melee", 16);
+		Info.m_playerMeleeWeaponArray = Many<UISprite>(info.transform, "Melee", (int)TELBELOR_GameManager.OrderedMeleeWeapons.None);
 		Info.m_playerRangeWeaponArray = Many<UISprite>(info.transform, "Ranged", 18);
 		FillWidgets(Info);
 		info.SetActive(true);

@@ -117,7 +117,7 @@ public class ShopTests : GameTest
 		Assert.Equal("Upgrade", Text(blade, "Buy_Upgrade/Label"));
 		Assert.True(blade.Find("Equip_Button").gameObject.activeSelf);
 		Assert.Equal(SCR_ItemCardManager.s_selectedColor, blade.Find("Font_Resize/Label_ItemName").GetComponent<UILabel>().color);
-		Assert.True(s.Info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.MeleeWeaponType.SingleBlade].gameObject.activeSelf);
+		Assert.True(s.Info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.OrderedMeleeWeapons.SingleBlade].gameObject.activeSelf);
 		EngineLoop.Run(2);
 		Assert.Equal("PFB_SingleBlade_L1_L(Clone)", Anchor("Melee_Weapon_Anchor_L").GetChild(0).name);
 		ShopScene.Close(s.Popups.m_buyOkMessage);
@@ -154,7 +154,7 @@ public class ShopTests : GameTest
 		EngineLoop.Run(2);
 		Assert.Equal(0, Anchor("Melee_Weapon_Anchor_L").childCount);
 		Assert.Equal(0, Anchor("Melee_Weapon_Anchor_R").childCount);
-		Assert.False(s.Info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.MeleeWeaponType.SingleBlade].gameObject.activeSelf);
+		Assert.False(s.Info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.OrderedMeleeWeapons.SingleBlade].gameObject.activeSelf);
 		PlayerProfile saved = Saved();
 		Assert.Equal((int)TELBELOR_GameManager.OrderedMeleeWeapons.None, saved.m_meleeWeaponsSelectedArray[0]);
 		Assert.Equal((int)TELBELOR_GameManager.ProjectileWeaponType.None, saved.m_rangeWeaponsSelectedArray[0]);
@@ -496,10 +496,10 @@ public class ShopTests : GameTest
 		Assert.Equal("3", info.m_airStrikeValue.text);
 		Assert.True(info.m_nanoIcon.gameObject.activeSelf && !info.m_nanoIconOff.gameObject.activeSelf);
 		Assert.True(!info.m_shieldIcon.gameObject.activeSelf && info.m_shieldIconOff.gameObject.activeSelf);
-		UISprite sword = info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.MeleeWeaponType.RetractileSword];
+		UISprite sword = info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.OrderedMeleeWeapons.RetractileSword];
 		Assert.True(sword.gameObject.activeSelf);
 		Assert.Equal(GM.GetMeleeWeaponColor((int)TELBELOR_GameManager.OrderedMeleeWeapons.RetractileSword), sword.color);
-		Assert.False(info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.MeleeWeaponType.SingleBlade].gameObject.activeSelf);
+		Assert.False(info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.OrderedMeleeWeapons.SingleBlade].gameObject.activeSelf);
 		Assert.True(info.m_playerRangeWeaponArray[(int)TELBELOR_GameManager.ProjectileWeaponType.PlasmaCannon].gameObject.activeSelf);
 		Assert.False(info.m_playerRangeWeaponArray[0].gameObject.activeSelf);
 		// Gipsy at its base mark 3 with hull plates 2: hull 390 + 24 of 747.5, dampers 1.65, energy 16.5 of 33.
