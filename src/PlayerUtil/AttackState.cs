@@ -28,14 +28,18 @@ namespace PlayerUtil
 			player.SetAttackDirValues(m_attackDir);
 			player.OnAttackFeedback(m_attackDir);
 
-			string animName = player.GetAttackAnimName(m_attackDir);
-			// The speed stat scales every swing; a heavy melee weapon (negative speed mod) slows it
-			// by half its mod, e.g. -0.5 gives 75% of the speed.
+			m_animLength = PlaySwing(player, player.GetAttackAnimName(m_attackDir));
+		}
+
+		// Plays a swing and answers its length at its speed. The speed stat scales every swing; a heavy
+		// melee weapon (negative speed mod) slows it by half its mod, e.g. -0.5 gives 75% of the speed.
+		internal static float PlaySwing(com.sellaria.TELBELOR_Player player, string animName)
+		{
 			float speed = player.GetAnimationSpeedMultiplier() * (1 + player.m_weaponSpeedMod * 0.5f);
 			player.m_animation.Rewind(animName);
 			player.m_animation.CrossFade(animName, 0.1f);
 			player.m_animation[animName].speed = speed;
-			m_animLength = player.m_animation[animName].length / speed; // for simpler comparisons
+			return player.m_animation[animName].length / speed;
 		}
 
 		public override void Update(com.sellaria.TELBELOR_Player player)

@@ -65,12 +65,7 @@ namespace PlayerUtil
 			player.m_currentAttackDirection = dir;
 			player.SetAttackDirValues(dir);
 
-			string animName = player.GetAttackAnimName(dir);
-			float speed = player.GetAnimationSpeedMultiplier() * (1 + player.m_weaponSpeedMod * 0.5f);
-			player.m_animation.Rewind(animName);
-			player.m_animation.CrossFade(animName, 0.1f);
-			player.m_animation[animName].speed = speed;
-			m_animLength = player.m_animation[animName].length / speed; // for simpler comparisons
+			m_animLength = AttackState.PlaySwing(player, player.GetAttackAnimName(dir));
 
 			player.PlaySpecialAttackSound(m_currentAttack - 1);
 
