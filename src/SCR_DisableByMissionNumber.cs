@@ -8,7 +8,7 @@ public class SCR_DisableByMissionNumber : MonoBehaviour
 	void Start () 
 	{
 		// The object stays only when the next mission is past m_missionNumber and the mode is
-		// Battle.
+		// the story mode.
 		if( TELBELOR_GameManager.Instance.GetNextMissionNum() <= m_missionNumber  )
 		{
 			this.gameObject.SetActive( false );

@@ -89,11 +89,14 @@ public static class MenuScene
 
 	public static void Click(Component c)
 	{
-		c.gameObject.SendMessage("OnClick");
+		Click(c.gameObject);
 	}
 
+	// As NGUI: a touch reaches only an active object whose collider, if any, is on.
 	public static void Click(GameObject go)
 	{
-		go.SendMessage("OnClick");
+		Collider c = go.GetComponent<Collider>();
+		if (go.activeInHierarchy && (c == null || c.enabled))
+			go.SendMessage("OnClick");
 	}
 }

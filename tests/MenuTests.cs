@@ -438,6 +438,8 @@ public class MenuTests : GameTest, IDisposable
 	static TELBELOR_LoginFacebook FacebookButtons()
 	{
 		TELBELOR_LoginFacebook login = Build<TELBELOR_LoginFacebook>("Login");
+		// In the menu the logout button stands beside the login button, which hides itself.
+		login.logoutButton.transform.parent = null;
 		login.logoutButton.AddComponent<TELBELOR_LogoutFacebook>().loginButton = login.gameObject;
 		return login;
 	}
@@ -452,17 +454,17 @@ public class MenuTests : GameTest, IDisposable
 	[Fact]
 	public void J6_FacebookLoginShareAndLogout()
 	{
-		Environment.SetEnvironmentVariable("FB_USER_NAME", "Mako");
+		Environment.SetEnvironmentVariable("FB_USER_NAME", "Alex Moreno");
 		TELBELOR_PopupInstance popups = Popups();
 		TELBELOR_LoginFacebook login = FacebookButtons();
 		Click(login);
 		Assert.Contains("Analytics (Ralletec): Main_Menu Facebook", m_out.ToString());
 		Assert.False(login.gameObject.activeSelf);
 		Assert.True(login.logoutButton.activeSelf);
-		Assert.Equal("Logged as: Mako", login.logoutLabel.text);
+		Assert.Equal("Logged as: Alex Moreno", login.logoutLabel.text);
 		TELBELOR_Stats stats = Build<TELBELOR_Stats>("Stats");
 		EngineLoop.Frame();
-		Assert.Equal("Mako", stats.m_playerName.text);
+		Assert.Equal("Alex Moreno", stats.m_playerName.text);
 
 		GM.m_shareManager.ShareNewJaeger("Gipsy Danger");
 		SCR_PopUpManager popup = SharePopup();

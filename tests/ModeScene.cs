@@ -65,6 +65,7 @@ public static class ModeScene
 		{
 			GameObject cat = Go("Cat" + (i + 1), m._gridKaijuCat.transform);
 			cat.AddComponent<UICheckbox>().radioButtonRoot = m._gridKaijuCat.transform;
+			cat.AddComponent<TELBELOR_CustomSelectEnemyCategoryButton>().category = i + 1;
 			return cat.AddComponent<BoxCollider>();
 		});
 		return m;

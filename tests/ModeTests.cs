@@ -72,11 +72,17 @@ public class ModeTests : GameTest
 		gun.weaponType = GMT.ProjectileWeaponType.PlasmaCannon;
 		gun.SendMessage("OnClick");
 
+		// The player checks tier 3; the dimmed tier 5 takes no touch.
+		Click(m._kaijuCats[2]);
+		Click(m._kaijuCats[4]);
+		Assert.True(m._kaijuCats[2].GetComponent<UICheckbox>().isChecked);
+		Assert.False(m._kaijuCats[4].GetComponent<UICheckbox>().isChecked);
+
 		deploy.SendMessage("OnClick");
 		Assert.True(deploy.loadingLogo.activeSelf);
 		EngineLoop.Frame();
 		Assert.Equal("HongKong_3", Application.loadedLevelName);
-		Assert.Equal("PFB_Onibaba_C2", GM.GetPrefabName());
+		Assert.Equal("PFB_Onibaba_C3", GM.GetPrefabName());
 		Assert.Equal(GMT.ProjectileWeaponType.PlasmaCannon, GM.GetSelectedWeapon());
 	}
 
