@@ -332,6 +332,7 @@ public class TELBELOR_GameManager : MonoBehaviour
 	private StoryManager.MissionInfo		m_betaTestMission = new StoryManager.MissionInfo();
 	private StoryManager.BetaTestEquipment	m_betaTestEquipment;
 	private int								m_sideMissionsGeneratedNum = 0;
+	private int								m_tutorialDialogsShownNum = 0;
 	private bool							m_betaSupportGiven = false;
 	private float							m_betaSupportSavedAmount;
 	private bool							m_betaSupportSavedEquipped;
@@ -1198,6 +1199,11 @@ public class TELBELOR_GameManager : MonoBehaviour
 	private void PrepareStoryMode()
 	{
 		m_storyManager.GenerateMissions();
+		// A mission's tutorial dialogs run once; a rebuild of the same missions does not bring them back.
+		if (m_tutorialDialogsShownNum == GetNextMissionNum())
+		{
+			m_storyManager.m_tutorialsToShow = 0;
+		}
 		if (m_sideMissionsGeneratedNum != GetNextMissionNum())
 		{
 			GenerateSideMissions();
@@ -2361,6 +2367,7 @@ public class TELBELOR_GameManager : MonoBehaviour
 		if (!HasTutorialDialogPending())
 		{
 			m_storyManager.m_tutorialsToShow = 0;
+			m_tutorialDialogsShownNum = GetNextMissionNum();
 		}
 	}
 

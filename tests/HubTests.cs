@@ -45,9 +45,35 @@ public class HubTests : GameTest
 		Assert.True(hub.Marker(hub.m_beta, GM.GetBetaTestMissionInfo()).activeSelf);
 		// Mission 3's intro dialogue, once.
 		Assert.True(hub.m_storyDialogue.activeSelf && hub.m_missionTab.activeSelf);
-		Assert.Equal("Shatterdome_Dialog_Story_Mission3", hub.m_storyText.key);
+		Assert.Equal("Mutavore has surfaced near Hong Kong. It is fast: block and strike back.", Read(hub.m_storyText));
 		Assert.Equal("STACKER PENTECOST ///", hub.m_speaker.text);
 		Assert.Equal(1, Profile.currentMissionDialogsShown);
+	}
+
+	// The text a player reads on a dialogue label.
+	static string Read(UILocalize text)
+	{
+		return text.GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void J8_NewProfileHearsTheTutorialThenTheMissionThenTheDefeat()
+	{
+		GM.SetGameMode(GM_.GameModeType.StoryMode);
+		HubScene hub = new HubScene();
+		Assert.Equal("Welcome to the Shatterdome, pilot. Tap the mission marker on the map to deploy.", Read(hub.m_storyText));
+		Assert.False(hub.m_missionTab.activeSelf);
+		Assert.Equal(0, Profile.currentMissionDialogsShown);
+
+		// Lost fights: the mission's own dialogue on the next visit, then mission 1's defeat text.
+		Click(hub.m_deploy);
+		GM.OnFightFinished(0, 0f);
+		hub = BackToHub();
+		Assert.Equal("Knifehead is heading for Hong Kong. Deploy and stop it at the coast.", Read(hub.m_storyText));
+		Click(hub.m_deploy);
+		GM.OnFightFinished(0, 0f);
+		hub = BackToHub();
+		Assert.Equal("Your jaeger went down. Block and evade, and try again.", Read(hub.m_storyText));
 	}
 
 	[Fact]
@@ -59,7 +85,7 @@ public class HubTests : GameTest
 			Assert.True(city.activeSelf && !city.collider.enabled);
 		Assert.False(hub.m_story[3].activeSelf || hub.m_storyDialogue.activeSelf);
 		Assert.True(hub.m_survivalDialogue.activeSelf);
-		Assert.Matches("^Shatterdome_Dialog_Survival_Start[12]$", hub.m_survivalText.key);
+		Assert.Contains(Read(hub.m_survivalText), new[] { "The kaiju will keep coming. Hold out as long as you can.", "One fight after another. How long can you last?" });
 
 		// Back from a lost story fight: the intro was shown already, a defeat text is picked.
 		StoryAt(3);
@@ -197,6 +223,7 @@ public class HubTests : GameTest
 	{
 		// Mission 2 asks for a weapon shot: it lends a ranged weapon; won without a shot, it fails.
 		StoryAt(2);
+		Profile.currentMissionDialogsShown = 1; // its dialogues were seen before this visit
 		Deploy(new HubScene(), 2);
 		Assert.Equal("SanFrancisco_2", Application.loadedLevelName);
 		Assert.Equal(GM_.ProjectileWeaponType.MortarCannonMK2, GM.GetSelectedWeapon());

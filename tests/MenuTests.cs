@@ -471,7 +471,7 @@ public class MenuTests : GameTest, IDisposable
 		TELBELOR_ShareTally share = ShareButton(popup);
 		popup.CheckForMessages();
 		Click(share);
-		Assert.Contains("Facebook: post to feed Okay: I unlocked Gipsy Danger!", m_out.ToString());
+		Assert.Contains("Facebook: post to feed Okay: Robots vs Kaiju: I unlocked Gipsy Danger!", m_out.ToString());
 		Assert.Equal(GM.m_shareReward, Profile.PPD);
 		Assert.True(popups.m_shareOkMessage.activeSelf);
 		Assert.False(share.gameObject.activeSelf || share.m_shareWaitingObject.activeSelf);

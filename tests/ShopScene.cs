@@ -82,10 +82,18 @@ public class ShopScene
 		foreach (GameObject p in new[] { Popups.m_sheildMessage, Popups.m_nanoBotMessage, Popups.m_airStrikeMessage })
 			p.AddComponent<DelegateHandler>();
 
-		// Only its hangar blocker is used here; its dialogs are the Loccent screen's.
+		// Its hangar blocker, and the story dialogue that a tutorial opens on entering the hangar.
 		SCR_LoccentGetDialogue dialogue = Add<SCR_LoccentGetDialogue>(ui, "Loccent");
 		dialogue.enabled = false;
 		Blocker = dialogue.m_jBayBlocker = Node(ui, "JBayBlocker");
+		dialogue.storyDialogue = Node(ui, "Loccent/StoryDialogue");
+		dialogue.messageLabelStory = Add<UILabel>(ui, "Loccent/StoryDialogue/Text").gameObject;
+		dialogue.messageLabelStory.AddComponent<UILocalize>();
+		Add<UILabel>(ui, "Loccent/StoryDialogue/Speaker/Label_StackerName");
+		dialogue.m_chauIcon = Add<UITexture>(ui, "Loccent/StoryDialogue/Speaker/ChauIcon");
+		dialogue.m_darkBackground = Node(ui, "Loccent/DarkBackground");
+		dialogue.m_consumablesGlow = Node(ui, "Loccent/ConsumablesGlow");
+		dialogue.storyDialogue.SetActive(false);
 
 		GameObject info = Node(ui, "ProfileInfo");
 		info.SetActive(false);

@@ -355,7 +355,7 @@ public class ShopTests : GameTest
 		EngineLoop.Frame();
 		Click(small.gameObject);
 		Assert.True(s.Popups.m_maxConsumableReached.activeSelf);
-		Assert.Equal("You cannot carry more than Shield of this item.", Text(s.Popups.m_maxConsumableReached.transform, "Description"));
+		Assert.Equal("You cannot carry any more Shield.", Text(s.Popups.m_maxConsumableReached.transform, "Description"));
 		Assert.Equal(5000, Profile.PPD);
 		Assert.Equal(99.7f, Profile.ShieldAmount);
 		ShopScene.Close(s.Popups.m_maxConsumableReached);

@@ -77,9 +77,10 @@ public class FBManager
 		FBError error = FBError.Okay;
 		if(!m_loggedIn || Application.internetReachability == NetworkReachability.NotReachable)
 			error = FBError.Failed;
-		object message;
+		object name, message;
+		publishParams.TryGetValue(FBPublishParams.Name, out name);
 		publishParams.TryGetValue(FBPublishParams.Message, out message);
-		Debug.Log("Facebook: post to feed " + error + ": " + message);
+		Debug.Log("Facebook: post to feed " + error + ": " + name + ": " + message);
 		if(callback != null)
 			callback(error);
 	}
