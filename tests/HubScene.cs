@@ -17,7 +17,7 @@ public class HubScene
 	public GameObject m_storyDialogue, m_survivalDialogue, m_missionTab, m_blackMarket;
 	public UILocalize m_storyText, m_survivalText;
 	public UILabel m_speaker;
-	public GameObject m_deploy, m_loadingLogo;
+	public GameObject m_deploy, m_loadingLogo, m_next;
 
 	public static int City(TELBELOR_GameManager.LocationType location)
 	{
@@ -87,6 +87,12 @@ public class HubScene
 		m_storyText.gameObject.AddComponent<UILabel>();
 		GameObject speaker = Go("Speaker", m_storyDialogue.transform);
 		m_speaker = Label("Label_StackerName", speaker.transform);
+		SCR_SlideDialogueIn slideIn = m_storyDialogue.AddComponent<SCR_SlideDialogueIn>();
+		slideIn.ObjectToMoveOut = m_storyDialogue;
+		SCR_MoveElementOutofScreen next = Button("BUT_Next", m_storyDialogue.transform).AddComponent<SCR_MoveElementOutofScreen>();
+		next.ObjectToMoveOut = m_storyDialogue;
+		next.MoveTime = slideIn.MoveTime = 0.5f;
+		m_next = next.gameObject;
 		m_survivalDialogue = Go("SurvivalDialogue", loccent.transform, false);
 		m_survivalText = Go("SurvivalText", m_survivalDialogue.transform).AddComponent<UILocalize>();
 		m_survivalText.gameObject.AddComponent<UILabel>();

@@ -76,6 +76,30 @@ public class HubTests : GameTest
 		Assert.Equal("Your jaeger went down. Block and evade, and try again.", Read(hub.m_storyText));
 	}
 
+	// Mission 2's tutorial: its second dialogue grants repair nanobots and equips them, once per profile.
+	[Fact]
+	public void J8_Mission2TutorialGrantsNanobotsOnce()
+	{
+		for (int pass = 0; pass < 2; pass++)
+		{
+			StoryAt(2);
+			HubScene hub = new HubScene();
+			SCR_GetSetLoccentPlayerInfo info = Build<SCR_GetSetLoccentPlayerInfo>("ProfileInfo");
+			info.m_nanoIcon.transform.parent.gameObject.AddComponent<UIButtonSound>();
+			Assert.Equal("HANNIBAL CHAU ///", hub.m_speaker.text);
+			Profile.NanoBotsEquipped = 0;
+
+			Click(hub.m_next);
+			EngineLoop.Run(40);
+			Assert.Equal("Repair nanobots have been added to your support items, pilot.", Read(hub.m_storyText));
+			Assert.Equal("STACKER PENTECOST ///", hub.m_speaker.text);
+			Assert.Equal(0.3f, Profile.NanoBotsAmount, 3);
+			Assert.Equal(1, Profile.tutorialNanoBotsGiven);
+			Assert.Equal(pass == 0 ? 1 : 0, Profile.NanoBotsEquipped);
+			Assert.Equal("0.3", info.m_nanoValue.text);
+		}
+	}
+
 	[Fact]
 	public void Map_SurvivalCitiesUnclickableAndDefeatPicksItsDialogue()
 	{
