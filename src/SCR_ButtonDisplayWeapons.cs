@@ -20,16 +20,16 @@ public class SCR_ButtonDisplayWeapons : MonoBehaviour {
 	}
 
 	public void RotateArrow(){
-		// _toggle starts false and this branch sets it false again, so only TurnOff makes the next
-		// RotateArrow close the list.
-		if(!_toggle){
+		// _toggle is true while this arrow has the list open; the hide collider closes the list
+		// without it, so a closed list opens on the next tap.
+		if(!_toggle || !_displayWeapons.activeSelf){
 			_displayWeapons.SetActive(true);
 			SCR_CustomMatchManager.Instance.MeleeGunsUpdate();
 								
 			// The arrow turns to 180 when the list opens and back to 0 in TurnOff.
 			iTween.RotateTo(_rotateArrow, iTween.Hash("z", 180, "time", 0.05f, "easetype", "linear"));
 			
-			_toggle = false;
+			_toggle = true;
 		}
 		else{
 			TurnOff();
@@ -39,7 +39,7 @@ public class SCR_ButtonDisplayWeapons : MonoBehaviour {
 	private void TurnOff(){
 		_displayWeapons.SetActive(false);
 		iTween.RotateTo(_rotateArrow, iTween.Hash("z", 0, "time", 0.05f, "easetype", "linear"));
-		_toggle = true;
+		_toggle = false;
 	}
 	
 	void OnDestroy()

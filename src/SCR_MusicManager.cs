@@ -13,12 +13,17 @@ public class SCR_MusicManager : MonoBehaviour {
 		if(!m_isNeededInScene)
 			return;
 		
-		// The game manager flag keeps a second copy from surviving when a menu scene loads again.
+		// The game manager flag keeps a second copy from surviving or playing when a menu scene
+		// loads again.
 		if(!TELBELOR_GameManager.Instance.isMusicPlaying)
 		{
 
 			DontDestroyOnLoad(transform.gameObject);
 			TELBELOR_GameManager.Instance.isMusicPlaying = true;
+		}
+		else
+		{
+			Destroy(transform.gameObject);
 		}
 
 	}

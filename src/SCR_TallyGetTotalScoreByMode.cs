@@ -54,10 +54,11 @@ public class SCR_TallyGetTotalScoreByMode : MonoBehaviour
     }
 
     /// <summary>
-    /// Skips the count-up and shows the total; the count-up still runs in Update until it finishes.
+    /// Skips the count-up and shows the total; the count-up stops here.
     /// </summary>
     void GetScore(bool doIt)
     {
+        m_runAnimation = false;
         GetComponent<UILabel>().text = totalScore.ToString();
     }
 

@@ -22,7 +22,7 @@ public class TELBELOR_NotificationBarHandler : MonoBehaviour
 		Vector3 m_hideNotification = new Vector3(m_notification.transform.position.x, m_yPositionToReachDown, m_notification.transform.position.z);
 		// Starts hidden: the bar tweens down to the lower target over 0.8 seconds, which matches
 		// m_isNotificationDown starting true.
-		iTween.MoveTo(this.transform.gameObject, m_hideNotification, 0.8f);
+		iTween.MoveTo(m_notification, m_hideNotification, 0.8f);
 	}
 	
 	void Update()

@@ -15,6 +15,9 @@ public class TELBELOR_QualitySettingsManager : MonoBehaviour {
 		// 921600 is 1280 x 720. A 1920 x 1080 screen (2073600) exceeds it, its ratio is 1.777, and
 		// it is set to 1280 x 720.
 		int lowestSupportScreenSize = 921600;
+		// SetResolution takes effect only after this frame, so the downscale below scales these.
+		int screenWidth = Screen.width;
+		int screenHeight = Screen.height;
 
 		if(curScreenSize > lowestSupportScreenSize){
 		
@@ -24,10 +27,14 @@ public class TELBELOR_QualitySettingsManager : MonoBehaviour {
 			if(ratio > 1f){
 				int newWidth = (int)(720f * ratio);
 				Screen.SetResolution(newWidth, 720, true);
+				screenWidth = newWidth;
+				screenHeight = 720;
 			}else{
 				// Portrait case: 1/ratio is height/width, so the short side becomes 720.
 				int newHeight = (int)(720f * 1/ratio);
 				Screen.SetResolution(720, newHeight, true);
+				screenWidth = 720;
+				screenHeight = newHeight;
 			}
 		}
 
@@ -58,42 +65,42 @@ public class TELBELOR_QualitySettingsManager : MonoBehaviour {
 		{
 			Debug.Log("Applying downscale!!");
 			float scalTo = 0.8f;
-			Screen.SetResolution((int)(Screen.width * scalTo), (int)(Screen.height * scalTo), true);
+			Screen.SetResolution((int)(screenWidth * scalTo), (int)(screenHeight * scalTo), true);
 			SetQualityLevelByName("Fastest");
 		}		
 		else if ( SystemInfo.deviceModel.Contains("P7500") || SystemInfo.deviceModel.Contains("N7000") )
 		{
 			Debug.Log("Applying downscale!!");
 			float scalTo = 0.75f;
-			Screen.SetResolution((int)(Screen.width * scalTo), (int)(Screen.height * scalTo), true);
+			Screen.SetResolution((int)(screenWidth * scalTo), (int)(screenHeight * scalTo), true);
 			SetQualityLevelByName("Fastest");
 		}
 		else if ( SystemInfo.deviceModel.Contains("LT15") || SystemInfo.deviceModel.Contains("VMT11") || SystemInfo.deviceModel.Contains("SLT18") || SystemInfo.deviceModel.Contains("T112") )
 		{
 			Debug.Log("Applying downscale!!");
 			float scalTo = 0.75f;
-			Screen.SetResolution((int)(Screen.width * scalTo), (int)(Screen.height * scalTo), true);
+			Screen.SetResolution((int)(screenWidth * scalTo), (int)(screenHeight * scalTo), true);
 			SetQualityLevelByName("Fastest");
 		}	
 		else if ( SystemInfo.deviceModel.Contains("S510")  || SystemInfo.deviceModel.Contains("A9191")  || SystemInfo.deviceModel.Contains("Z710e") )
 		{
 			Debug.Log("Applying downscale!!");
 			float scalTo = 0.7f;
-			Screen.SetResolution((int)(Screen.width * scalTo), (int)(Screen.height * scalTo), true);
+			Screen.SetResolution((int)(screenWidth * scalTo), (int)(screenHeight * scalTo), true);
 			SetQualityLevelByName("Fastest");
 		}
 		else if ( SystemInfo.deviceModel.Contains("PB9100") || SystemInfo.deviceModel.Contains("P1000") )
 		{
 			Debug.Log("Applying downscale!!");
 			float scalTo = 0.5f;
-			Screen.SetResolution((int)(Screen.width * scalTo), (int)(Screen.height * scalTo), true);
+			Screen.SetResolution((int)(screenWidth * scalTo), (int)(screenHeight * scalTo), true);
 			SetQualityLevelByName("Fastest");
 		}	
 		else if ( !isTabletDevice && SystemInfo.systemMemorySize > 0 && SystemInfo.systemMemorySize <= 600)
 		{
 			Debug.Log("Applying downscale!!");
 			float scalTo = 0.8f;
-			Screen.SetResolution((int)(Screen.width * scalTo), (int)(Screen.height * scalTo), true);
+			Screen.SetResolution((int)(screenWidth * scalTo), (int)(screenHeight * scalTo), true);
 			SetQualityLevelByName("Fastest");
 		}
 	}

@@ -120,9 +120,11 @@ public class MenuTests : GameTest, IDisposable
 		SCR_MusicManager music = Build<SCR_MusicManager>("Music", m => m.gameObject.AddComponent<AudioSource>());
 		LoadLevel("mainmenu");
 		Assert.True(music != null);
+		// The menu's own music object goes at once: one track plays.
 		SCR_MusicManager copy = Build<SCR_MusicManager>("Music", m => m.gameObject.AddComponent<AudioSource>());
-		LoadLevel("shatterdome");
+		EngineLoop.Frame();
 		Assert.True(copy == null);
+		LoadLevel("shatterdome");
 		Assert.True(music != null);
 
 		LoadLevel("Sydney_1");
@@ -570,6 +572,16 @@ public class MenuTests : GameTest, IDisposable
 		Assert.Equal(-2f, dialogue.transform.position.x, 3);
 		Assert.Equal(-3f, swap.ObjectToMoveOut.transform.position.x, 3);
 		Assert.Equal(3f, swap.ObjectToMoveIn.transform.position.x, 3);
+
+		// The notification bar starts hidden 0.3 below where it stands; a tap slides it back up.
+		GameObject bar = Go("NotificationBar");
+		bar.transform.position = new Vector3(0f, 1f, 0f);
+		TELBELOR_NotificationBarHandler tab = Build<TELBELOR_NotificationBarHandler>("NotificationTab", n => n.m_notification = bar);
+		EngineLoop.Run(30);
+		Assert.Equal(0.7f, bar.transform.position.y, 3);
+		Click(tab);
+		EngineLoop.Run(12);
+		Assert.InRange(bar.transform.position.y, 1f, 1.05f);
 
 		TELBELOR_But_JaegerBay bay = Build<TELBELOR_But_JaegerBay>("BayButton", b => b.RemovePanel1 = Go("KSciencePanel"));
 		Click(bay);

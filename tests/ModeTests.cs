@@ -58,6 +58,23 @@ public class ModeTests : GameTest
 		Drag(m._jaegerSelected, "6 Gipsy Danger");
 		EngineLoop.Frame();
 
+		// The arrow opens and closes the weapon list; the hide collider behind the list closes it too.
+		GameObject list = Go("WeaponList", null, false);
+		SCR_ButtonDisplayWeapons arrow = Go("Arrow").AddComponent<SCR_ButtonDisplayWeapons>();
+		SCR_ButtonDisplayWeapons hide = Go("Hide", list.transform).AddComponent<SCR_ButtonDisplayWeapons>();
+		arrow._displayWeapons = hide._displayWeapons = list;
+		arrow._rotateArrow = hide._rotateArrow = arrow.gameObject;
+		hide._hideCollider = true;
+		Click(arrow);
+		Assert.True(list.activeSelf);
+		Click(arrow);
+		Assert.False(list.activeSelf);
+		Click(arrow);
+		Click(hide);
+		Assert.False(list.activeSelf);
+		Click(arrow);
+		Assert.True(list.activeSelf);
+
 		TELBELOR_CustomSelectWeaponButton gun = Go("Plasma").AddComponent<TELBELOR_CustomSelectWeaponButton>();
 		gun.weaponType = GMT.ProjectileWeaponType.PlasmaCannon;
 		gun.SendMessage("OnClick");
@@ -162,6 +179,10 @@ public class ModeTests : GameTest
 
 		Tally t = TallyScene();
 		SCR_TallyManager m = t.tally;
+		// The mode's total counts up beside the tally, under its own skip.
+		SCR_TallyGetScoreNow scoreNow = Go("ScoreNow", t.root.transform).AddComponent<SCR_TallyGetScoreNow>();
+		UILabel byMode = Label("TotalByMode", scoreNow.transform);
+		byMode.gameObject.AddComponent<SCR_TallyGetTotalScoreByMode>();
 		Assert.True(t.modes.singleLevelModeObjects.activeSelf);
 		Assert.Equal("VICTORIES", t.modes.winItSingleLevel.text);
 		EngineLoop.Frame();
@@ -175,11 +196,14 @@ public class ModeTests : GameTest
 		Assert.Equal("3.0x", m.lblObjectivesStory.text);
 		EngineLoop.Run(20);
 		Assert.InRange(int.Parse(m.lblTotalStory.text), 1, 14999);
+		Assert.InRange(int.Parse(byMode.text), 1, 14999);
 
 		m.SkipButton.SendMessage("OnClick");
+		scoreNow.SendMessage("OnClick");
 		Assert.False(m.SkipButton.activeSelf);
 		EngineLoop.Frame();
 		Assert.Equal("15000", m.lblTotalStory.text);
+		Assert.Equal("15000", byMode.text);
 		Assert.True(EngineLoop.RunUntil(() => m.lblMoneyTotal.text == "PP$ 15350", 600), m.lblMoneyTotal.text);
 		Assert.Equal("15000", m.lblExperience.text);
 		Assert.Equal("2", m.lblLevel.text);
