@@ -21,6 +21,12 @@ public class CharBoostScripts : MonoBehaviour
 
 	private void Awake()
 	{
+		// A scene loaded again brings a second copy; the first one stays and the copy goes.
+		if(m_initialized)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		Debug.Log("Initializing ChartBoost");
 		// We never want any ChartBoost game objects to be destroyed.
 		DontDestroyOnLoad(this);

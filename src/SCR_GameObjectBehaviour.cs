@@ -177,7 +177,7 @@ public class SCR_GameObjectBehaviour : MonoBehaviour {
 		case SellariaType.ShrinkOut:
 			transform.localScale = m_initialObjectScale;
 			iTween.ScaleTo(transform.gameObject, 
-							iTween.Hash("amount", TELBELOR_GameManager.s_scaleZero, 
+							iTween.Hash("scale", TELBELOR_GameManager.s_scaleZero, 
 									    "time", time, 
 										"onComplete", "SetInactive",
 										"onCompleteTarget", gameObject));

@@ -35,7 +35,7 @@ public class SCR_OscilateSize : MonoBehaviour {
 	
 	private void ScaleDown()
   	{
-		iTween.ScaleTo(gameObject, iTween.Hash("x", shrinkSize.x, "y", shrinkSize.y, "z", shrinkSize.y, "time", shrinkTime, "onComplete", "ScaleUp", "onCompleteTarget",gameObject));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", shrinkSize.x, "y", shrinkSize.y, "z", shrinkSize.z, "time", shrinkTime, "onComplete", "ScaleUp", "onCompleteTarget",gameObject));
 	}
 
 	void OnDestroy () {

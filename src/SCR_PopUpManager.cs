@@ -77,6 +77,10 @@ public bool CheckForMessages()
 		{
 			// Shows the text at the head of the share queue.
 			messageLabel.text = TELBELOR_GameManager.Instance.m_shareManager.GetShareText();
+			if(buttonNext != null)
+			{
+				buttonNext.GetComponent<TweenAlpha>().alpha = 0.4f;
+			}
 		}
 		else
 		{

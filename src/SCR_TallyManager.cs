@@ -702,9 +702,9 @@ public class SCR_TallyManager : MonoBehaviour {
 			StartTallyAnimationCoroutine();
 			scoreScreens[1].SetActive(true);
 
-			// Survival starts its bar at the current progress, overriding the previous-progress
-			// value set in Start.
-			lvlProgressSurv.sliderValue = TELBELOR_GameManager.Instance.GetPlayerExpProgression();
+			// Survival starts its bar at the previous progress, as set in Start; the level step
+			// fills it from there.
+			lvlProgressSurv.sliderValue = TELBELOR_GameManager.Instance.GetPlayerPrevExpProgression();
 		}
 	}
 	

@@ -7,7 +7,7 @@ public class SCR_Titles : MonoBehaviour {
 	void ShowTitles() {
 		// Scales the titles to 170 on each axis over half a second, then calls ShowButtons on the
 		// botones object once the tween completes.
-		iTween.ScaleTo(gameObject, iTween.Hash("x", 170, "y", 170, "z", 170, "time", 0.5, "easytype", "easeInBounce", "onComplete", "ShowButtons", "onCompleteTarget", botones));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 170, "y", 170, "z", 170, "time", 0.5, "easetype", "easeInBounce", "onComplete", "ShowButtons", "onCompleteTarget", botones));
 	}
 
 	void OnDestroy() {

@@ -246,6 +246,7 @@ public class ShareManager
 		m_waitingButton.SetActive(true);
 
 		m_facebookShare = m_newShares[0];
+		m_sharing = true;
 		// If login is needed, the post happens in FBLoginCallback; if login fails, the buttons are
 		// restored without a popup.
 		if (!FBManager.Instance.IsLoggedIn())
@@ -260,7 +261,6 @@ public class ShareManager
 
 	void PostInFacebook()
 	{
-		m_sharing = true;
 		Dictionary<FBManager.FBPublishParams, object> publishParams = new Dictionary<FBManager.FBPublishParams, object>();
 		publishParams.Add(FBManager.FBPublishParams.Name, Localization.instance.Get("Game_Name"));
 		publishParams.Add(FBManager.FBPublishParams.Message, m_facebookShare.facebookText);

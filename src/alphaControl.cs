@@ -19,7 +19,7 @@ public class alphaControl : MonoBehaviour {
 			transform.renderer.material.color = newColor;
 			yield return null;
 		}
-	
+		transform.renderer.material.color = new Color(color.r, color.g, color.b, aValue);
 	}
 
 

@@ -13,6 +13,7 @@ public class iTween : MonoBehaviour
 		easeInOutExpo,
 		easeInOutSine,
 		easeOutBack,
+		easeInBounce,
 	}
 
 	public enum LoopType
@@ -111,8 +112,6 @@ public class iTween : MonoBehaviour
 			Vector3 to = from;
 			if(args.Contains("scale"))
 				to = (Vector3)args["scale"];
-			else if(args.Contains("amount"))
-				to = (Vector3)args["amount"];
 			return Axes(args, to);
 		};
 	}
@@ -495,6 +494,14 @@ public class iTween : MonoBehaviour
 			float s = 1.70158f;
 			float u = t - 1f;
 			return 1f + (s + 1f) * u * u * u + s * u * u;
+		case EaseType.easeInBounce:
+			// The bounce out, run backwards.
+			float b = 1f - t;
+			if(b < 1f / 2.75f) return 1f - 7.5625f * b * b;
+			if(b < 2f / 2.75f) { b -= 1.5f / 2.75f; return 1f - (7.5625f * b * b + 0.75f); }
+			if(b < 2.5f / 2.75f) { b -= 2.25f / 2.75f; return 1f - (7.5625f * b * b + 0.9375f); }
+			b -= 2.625f / 2.75f;
+			return 1f - (7.5625f * b * b + 0.984375f);
 		}
 		return t;
 	}
