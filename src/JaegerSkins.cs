@@ -256,98 +256,98 @@ public class JaegerSkins : BaseItem
 		case EType.RomeoCammo:
 			type = TELBELOR_GameManager.PlayerType.RomeoBlue;
 			customAnalytic ="skin_"+type.ToString()+"_custom2_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= -2147483648L;
+			playerprofile.jaegersSkinsUnlockedMask |= 2147483648L;
 			break;
 		case EType.RomeoSkin3:
 			type = TELBELOR_GameManager.PlayerType.RomeoBlue;
 			customAnalytic ="skin_"+type.ToString()+"_custom3_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 1;
+			playerprofile.jaegersSkinsUnlockedMask |= 4294967296L;
 			break;
 		case EType.RomeoSkin4:
 			type = TELBELOR_GameManager.PlayerType.RomeoBlue;
 			customAnalytic ="skin_"+type.ToString()+"_custom4_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 2;
+			playerprofile.jaegersSkinsUnlockedMask |= 8589934592L;
 			break;
 		case EType.RomeoSkin5:
 			type = TELBELOR_GameManager.PlayerType.RomeoBlue;
 			customAnalytic ="skin_"+type.ToString()+"_custom5_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 4;
+			playerprofile.jaegersSkinsUnlockedMask |= 17179869184L;
 			break;
 		case EType.HorizonGreen:
 			type = TELBELOR_GameManager.PlayerType.HorizonBrave;
 			customAnalytic ="skin_"+type.ToString()+"_custom1_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 16;
+			playerprofile.jaegersSkinsUnlockedMask |= 68719476736L;
 			break;
 		case EType.HorizonCammo:
 			type = TELBELOR_GameManager.PlayerType.HorizonBrave;
 			customAnalytic ="skin_"+type.ToString()+"_custom2_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 32;
+			playerprofile.jaegersSkinsUnlockedMask |= 137438953472L;
 			break;
 		case EType.HorizonSkin3:
 			type = TELBELOR_GameManager.PlayerType.HorizonBrave;
 			customAnalytic ="skin_"+type.ToString()+"_custom3_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 64;
+			playerprofile.jaegersSkinsUnlockedMask |= 274877906944L;
 			break;
 		case EType.HorizonSkin4:
 			type = TELBELOR_GameManager.PlayerType.HorizonBrave;
 			customAnalytic ="skin_"+type.ToString()+"_custom4_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 128;
+			playerprofile.jaegersSkinsUnlockedMask |= 549755813888L;
 			break;
 		case EType.HorizonSkin5:
 			type = TELBELOR_GameManager.PlayerType.HorizonBrave;
 			customAnalytic ="skin_"+type.ToString()+"_custom5_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 256;
+			playerprofile.jaegersSkinsUnlockedMask |= 1099511627776L;
 			break;
 		case EType.TacitGreen:
 			type = TELBELOR_GameManager.PlayerType.TacitRonin;
 			customAnalytic ="skin_"+type.ToString()+"_custom1_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 1024;
+			playerprofile.jaegersSkinsUnlockedMask |= 4398046511104L;
 			break;
 		case EType.TacitCammo:
 			type = TELBELOR_GameManager.PlayerType.TacitRonin;
 			customAnalytic ="skin_"+type.ToString()+"_custom2_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 2048;
+			playerprofile.jaegersSkinsUnlockedMask |= 8796093022208L;
 			break;
 		case EType.TacitSkin3:
 			type = TELBELOR_GameManager.PlayerType.TacitRonin;
 			customAnalytic ="skin_"+type.ToString()+"_custom3_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 4096;
+			playerprofile.jaegersSkinsUnlockedMask |= 17592186044416L;
 			break;
 		case EType.TacitSkin4:
 			type = TELBELOR_GameManager.PlayerType.TacitRonin;
 			customAnalytic ="skin_"+type.ToString()+"_custom4_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 8192;
+			playerprofile.jaegersSkinsUnlockedMask |= 35184372088832L;
 			break;
 		case EType.TacitSkin5:
 			type = TELBELOR_GameManager.PlayerType.TacitRonin;
 			customAnalytic ="skin_"+type.ToString()+"_custom5_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 16384;
+			playerprofile.jaegersSkinsUnlockedMask |= 70368744177664L;
 			break;
 
 		case EType.BrawlerGreen:
 			type = TELBELOR_GameManager.PlayerType.BrawlerYukon;
 			customAnalytic ="skin_"+type.ToString()+"_custom1_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 65536;
+			playerprofile.jaegersSkinsUnlockedMask |= 281474976710656L;
 			break;
 		case EType.BrawlerCammo:
 			type = TELBELOR_GameManager.PlayerType.BrawlerYukon;
 			customAnalytic ="skin_"+type.ToString()+"_custom2_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 131072;
+			playerprofile.jaegersSkinsUnlockedMask |= 562949953421312L;
 			break;
 		case EType.BrawlerSkin3:
 			type = TELBELOR_GameManager.PlayerType.BrawlerYukon;
 			customAnalytic ="skin_"+type.ToString()+"_custom3_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 262144;
+			playerprofile.jaegersSkinsUnlockedMask |= 1125899906842624L;
 			break;
 		case EType.BrawlerSkin4:
 			type = TELBELOR_GameManager.PlayerType.BrawlerYukon;
 			customAnalytic ="skin_"+type.ToString()+"_custom4_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 524288;
+			playerprofile.jaegersSkinsUnlockedMask |= 2251799813685248L;
 			break;
 		case EType.BrawlerSkin5:		
 			type = TELBELOR_GameManager.PlayerType.BrawlerYukon;
 			customAnalytic ="skin_"+type.ToString()+"_custom5_PP$_"+price.ToString();
-			playerprofile.jaegersSkinsUnlockedMask |= 1048576;
+			playerprofile.jaegersSkinsUnlockedMask |= 4503599627370496L;
 			break;
 		}
         // Base handling runs after the unlock is recorded in the profile.

@@ -20,7 +20,7 @@ public class SCR_DragAndSpin : MonoBehaviour
 		// stopped first.
 		if(!mygesture.Fingers[0].WasDown) // Stop rotate
 		{
-			iTween.Stop();
+			iTween.Stop(gameObject);
 		}
 		// Horizontal finger movement is negated so dragging right turns the model the other way
 		// around y.

@@ -33,7 +33,7 @@ public class SCR_FlipStoreItem : MonoBehaviour
 
 	public void ResetRotation()
 	{
-		item.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+		item.transform.localRotation = Quaternion.identity;
 		NGUITools.SetActive(itemHide, false);
 		NGUITools.SetActive(itemShow, true);
 	}

@@ -258,7 +258,7 @@ public class SCR_GetSetLoccentPlayerInfo : MonoBehaviour
 
 
 		//Set playerStats values
-        float[] realStats = GetSetRealStats(playerSelectedJaeger);
+        float[] realStats = GetSetRealStats((playerSelectedJaeger != TELBELOR_GameManager.PlayerType.Any) ? playerSelectedJaeger : TELBELOR_GameManager.PlayerType.CoyoteTango);
         m_playerSpeed.sliderValue = realStats[0];
         m_playerPower.sliderValue = realStats[1];
         m_playerArmor.sliderValue = realStats[2];
@@ -618,9 +618,7 @@ public class SCR_GetSetLoccentPlayerInfo : MonoBehaviour
         if (nextMarkValue > m_baseTier[i])
         {
             float totalIncreases = 6 - m_baseTier[i];
-            // Interpolation uses the current mark while the tier uses the next one. At the base
-            // tier, levelIncreases is 0 and the base stats are kept.
-            float levelIncreases = pp.jaegerLevel[i] - m_baseTier[i];
+            float levelIncreases = nextMarkValue - m_baseTier[i];
             speed = m_baseSpeed[i] + (m_maxSpeed[i] - m_baseSpeed[i]) * levelIncreases / totalIncreases;
             power = m_basePower[i] + (m_maxPower[i] - m_basePower[i]) * levelIncreases / totalIncreases;
             armor = m_baseArmor[i] + (m_maxArmor[i] - m_baseArmor[i]) * levelIncreases / totalIncreases;
@@ -655,8 +653,8 @@ public class SCR_GetSetLoccentPlayerInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// Releases the inspector references and clears the singleton, so Instance returns null after
-    /// destruction.
+    /// Releases the inspector references and clears the singleton when it is this one, so Instance
+    /// returns null after its destruction.
     /// </summary>
     void OnDestroy()
     {
@@ -694,6 +692,7 @@ public class SCR_GetSetLoccentPlayerInfo : MonoBehaviour
         sliderSpeedReal = null;
         sliderStrength = null;
         sliderResistance = null;
-        m_instance = null;
+        if (m_instance == this)
+            m_instance = null;
     }
 }

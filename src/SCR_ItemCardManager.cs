@@ -68,7 +68,7 @@ public class SCR_ItemCardManager : MonoBehaviour {
 			direction = -1;
 		}
 
-		if( direction != 0 )
+		if( direction != 0 && m_canMoveWeaponCards )
 			MoveItems( direction );
 	}
 
@@ -274,6 +274,7 @@ public class SCR_ItemCardManager : MonoBehaviour {
                 {
                     UILabel itemName = itemCard.transform.Find("Font_Resize/Label_ItemName").GetComponent<UILabel>();
                     itemName.color = SCR_ItemCardManager.s_selectedColor;
+                    m_selectedMeleeCard = itemName.gameObject;
                 }
             }
             else if (targetProjectileWeapon != TELBELOR_GameManager.ProjectileWeaponType.None)
@@ -284,6 +285,7 @@ public class SCR_ItemCardManager : MonoBehaviour {
                 {
                     UILabel itemName = itemCard.transform.Find("Font_Resize/Label_ItemName").GetComponent<UILabel>();
                     itemName.color = SCR_ItemCardManager.s_selectedColor;
+                    m_selectedRangedCard = itemName.gameObject;
                 }
             }
         }

@@ -780,6 +780,9 @@ public class SCR_JBayManager : MonoBehaviour
 				continue;
 			buttons[i].collider.enabled = true;
 		}
+		// A robot the player does not own keeps its tabs locked.
+		if(!TELBELOR_GameManager.Instance.IsJaegerUnlocked((TELBELOR_GameManager.PlayerType)m_jaegerIndex))
+			FadeAndBlockJbayButtons(true);
 	}
 	
 	private void disableAllButtons()

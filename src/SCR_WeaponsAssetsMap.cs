@@ -60,7 +60,7 @@ public class SCR_WeaponsAssetsMap
 			
 		for(int i = 0; i < words.Length ; ++i)
 		{
-			onGoogleDriveList.Add(words[i]);
+			onGoogleDriveList.Add(words[i].TrimEnd('\r'));
 		}
 		
 		foreach(UnityEngine.Object obj in assetList)

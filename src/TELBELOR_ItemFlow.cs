@@ -46,8 +46,9 @@ public class TELBELOR_ItemFlow : MonoBehaviour {
     		}
     	}
         
-        // Starts on the middle item. currentIndex starts at 0, so with zero or one items
-        // moveSlider returns at once and no selection is set.
+        // Starts on the middle item; no index is current yet, so even a lone item is placed and
+        // selected.
+        currentIndex = -1;
         moveSlider(items.Count / 2);
     }
     
@@ -84,15 +85,14 @@ public class TELBELOR_ItemFlow : MonoBehaviour {
              Vector3 V3 = obj.transform.eulerAngles;
 
             iTween.MoveTo(obj, new Vector3(X, Y, Z), 1);
-            iTween.RotateTo(obj, new Vector3(V3.x, RZ, Z), 1);
+            iTween.RotateTo(obj, new Vector3(V3.x, RZ, V3.z), 1);
         }
 
     }
 
     public void OnSliderChange(float value) {
-        // Example: 5 items and value 0.5 give id 2. Value 1.0 gives id equal to items.Count, so
-        // every item is placed to the left and the previous selection is kept.
-        int id = (int)(value * items.Count);
+        // Example: 5 items and value 0.5 give id 2. Value 1.0 gives the last item.
+        int id = Mathf.Clamp((int)(value * items.Count), 0, items.Count - 1);
         moveSlider(id);
     }
     

@@ -136,11 +136,6 @@ public class TELBELOR_WeaponPreview : MonoBehaviour {
 					GameObject wP_L = Resources.Load ("projectiles/PFB_" + m_selectedWeapon.ToString () + "_L" + m_selectedWeaponLevel + "_L") as GameObject;
 					GameObject wP_R = Resources.Load ("projectiles/PFB_" + m_selectedWeapon.ToString () + "_L" + m_selectedWeaponLevel + "_R") as GameObject;
 					
-					// This plays the animation on the loaded prefab asset, before the copies are
-					// instantiated.
-					wP_L.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
-					wP_R.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
-					
 					Transform m_st = GameObject.Find ("Melee_Weapon_Anchor_L").transform; 
 					Transform m_sr = GameObject.Find ("Melee_Weapon_Anchor_R").transform;
 					
@@ -149,6 +144,8 @@ public class TELBELOR_WeaponPreview : MonoBehaviour {
 						GameObject cinematicWeaponR = (GameObject)Instantiate (wP_R, m_sr.position, m_sr.rotation);
 						cinematicWeaponL.transform.parent = m_st.transform;
 						cinematicWeaponR.transform.parent = m_sr.transform;
+						cinematicWeaponL.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
+						cinematicWeaponR.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
 						
 					} else {
 						m_weaponObj = (GameObject)Instantiate (wP_L, m_st.position, m_st.rotation);
@@ -156,6 +153,8 @@ public class TELBELOR_WeaponPreview : MonoBehaviour {
 						
 						m_weaponObj.transform.parent = m_st.transform;
 						m_weaponObjRight.transform.parent = m_sr.transform;
+						m_weaponObj.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
+						m_weaponObjRight.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
 					}
 					
 				} else {

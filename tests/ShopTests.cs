@@ -1,4 +1,6 @@
 using System;
+using System.Reflection;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +21,14 @@ public class ShopTests : GameTest
 		Assert.True(bay.cardSelect.activeSelf && bay.cardSelected.activeSelf && !bay.cardBuy.activeSelf);
 		Assert.Equal("PP$ 8000", Text(bay.jaegers[1].transform, "PurchaseBanner/PP$Banner/Label"));
 
+		// From the upgrades tab back to the robots, then a swipe to a robot not owned while the tabs wait.
+		bay.buttons[3].AddComponent<SCR_JBayUpgradesBtn>().m_manager = bay;
+		bay.buttons[0].AddComponent<SCR_JBayJaegerBtn>().jBayManager = bay.gameObject;
+		Click(bay.buttons[3]);
+		EngineLoop.Run(40);
+		Click(bay.buttons[0]);
 		ShopScene.Swipe(-200);
+		EngineLoop.Run(30);
 		Assert.Equal(1, bay.m_jaegerIndex);
 		Assert.True(bay.cardBuy.activeSelf && !bay.cardSelect.activeSelf && !bay.cardSelected.activeSelf);
 		Assert.Equal("Crimson Typhoon", s.Info.cardPlayerName.text);
@@ -81,6 +90,7 @@ public class ShopTests : GameTest
 	}
 
 	const TELBELOR_GameManager.OrderedMeleeWeapons Blade = TELBELOR_GameManager.OrderedMeleeWeapons.SingleBlade;
+	const TELBELOR_GameManager.OrderedMeleeWeapons Chainsaw = TELBELOR_GameManager.OrderedMeleeWeapons.ChainsawMK1;
 	const TELBELOR_GameManager.ProjectileWeaponType Mortar = TELBELOR_GameManager.ProjectileWeaponType.MortarCannonMK2;
 
 	static Transform Anchor(string name)
@@ -93,8 +103,12 @@ public class ShopTests : GameTest
 	{
 		Profile.PPD = 10000;
 		Profile.nextMissionNum = 2;
+		Profile.meleeWeaponLevel[(int)Chainsaw] = 1;
+		Profile.m_meleeWeaponsSelectedArray[0] = (int)Chainsaw;
 		ShopScene s = new ShopScene();
 		SCR_ItemCardManager cards = s.WeaponCards();
+		UILabel chainsawName = cards.cardsList[2].Find("Font_Resize/Label_ItemName").GetComponent<UILabel>();
+		Assert.Equal(SCR_ItemCardManager.s_selectedColor, chainsawName.color);
 		// Coyote's three melee weapons, its two ranged ones, then the unequip card.
 		Assert.Equal(6, cards.cardsList.Count);
 		Transform blade = cards.cardsList[0];
@@ -117,6 +131,7 @@ public class ShopTests : GameTest
 		Assert.Equal("Upgrade", Text(blade, "Buy_Upgrade/Label"));
 		Assert.True(blade.Find("Equip_Button").gameObject.activeSelf);
 		Assert.Equal(SCR_ItemCardManager.s_selectedColor, blade.Find("Font_Resize/Label_ItemName").GetComponent<UILabel>().color);
+		Assert.Equal(Color.white, chainsawName.color);
 		Assert.True(s.Info.m_playerMeleeWeaponArray[(int)TELBELOR_GameManager.OrderedMeleeWeapons.SingleBlade].gameObject.activeSelf);
 		EngineLoop.Run(2);
 		Assert.Equal("PFB_SingleBlade_L1_L(Clone)", Anchor("Melee_Weapon_Anchor_L").GetChild(0).name);
@@ -160,6 +175,49 @@ public class ShopTests : GameTest
 		Assert.Equal((int)TELBELOR_GameManager.ProjectileWeaponType.None, saved.m_rangeWeaponsSelectedArray[0]);
 		Assert.Equal(2, saved.meleeWeaponLevel[(int)Blade]);
 		Assert.Equal(10, saved.rangeWeaponAmmo[(int)Mortar]);
+
+		// A weapons list saved with Windows line ends names the same icons.
+		TextAsset list = new TextAsset();
+		typeof(TextAsset).GetField("m_bytes", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, Encoding.UTF8.GetBytes("SingleBlade\r\nChainsaw\r\n"));
+		SCR_WeaponsAssetsMap map = new SCR_WeaponsAssetsMap();
+		map.LoadWeaponsInfo(list);
+		Assert.Equal("SingleBlade", map.m_weaponsAssetsMap["SingleBlade_L1"].cardIcon);
+		Assert.True(map.m_weaponsAssetsMap["Chainsaw_L1"].meleeConf.isEnable);
+	}
+
+	// A carousel weapon in the scene, with its highlight off.
+	static GameObject FlowItem(TELBELOR_GameManager.MeleeWeaponType type)
+	{
+		TELBELOR_MeleeInfo info = Make<TELBELOR_MeleeInfo>("Item_" + type + "_L1");
+		info.m_weaponType = type;
+		info.m_currentSelectionObj = new GameObject("Highlight");
+		info.m_currentSelectionObj.SetActive(false);
+		return info.m_currentSelectionObj;
+	}
+
+	// The melee carousel selects a lone weapon at start, and the last one at the slider's end.
+	[Fact]
+	public void MeleeFlow_PressSelectsTheCentredWeapon()
+	{
+		GameObject twin = FlowItem(TELBELOR_GameManager.MeleeWeaponType.TwinBlades);
+		TELBELOR_ItemFlow flow = Make<TELBELOR_ItemFlow>("Items Camera");
+		GameObject select = Make<TELBELOR_SelectMeleeButton>().gameObject;
+		EngineLoop.Run(2);
+		select.SendMessage("OnPress", true);
+		Assert.True(twin.activeSelf);
+
+		UnityEngine.Object.Destroy(flow.gameObject);
+		UnityEngine.Object.Destroy(select);
+		EngineLoop.Frame();
+		FlowItem(TELBELOR_GameManager.MeleeWeaponType.SerratedBlades);
+		GameObject plasma = FlowItem(TELBELOR_GameManager.MeleeWeaponType.PlasmaBlades);
+		UISlider slider = Make<TELBELOR_ItemFlow>("Items Camera").gameObject.AddComponent<UISlider>();
+		select = Make<TELBELOR_SelectMeleeButton>().gameObject;
+		EngineLoop.Run(2);
+		slider.sliderValue = 0f;
+		slider.sliderValue = 1f;
+		select.SendMessage("OnPress", true);
+		Assert.True(plasma.activeSelf);
 	}
 
 	// A ranged weapon bought before mission 2 stays unequipped; an upgrade the money does not cover is refused.
@@ -221,6 +279,9 @@ public class ShopTests : GameTest
 		Assert.Equal("Max", Text(pons, "But_Buy"));
 		Assert.Equal("PP$ 5000", Text(mark, "Font_Resize/Label_ItemCost"));
 		Assert.Equal("2", Text(mark, "Level/Label_Level"));
+		// The mark card previews mark 2: speed 7.6 gives dampers 1.71 of 1.4 to 1.9.
+		screen.GetComponent<SCR_UpgradeCardsManager>().MoveItems(-1);
+		Assert.Equal(0.62f, s.Info.m_playerUpgradeSpeed.sliderValue, 3);
 
 		Click(mark, "But_Buy");
 		Assert.True(s.Popups.m_confirmMarkUpgrade.activeSelf);
@@ -287,6 +348,16 @@ public class ShopTests : GameTest
 		PlayerProfile saved = Saved();
 		Assert.Equal(2223, saved.jaegersSkinsEquipped[0]);
 		Assert.True(saved.IsColorUnlocked(JaegerSkins.EType.CoyoteGreen));
+
+		// Each robot's skins keep six bits of their own in the mask: Romeo from bit 30, Horizon 36, Tacit 42, Brawler 48.
+		Profile.PPD = 10000;
+		foreach (string card in new[] { "CB_Romeo_3", "CB_Horizon_1", "CB_Tacit_1", "CB_Brawler_1" })
+		{
+			Click((GameObject)UnityEngine.Object.Instantiate(Resources.Load("CustomizationButtons/" + card)));
+			ShopScene.Close(s.Popups.m_buyOkMessage);
+		}
+		Assert.Equal(4500, Profile.PPD);
+		Assert.Equal(1L | 1L << 32 | 1L << 36 | 1L << 42 | 1L << 48, Saved().jaegersSkinsUnlockedMask);
 	}
 
 	static SCR_SupportItemCard SupportCard(int storeId)
@@ -518,5 +589,11 @@ public class ShopTests : GameTest
 		info.UpdateProfileLabels();
 		Assert.Equal("12", info.m_playerLevelLabel.text);
 		Assert.True(info.m_nanoIconOff.gameObject.activeSelf);
+
+		// No robot selected (Any): name and stat bars are Coyote Tango's, speed 7 at dampers 1.6875.
+		Profile.jaegerSelected = (int)TELBELOR_GameManager.PlayerType.Any;
+		info.UpdateProfileLabels();
+		Assert.Equal("Coyote Tango", info.m_playerName.text);
+		Assert.Equal(0.575f, info.m_playerSpeed.sliderValue, 3);
 	}
 }
