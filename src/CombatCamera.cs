@@ -181,7 +181,7 @@ public class CombatCamera
 	{
 		m_timer += Time.deltaTime;
 		
-		if (m_queueEvents.Count > 0)
+		if (m_queueEvents.Count > 0 && m_cameraTransform != null)
 		{
 			MovementEvents evt = m_queueEvents[0];
 			// m_timer has already advanced this frame, so an event with time 0 is dropped without
@@ -212,7 +212,7 @@ public class CombatCamera
 
 		// A forward push runs at forward speed. On arrival the target resets to 0, so the camera
 		// then eases back at the back speed. Example: a push of 2 at speed 4 arrives in 0.5 s.
-		if (m_currentFwMovement < m_desiredFwMovement)
+		if (m_currentFwMovement <= m_desiredFwMovement)
 		{
 			m_currentFwMovement += TELBELOR_GlobalConfig.Instance.m_cameraMoveFwSpeed * dt;
 			if (m_currentFwMovement >= m_desiredFwMovement) 

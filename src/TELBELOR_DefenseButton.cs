@@ -41,6 +41,7 @@ public class TELBELOR_DefenseButton : MonoBehaviour
         if (m_isBlocking)
         {
             TELBELOR_LevelManager.Instance.OnBlockReleased();
+            m_isBlocking = false;
         }
     }
 

@@ -84,6 +84,7 @@ public class TELBELOR_FXManager : MonoBehaviour
     ParticleSystem m_deadKaijuWaterSplash;
 
     GameObject m_deadKaijuHeadWaterSplashObj;
+    ParticleSystem m_deadKaijuHeadWaterSplash;
 
     GameObject m_deadPlayerWaterSplashObj;
     ParticleSystem m_deadPlayerWaterSplash;
@@ -301,7 +302,7 @@ public class TELBELOR_FXManager : MonoBehaviour
         m_deadKaijuHeadWaterSplashObj = GameObject.Find("PFB_Intro_Jeager_Water Splash_Particles");
         if (m_deadKaijuHeadWaterSplashObj)
         {
-            m_deadKaijuWaterSplash = m_deadKaijuHeadWaterSplashObj.GetComponent<ParticleSystem>();
+            m_deadKaijuHeadWaterSplash = m_deadKaijuHeadWaterSplashObj.GetComponent<ParticleSystem>();
         }
 
         m_dustStormKaijuObj = GameObject.Find("PFB_Kaiju_Dust Storm_Particles");
@@ -330,6 +331,7 @@ public class TELBELOR_FXManager : MonoBehaviour
 
     public void OnPlayerHit(float horizontalDir, float verticalDir) {
         m_sparksHitPlayerObj.transform.position = m_sparksEmissionPoint.transform.position;
+        m_sparksHitPlayerObj.transform.rotation = Quaternion.identity;
 
         if (horizontalDir >= 1) {
             m_sparksHitPlayerObj.transform.Rotate(-45, 90, -90);
@@ -356,9 +358,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_bloodDripObj)
         {
             m_bloodDrip = m_bloodDripObj.GetComponent<ParticleSystem>();
+            m_bloodDrip.particleSystem.Play();
         }
-
-		m_bloodDrip.particleSystem.Play();
     }
 
     public void OnBloodSplatter() {
@@ -367,9 +368,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_bloodSplatterObj)
         {
             m_bloodSplatter = m_bloodSplatterObj.GetComponent<ParticleSystem>();
+            m_bloodSplatter.particleSystem.Play();
         }
-
-		m_bloodSplatter.particleSystem.Play();
     }
 
     public void OnWhiteFade() {
@@ -378,9 +378,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_whiteFadeObj)
         {
             m_whiteFade = m_whiteFadeObj.GetComponent<ParticleSystem>();
+            m_whiteFade.particleSystem.Play();
         }
-
-		m_whiteFade.particleSystem.Play();
     }
 
     public void OnPlayerMeleeAttack(float horizontalDir) {
@@ -401,15 +400,15 @@ public class TELBELOR_FXManager : MonoBehaviour
 			if (GameObject.Find("Target Weapon Attack"))
 			{
 				m_airStrikeEmissionPoint = GameObject.Find("Target Weapon Attack");
-				m_airStrikeObj = GameObject.Find("PFB_Air_Strike");
-				m_airStrikeObj.transform.position = m_airStrikeEmissionPoint.transform.position;
 			}
 			else {
 				m_airStrikeEmissionPoint = GameObject.Find("Kaiju");
 			}
+			m_airStrikeObj = GameObject.Find("PFB_Air_Strike");
 
             if (m_airStrikeObj)
             {
+				m_airStrikeObj.transform.position = m_airStrikeEmissionPoint.transform.position;
                 m_airStrike = m_airStrikeObj.GetComponent<ParticleSystem>();
     			m_airStrike.particleSystem.Play();
             }
@@ -481,9 +480,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_pulseSlatternHeadObj)
         {
             m_pulseSlatternHead = m_pulseSlatternHeadObj.GetComponent<ParticleSystem>();
+            m_pulseSlatternHead.particleSystem.Play();
         }
-
-		m_pulseSlatternHead.particleSystem.Play();
     }
 
     public void OnDestructionSlattern() {
@@ -492,9 +490,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_destructionSlatternObj)
         {
             m_destructionSlattern = m_destructionSlatternObj.GetComponent<ParticleSystem>();
+            m_destructionSlattern.particleSystem.Play();
         }
-
-		m_destructionSlattern.particleSystem.Play();
     }
 
     public void OnDestructionSlatternHead() {
@@ -503,9 +500,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_destructionSlatternHeadObj)
         {
             m_destructionSlatternHead = m_destructionSlatternHeadObj.GetComponent<ParticleSystem>();
+            m_destructionSlatternHead.particleSystem.Play();
         }
-
-		m_destructionSlatternHead.particleSystem.Play();
     }
 
     public void OnSplatterSlatternHead() {
@@ -514,9 +510,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_splatterSlatternHeadObj)
         {
             m_splatterSlatternHead = m_splatterSlatternHeadObj.GetComponent<ParticleSystem>();
+            m_splatterSlatternHead.particleSystem.Play();
         }
-
-		m_splatterSlatternHead.particleSystem.Play();
     }
 
     public void OnSpoutKnifeheadHead() {
@@ -525,9 +520,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_splatterKnifeheadHeadObj)
         {
             m_splatterKnifeheadHead = m_splatterKnifeheadHeadObj.GetComponent<ParticleSystem>();
+            m_splatterKnifeheadHead.particleSystem.Play();
         }
-
-		m_splatterKnifeheadHead.particleSystem.Play();
     }
 
     public void OnSpoutKnifeheadChest() {
@@ -536,9 +530,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_splatterKnifeheadChestObj)
         {
             m_splatterKnifeheadChest = m_splatterKnifeheadChestObj.GetComponent<ParticleSystem>();
+            m_splatterKnifeheadChest.particleSystem.Play();
         }
-
-		m_splatterKnifeheadChest.particleSystem.Play();
     }
 
     public void OnSpoutAxeheadHead() {
@@ -547,9 +540,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_splatterAxeheadHeadObj)
         {
             m_splatterAxeheadHead = m_splatterAxeheadHeadObj.GetComponent<ParticleSystem>();
+            m_splatterAxeheadHead.particleSystem.Play();
         }
-
-		m_splatterAxeheadHead.particleSystem.Play();
     }
 
     public void OnSpoutMutavoreChest() {
@@ -558,9 +550,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_splatterMutavoreChestObj)
         {
             m_splatterMutavoreChest = m_splatterMutavoreChestObj.GetComponent<ParticleSystem>();
+            m_splatterMutavoreChest.particleSystem.Play();
         }
-
-		m_splatterMutavoreChest.particleSystem.Play();
     }
 
     public void OnSpoutLeatherbackHead() {
@@ -569,9 +560,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_splatterLeatherbackHeadObj)
         {
             m_splatterLeatherbackHead = m_splatterLeatherbackHeadObj.GetComponent<ParticleSystem>();
+            m_splatterLeatherbackHead.particleSystem.Play();
         }
-
-		m_splatterLeatherbackHead.particleSystem.Play();
     }
 
     public void OnSpoutOnibabaHead() {
@@ -581,10 +571,9 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_spoutOnibabaHeadObj)
         {
             m_spoutOnibabaHead = m_spoutOnibabaHeadObj.GetComponent<ParticleSystem>();
+            m_spoutOnibabaHead.particleSystem.Play();
         }
-
-		m_spoutOnibabaHead.particleSystem.Play();
-        if (TELBELOR_LevelManager.Instance.SceneWithWaterVfx)
+        if (TELBELOR_LevelManager.Instance.SceneWithWaterVfx && m_spoutOnibabaHeadObj2)
         {
             m_spoutOnibabaHead2 = m_spoutOnibabaHeadObj2.GetComponent<ParticleSystem>();
 			m_spoutOnibabaHead2.particleSystem.Play();
@@ -597,9 +586,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_spoutOtachiHeadObj)
         {
             m_spoutOtachiHead = m_spoutOtachiHeadObj.GetComponent<ParticleSystem>();
+            m_spoutOtachiHead.particleSystem.Play();
         }
-
-		m_spoutOtachiHead.particleSystem.Play();
     }
 
     public void OnSplashOtachiHand() {
@@ -617,9 +605,8 @@ public class TELBELOR_FXManager : MonoBehaviour
         if (m_spoutRaijuHeadObj)
         {
             m_spoutRaijuHead = m_spoutRaijuHeadObj.GetComponent<ParticleSystem>();
+            m_spoutRaijuHead.particleSystem.Play();
         }
-
-		m_spoutRaijuHead.particleSystem.Play();
     }
 
     public void OnSplatterRaijuFloor() {
@@ -766,7 +753,7 @@ public class TELBELOR_FXManager : MonoBehaviour
 
             m_deadKaijuHeadWaterSplashObj.transform.position = new Vector3(m_dustStormEmissionPoint.transform.position.x, m_dustStormEmissionPoint.transform.position.y - 0.1f, m_dustStormEmissionPoint.transform.position.z);
 
-            m_deadKaijuWaterSplash.particleSystem.Play();
+            m_deadKaijuHeadWaterSplash.particleSystem.Play();
         }
 	}
 
@@ -835,6 +822,7 @@ public class TELBELOR_FXManager : MonoBehaviour
 
     public void OnEnemyHit(float horizontalDir, float verticalDir) {
         m_bloodHitEnemyObj.transform.position = m_bloodEmissionPoint.transform.position;
+        m_bloodHitEnemyObj.transform.rotation = Quaternion.identity;
 
         if (horizontalDir >= 1) {
             m_bloodHitEnemyObj.transform.Rotate(0, 0, 45);
@@ -1008,6 +996,7 @@ public class TELBELOR_FXManager : MonoBehaviour
         m_deadKaijuWaterSplash = null;
 
         m_deadKaijuHeadWaterSplashObj = null;
+        m_deadKaijuHeadWaterSplash = null;
 
 		m_unParryAttackFxObjL = null;
 		m_unParryAttackFxObjR = null;

@@ -33,6 +33,7 @@ public class TELBELOR_LookAtCamera : MonoBehaviour
 			if(GameObject.Find("CAM_Lookat_joint")) {
 					target = GameObject.Find("CAM_Lookat_joint");}
 	}
-		transform.LookAt(target.transform.position);
+		if(target)
+			transform.LookAt(target.transform.position);
 	}
 }

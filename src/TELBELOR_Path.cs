@@ -24,7 +24,7 @@ public class TELBELOR_Path : MonoBehaviour
 			// within reach of the node.
 			if(Vector3.Distance(transform.position, nodes[i].position) < 0.2f)
 			{
-				target.position = nodes[i+1].position;
+				target = nodes[i+1];
 				++i;
 			}
 		

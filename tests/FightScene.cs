@@ -48,11 +48,12 @@ public static class FightScene
 		Obj("Marker_Player", null);
 		Obj("Marker_Enemy", null).transform.position = new Vector3(0f, 0f, 10f);
 		GameObject strike = Obj("F22_Flying_Cam", Obj("Spawner Enemy", null).transform);
-		Obj("F22", strike.transform, typeof(Animation));
+		Obj("F22", strike.transform, typeof(Animation), typeof(TELBELOR_AnimationEvent));
 		strike.SetActive(false);
 
 		// effects the scripts find by name
-		foreach (string fx in new string[] { "PFB_Damage_Sparks_Jaeger_Particle", "PFB_Damage_Blood_Kaiju_particles", "PFB_Block_Attack", "PFB_Parry_Attack" })
+		foreach (string fx in new string[] { "PFB_Damage_Sparks_Jaeger_Particle", "PFB_Damage_Blood_Kaiju_particles", "PFB_Block_Attack", "PFB_Parry_Attack",
+			"PFB_Died_Kaiju_Water Splash", "PFB_Intro_Jeager_Water Splash_Particles", "PFB_Air_Strike" })
 			Obj(fx, null, typeof(ParticleSystem));
 		Obj("PFB_Normal_Damage", null, typeof(Renderer), typeof(ParticleSystem));
 		Obj("PFB_Scratch_Damage", null, typeof(Renderer), typeof(ParticleSystem));

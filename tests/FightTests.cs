@@ -63,6 +63,16 @@ public class FightTests : GameTest
 		Assert.Null(GameObject.Find("Health_J_Division1"));
 		Assert.Equal(150f, GameObject.Find("Health_K_Division0").transform.localPosition.x);
 		Assert.Null(GameObject.Find("Health_K_Division1"));
+
+		// a walker on the stage goes along its path's nodes up to the last but one, and leaves them in place
+		Transform[] nodes = new Transform[3];
+		for (int i = 0; i < 3; i++)
+			(nodes[i] = new GameObject("Node" + i).transform).position = new Vector3(0f, 0f, 2f + 2f * i);
+		TELBELOR_Path walker = Make<TELBELOR_Path>();
+		walker.nodes = nodes;
+		EngineLoop.Run(60);
+		Assert.Equal(2f, nodes[0].position.z);
+		Assert.True(Vector3.Distance(nodes[1].position, walker.transform.position) < 0.2f);
 	}
 
 	[Fact]
@@ -84,6 +94,25 @@ public class FightTests : GameTest
 		Assert.Equal(m_enemy.m_health / 100f, Slider("Health_K").sliderValue, 3);
 		Assert.Equal(1f, Slider("Special Progress Bar").sliderValue);
 		Assert.True(GameObject.Find("Special Sprite (loaded)") != null);
+		// the blood sprays the same way at each hit from the same side
+		Transform blood = GameObject.Find("PFB_Damage_Blood_Kaiju_particles").transform;
+		Vector3 spray = blood.up;
+		Strike(0);
+		Assert.True(Vector3.Distance(spray, blood.up) < 0.001f);
+
+		// quick swings push the camera to its forward limit; once they stop it eases back
+		StartFight();
+		OpenEnemy();
+		for (int i = 0; i < 3; i++)
+		{
+			Swipe(400, 0);
+			Swipe(-400, 0);
+			EngineLoop.Run(i == 2 ? 10 : 0);
+			Swing();
+			Swing();
+		}
+		EngineLoop.Run(600);
+		Assert.Equal(-6f, GameObject.Find("MainCamera").transform.position.z, 2);
 	}
 
 	[Fact]
@@ -95,6 +124,11 @@ public class FightTests : GameTest
 		Assert.True(health < m_player.m_startHealth);
 		Assert.Equal(health / m_player.m_startHealth, Slider("Health_J").sliderValue, 3);
 		Assert.Equal("DAMAGE!", Popup);
+		// the sparks fly the same way at each hit from the same side
+		Transform sparks = GameObject.Find("PFB_Damage_Sparks_Jaeger_Particle").transform;
+		Vector3 spray = sparks.forward;
+		EnemyAttack();
+		Assert.True(Vector3.Distance(spray, sparks.forward) < 0.001f);
 
 		Lose();
 		Assert.Equal(0f, m_player.m_health);
@@ -234,6 +268,13 @@ public class FightTests : GameTest
 		Assert.Equal(0.85f, Slider("Health_K").sliderValue, 3);
 		Assert.True(GameObject.Find("F22_Flying_Cam") != null);
 		Assert.Equal(1, m_level.GetTimesHeavySupportUsed());
+		// the jet's clip fires the strike: with no weapon target it explodes on the kaiju
+		Make<USSequenceConfig>();
+		new GameObject("Kaiju").transform.position = new Vector3(0f, 2f, 10f);
+		GameObject.Find("F22").SendMessage("AirStrike");
+		Transform strike = GameObject.Find("PFB_Air_Strike").transform;
+		Assert.True(strike.GetComponent<ParticleSystem>().isPlaying);
+		Assert.Equal(2f, strike.position.y);
 	}
 
 	[Fact]
@@ -409,13 +450,26 @@ public class FightTests : GameTest
 		Assert.Equal("DAMAGE!", Popup);
 		Strike(0);
 		Assert.Equal("COMBO!", Popup);
+
+		// a weapon shot queued during a swing is kept over a later swipe down or sideways
+		const TELBELOR_GameManager.ProjectileWeaponType cannon = TELBELOR_GameManager.ProjectileWeaponType.PlasmaCannon;
+		StartFight(() => { Profile.rangeWeaponLevel[(int)cannon] = 1; Profile.rangeWeaponAmmo[(int)cannon] = 1; GM.OnSelectWeapon(cannon, 1); });
+		OpenEnemy();
+		Swipe(400, 0);
+		Press("BUT_WeaponAttack");
+		Swipe(0, -400);
+		Swipe(-400, 0);
+		Swing();
+		EngineLoop.Run(2);
+		Assert.Equal(1, m_level.GetTimesWeaponAttackUsed());
+		Assert.Equal("0", GameObject.Find("Ammo").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
 	public void Buttons_IgnoreAnEmptyWeaponAndAnUnfilledSpecial()
 	{
 		const TELBELOR_GameManager.ProjectileWeaponType cannon = TELBELOR_GameManager.ProjectileWeaponType.PlasmaCannon;
-		StartFight(() => { Profile.rangeWeaponLevel[(int)cannon] = 1; GM.OnSelectWeapon(cannon, 1); });
+		StartFight(() => { Profile.rangeWeaponLevel[(int)cannon] = 1; GM.OnSelectWeapon(cannon, 1); Profile.meleeWeaponLevel[(int)TELBELOR_GameManager.OrderedMeleeWeapons.ChainsawMK1] = 1; GM.OnSelectWeaponMelee(TELBELOR_GameManager.OrderedMeleeWeapons.ChainsawMK1, 1); });
 		Assert.Equal("0", GameObject.Find("Ammo").GetComponent<UILabel>().text);
 		Assert.False(GameObject.Find("BUT_WeaponAttack").GetComponent<UIButton>().isEnabled);
 		Press("BUT_WeaponAttack");
@@ -425,9 +479,16 @@ public class FightTests : GameTest
 		Assert.Equal(0, m_level.GetTimesSpecialAttackUsed());
 		Assert.Equal("", GameObject.Find("PowerText").GetComponent<UILabel>().text);
 		Assert.False(m_player.IsInputBlocked());
+		// the empty ranged weapon leaves the melee weapon's damage as it is without one
+		OpenEnemy();
+		Strike(0);
+		float lost = 100f - m_enemy.m_health;
 
 		StartFight(() => GM.OnSelectWeapon(TELBELOR_GameManager.ProjectileWeaponType.None, 0));
 		Assert.Null(GameObject.Find("BUT_WeaponAttack"));
+		OpenEnemy();
+		Strike(0);
+		Assert.Equal(lost, 100f - m_enemy.m_health, 3);
 	}
 
 	[Fact]
@@ -483,6 +544,21 @@ public class FightTests : GameTest
 		Assert.Empty(GM.m_rewardManager.rewardList);
 		Assert.True(GM.WasVictory());
 		Assert.True(GameObject.Find("Prize0").transform.Find("off").gameObject.activeSelf);
+
+		// in a water stage the fallen kaiju's body splashes, then its head
+		m_level.SceneWithWaterVfx = true;
+		new GameObject("DeadKaijuEmissive").transform.position = new Vector3(1f, 2f, 10f);
+		new GameObject("DeadKaijuHeadEmissive").transform.position = new Vector3(3f, 2f, 10f);
+		TELBELOR_AnimationEvent clip = Make<TELBELOR_AnimationEvent>();
+		clip.SendMessage("DeadKaiju");
+		ParticleSystem body = GameObject.Find("PFB_Died_Kaiju_Water Splash").GetComponent<ParticleSystem>();
+		ParticleSystem head = GameObject.Find("PFB_Intro_Jeager_Water Splash_Particles").GetComponent<ParticleSystem>();
+		Assert.True(body.isPlaying);
+		Assert.Equal(1f, body.transform.position.x);
+		Assert.False(head.isPlaying);
+		clip.SendMessage("DeadKaijuHead");
+		Assert.True(head.isPlaying);
+		Assert.Equal(3f, head.transform.position.x);
 	}
 
 	[Fact]

@@ -361,22 +361,20 @@ namespace com.sellaria {
                 TELBELOR_WeaponConfig config = weapon.GetComponent<TELBELOR_WeaponConfig>();
                 if(config) {
                     m_ammoAmount = TELBELOR_GameManager.Instance.GetAvailableProjectileAmmo(config);
-                    // With no projectile ammo the method returns before the melee setup below, so
-                    // melee modifiers are not applied in that case.
-                    if(m_ammoAmount == 0) {
-                        return;
+                    // With no projectile ammo the ranged setup is skipped; the melee setup below
+                    // still runs.
+                    if(m_ammoAmount != 0) {
+                        int playerIndex = (int)TELBELOR_GameManager.Instance.GetSelectedPlayer();
+                        // Projectile damage scales linearly with jaeger level. A weapon with damage 10
+                        // at level 3 deals 30 per shot before the enemy bonus.
+                        m_attackWeaponDamage = config.m_damage * TELBELOR_GameManager.Instance.m_playerProfile.jaegerLevel[playerIndex];
+                        m_reloadTotalTime = config.m_reloadingSpeed;
+                        // The reload starts full, so the first shot is available right away.
+                        m_reloadProgress = m_reloadTotalTime;
+                        m_hasWeapon = true;
+
+                        TELBELOR_FXManager.Instance.RegisterProjectileWeaponPlayer();
                     }
-
-                    int playerIndex = (int)TELBELOR_GameManager.Instance.GetSelectedPlayer();
-                    // Projectile damage scales linearly with jaeger level. A weapon with damage 10
-                    // at level 3 deals 30 per shot before the enemy bonus.
-                    m_attackWeaponDamage = config.m_damage * TELBELOR_GameManager.Instance.m_playerProfile.jaegerLevel[playerIndex];
-                    m_reloadTotalTime = config.m_reloadingSpeed;
-                    // The reload starts full, so the first shot is available right away.
-                    m_reloadProgress = m_reloadTotalTime;
-                    m_hasWeapon = true;
-
-                    TELBELOR_FXManager.Instance.RegisterProjectileWeaponPlayer();
                 }
             }
 
@@ -904,12 +902,14 @@ namespace com.sellaria {
             AttackType queuedType = m_queuedAttack.type;
             AttackDirection queuedDir = m_queuedAttack.direction;
 
-            // A weapon or special input never gives way to a later normal swipe. That case drops
-            // through the direction checks, and AD_RIGHT, used for both, never matches down or up.
+            // A weapon or special input never gives way to a later normal swipe, nor a special to a
+            // later weapon.
             if(queuedType == AttackType.WEAPON && type == AttackType.SPECIAL) {
                 return new QueuedAttack(type, direction);
             } else if(queuedType == AttackType.NORMAL && (type == AttackType.SPECIAL || type == AttackType.WEAPON)) {
                 return new QueuedAttack(type, direction);
+            } else if(queuedType != AttackType.NORMAL && type != AttackType.SPECIAL) {
+                return m_queuedAttack;
             }
 
             //New direction is stronger than previous one
