@@ -116,13 +116,13 @@ public class SCR_TallyManager : MonoBehaviour {
 
 	//Variables to store general experience & money
 	float m_fExperience;
-	int m_fLevel;
+	int m_level;
 	float m_fMoneyScore;
 	float m_fMoneyTotal;
 
 	//Variables for animation
 	float m_fLocalExperience;
-	int m_fLocalLevel;
+	int m_localLevel;
 	float m_fLocalMoneyScore;
 	float m_fLocalMoneyTotal;
 
@@ -170,7 +170,7 @@ public class SCR_TallyManager : MonoBehaviour {
 		m_fSpecialAttack = 0;
 		m_fWeaponAttack = 0;
 		m_fExperience = 0;
-		m_fLevel = 0;
+		m_level = 0;
 		m_fMoneyScore = 0;
 		m_fMoneyTotal = 0;
 
@@ -197,17 +197,17 @@ public class SCR_TallyManager : MonoBehaviour {
 		m_fTotal = TELBELOR_GameManager.Instance.GetPlayerScore();
 
 		m_fExperience = TELBELOR_GameManager.Instance.GetPlayerExperienceGained();
-		m_fLevel = TELBELOR_GameManager.Instance.GetPlayerCurrentLevel();
+		m_level = TELBELOR_GameManager.Instance.GetPlayerCurrentLevel();
 		// The displayed level starts at the previous level and rises as the bar wraps in state 10.
-		m_fLocalLevel = TELBELOR_GameManager.Instance.GetPlayerPreviousLevel();
-		lblLevel.text = m_fLocalLevel.ToString();
-		lblLevelSurvival.text = m_fLocalLevel.ToString();
+		m_localLevel = TELBELOR_GameManager.Instance.GetPlayerPreviousLevel();
+		lblLevel.text = m_localLevel.ToString();
+		lblLevelSurvival.text = m_localLevel.ToString();
 		m_fMoneyScore = TELBELOR_GameManager.Instance.PPDAmountFromScore;
 		m_fMoneyTotal = TELBELOR_GameManager.Instance.GetPlayerCurrentMoney();
 
 		// Example: previous level 3 at 0.8 progress, now level 5 at 0.25. The delta is 2, so the
 		// bar runs from 0.8 to 2.25, wrapping twice.
-		m_levelDelta = (int)m_fLevel - (int)m_fLocalLevel;
+		m_levelDelta = m_level - m_localLevel;
 		m_fSliderValue = m_levelDelta + TELBELOR_GameManager.Instance.GetPlayerExpProgression();
 		m_fLocalSliderValue = TELBELOR_GameManager.Instance.GetPlayerPrevExpProgression();
 		lvlProgressStory.sliderValue = m_fLocalSliderValue;
@@ -498,13 +498,13 @@ public class SCR_TallyManager : MonoBehaviour {
 				// On crossing 1, both current and target shift down by one, keeping their gap
 				// while the shown level rises.
 				if ( m_fLocalSliderValue > 1.0f ) {
-					m_fLocalLevel++;
+					m_localLevel++;
 					m_fLocalSliderValue -= 1.0f;
 					m_fSliderValue -= 1.0f;
 					if ( isSurvivalMode ) {
-						lblLevelSurvival.text = m_fLocalLevel.ToString();
+						lblLevelSurvival.text = m_localLevel.ToString();
 					} else {
-						lblLevel.text = m_fLocalLevel.ToString();
+						lblLevel.text = m_localLevel.ToString();
 					}
 				}
 			} else {
