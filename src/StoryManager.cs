@@ -770,10 +770,10 @@ public class StoryManager : MonoBehaviour {
 					}
 					// The value is cut to whole units and split by 60. Example: 125 gives 2 and
 					// "05". Any fraction is dropped.
-					int maxHours = (int)maxTime / 60;
-					int maxMinutesInt = (int)maxTime - (maxHours * 60);
-					string maxMinStr = string.Format("{0:D2}", maxMinutesInt);
-					selectedObjectiveDescription = string.Format(m_objectivesDescription.m_MaximumTimeToBeatEnemy, maxHours, maxMinStr);
+					int maxTimeMinutes = (int)maxTime / 60;
+					int maxTimeSeconds = (int)maxTime - (maxTimeMinutes * 60);
+					string maxTimeSecondsStr = string.Format("{0:D2}", maxTimeSeconds);
+					selectedObjectiveDescription = string.Format(m_objectivesDescription.m_MaximumTimeToBeatEnemy, maxTimeMinutes, maxTimeSecondsStr);
 					break;
 			case TELBELOR_MissionConfig.ObjectiveType.MaximumMinutesToBeatMission: 
 					float maxMinutes = 0;
@@ -789,10 +789,10 @@ public class StoryManager : MonoBehaviour {
 					// The whole part is shown first and the fraction becomes sixtieths. Example:
 					// 2.5 gives 2 and "30". Truncation can lose one unit, for example 2.99 gives
 					// "59".
-					int minMinInt = (int)maxMinutes;
-					int minSecInt = (int)((maxMinutes - minMinInt) * 60);
-					string minSecStr = string.Format("{0:D2}", minSecInt);
-					selectedObjectiveDescription = string.Format(m_objectivesDescription.m_MaximumMinutesToBeatMission, minMinInt, minSecStr);
+					int maxWholeMinutes = (int)maxMinutes;
+					int maxSeconds = (int)((maxMinutes - maxWholeMinutes) * 60);
+					string maxSecondsStr = string.Format("{0:D2}", maxSeconds);
+					selectedObjectiveDescription = string.Format(m_objectivesDescription.m_MaximumMinutesToBeatMission, maxWholeMinutes, maxSecondsStr);
 					break;
 			case TELBELOR_MissionConfig.ObjectiveType.MinimumMinutesToBeatMission: 
 					float minMinutes = 0;
@@ -807,10 +807,10 @@ public class StoryManager : MonoBehaviour {
 					}
 					// The same split as above: the whole part, then the fraction times 60, padded
 					// to two digits.
-					int minHourInt = (int)minMinutes;
-					int minMinutesInt = (int)((minMinutes - minHourInt) * 60);
-					string minMinStr = string.Format("{0:D2}", minMinutesInt);
-					selectedObjectiveDescription = string.Format(m_objectivesDescription.m_MinimumMinutesToBeatMission, minHourInt, minMinStr);
+					int minWholeMinutes = (int)minMinutes;
+					int minSeconds = (int)((minMinutes - minWholeMinutes) * 60);
+					string minSecondsStr = string.Format("{0:D2}", minSeconds);
+					selectedObjectiveDescription = string.Format(m_objectivesDescription.m_MinimumMinutesToBeatMission, minWholeMinutes, minSecondsStr);
 					break;
 			case TELBELOR_MissionConfig.ObjectiveType.MinimumTimeToBeatEnemy: 
 					float minTime = 0;
