@@ -80,8 +80,8 @@ public class TELBELOR_LoadLevelOnClick : MonoBehaviour
 					Debug.Log("In Continue of storycontinue 55555555555555555555555555555555555555");
                     string p_storyName = TELBELOR_GameManager.Instance.GetStoryEventBaseName();
 
-					string name_letsPlayEventString3 = string.Format("{0}_stats", p_storyName);
-					RalletecMobileAnalyticsManager.getInstance().SendEvent( name_letsPlayEventString3,"Continue",null,null,null );
+					string storyEventName = string.Format("{0}_stats", p_storyName);
+					RalletecMobileAnalyticsManager.getInstance().SendEvent( storyEventName,"Continue",null,null,null );
 
 					AppLovinManager.showInterstitialAd();
 					break;
@@ -91,9 +91,9 @@ public class TELBELOR_LoadLevelOnClick : MonoBehaviour
 					Debug.Log ("In Continue of survivalcontinue 666666666666666666666666666666666666666666" );
                     string p_survivalName = TELBELOR_GameManager.Instance.GetSurvivalEventBaseName();
 
-					string name_letsPlayEventString4 = string.Format("{0}_Won_Count", p_survivalName);
+					string survivalEventName = string.Format("{0}_Won_Count", p_survivalName);
 					// Reports the survival fight count minus one as the won count.
-					RalletecMobileAnalyticsManager.getInstance().SendEvent( name_letsPlayEventString4, (TELBELOR_GameManager.Instance.GetSurvivalFightsCount()-1).ToString() ,null,null,null);
+					RalletecMobileAnalyticsManager.getInstance().SendEvent( survivalEventName, (TELBELOR_GameManager.Instance.GetSurvivalFightsCount()-1).ToString() ,null,null,null);
 					break;
                 }
 
