@@ -22,7 +22,7 @@ public class TELBELOR_LogosAnimation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Initialize();
-		StartGoooglePlay();
+		StartGooglePlay();
 
 		TELBELOR_GameManager.Instance.m_playerProfile.AddTimeStarted();
 	}
@@ -119,7 +119,7 @@ public class TELBELOR_LogosAnimation : MonoBehaviour {
 	#endregion
 
     
-	private void StartGoooglePlay()
+	private void StartGooglePlay()
     {
         m_expPath = GooglePlayDownloader.GetExpansionFilePath();
         m_mainPath = GooglePlayDownloader.GetMainOBBPath(m_expPath);
