@@ -133,8 +133,8 @@ public class TELBELOR_PopupInstance : MonoBehaviour
         if (false == m_popUpOnScreen)
         {
             m_maxConsumableReached.SetActive(true);
-            UILabel l = m_maxConsumableReached.transform.Find("Description").GetComponent<UILabel>();
-            l.text = string.Format(Localization.instance.Get("PopUp_MaxConsumable_Message"), consumable);
+            UILabel descriptionLabel = m_maxConsumableReached.transform.Find("Description").GetComponent<UILabel>();
+            descriptionLabel.text = string.Format(Localization.instance.Get("PopUp_MaxConsumable_Message"), consumable);
             m_popUpOnScreen = true;
         }
     }
@@ -151,10 +151,10 @@ public class TELBELOR_PopupInstance : MonoBehaviour
             m_markUpgradeListener = clickListener;
             m_popUpOnScreen = true;
 
-            UILabel l = m_confirmMarkUpgrade.transform.Find("Description").GetComponent<UILabel>();
-            UILabel l2 = m_confirmMarkUpgrade.transform.Find("Title").GetComponent<UILabel>();
-            l.text = string.Format(Localization.instance.Get("PopUp_ConfirmMark_Message"), markLevel);
-            l2.text = string.Format(Localization.instance.Get("PopUp_ConfirmMark_Title"), markLevel);
+            UILabel descriptionLabel = m_confirmMarkUpgrade.transform.Find("Description").GetComponent<UILabel>();
+            UILabel titleLabel = m_confirmMarkUpgrade.transform.Find("Title").GetComponent<UILabel>();
+            descriptionLabel.text = string.Format(Localization.instance.Get("PopUp_ConfirmMark_Message"), markLevel);
+            titleLabel.text = string.Format(Localization.instance.Get("PopUp_ConfirmMark_Title"), markLevel);
         }
     }
 
