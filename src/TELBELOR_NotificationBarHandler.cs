@@ -19,10 +19,10 @@ public class TELBELOR_NotificationBarHandler : MonoBehaviour
 		// example, a start of 1.0 gives targets of 1.0 and 0.7.
 		m_yPositionToReachUp = m_notification.transform.position.y;
 		m_yPositionToReachDown = m_notification.transform.position.y - 0.3f;
-		Vector3 m_hideNotification = new Vector3(m_notification.transform.position.x, m_yPositionToReachDown, m_notification.transform.position.z);
+		Vector3 hidePosition = new Vector3(m_notification.transform.position.x, m_yPositionToReachDown, m_notification.transform.position.z);
 		// Starts hidden: the bar tweens down to the lower target over 0.8 seconds, which matches
 		// m_isNotificationDown starting true.
-		iTween.MoveTo(m_notification, m_hideNotification, 0.8f);
+		iTween.MoveTo(m_notification, hidePosition, 0.8f);
 	}
 	
 	void Update()
