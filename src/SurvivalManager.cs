@@ -85,8 +85,8 @@ public class SurvivalManager {
 		m_eventNameBase = string.Format("Survival_{0}", TELBELOR_GameManager.Instance.GetSelectedPlayer().ToString());
 		if(RalletecMobileAnalyticsManager.getInstance() != null){
 			string eventAttempts =   string.Format("{0}_Won", m_eventNameBase);
-			string param2 =   string.Format("StartBattle_{0}", (m_currentFight+1).ToString());
-			RalletecMobileAnalyticsManager.getInstance().SendEvent(eventAttempts, param2, null, null, null);
+			string eventParameters =   string.Format("StartBattle_{0}", (m_currentFight+1).ToString());
+			RalletecMobileAnalyticsManager.getInstance().SendEvent(eventAttempts, eventParameters, null, null, null);
 		}
 		
 		StartNewFight ();
