@@ -73,8 +73,7 @@ public class TELBELOR_LoginFacebook : MonoBehaviour {
 	{
 		if(logoutLabel != null)
 		{
-			string text = string.Format("Logged as: {0}",FBManager.Instance.FullName);
-			logoutLabel.text = text;
+			logoutLabel.text = string.Format("Logged as: {0}",FBManager.Instance.FullName);
 		}
 	}
 
