@@ -9,8 +9,8 @@ public class SCR_BlackMarketMissionID : MonoBehaviour {
 	public int getMyID(){
 		return myID;
 	}
-	public void setMyID(int a){
-		myID = a;
+	public void setMyID(int id){
+		myID = id;
 	}
 	void OnDestroy()
 	{ 

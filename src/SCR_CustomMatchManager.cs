@@ -73,10 +73,10 @@ public class SCR_CustomMatchManager : MonoBehaviour {
 			if((int)GetPlayerTypeForName(_jaegerSelected.gameObject.transform.GetChild(x).name) == m_profile.jaegerSelected)
 			{
 				// We get the number of jaeger name
-				string[] gaziko = _jaegerSelected.gameObject.transform.GetChild(x).name.Split(' ');
+				string[] nameWords = _jaegerSelected.gameObject.transform.GetChild(x).name.Split(' ');
 				// Child names must start with a number and a space, as in "6 Gipsy Danger";
 				// Convert throws if the first word is not an integer.
-				int nameNumberJaeger = Convert.ToInt32(gaziko[0]);
+				int nameNumberJaeger = Convert.ToInt32(nameWords[0]);
 				// Move the content item of jaeger selection by he index of the jaeger
 				_dragJaegers.MoveRelative(new Vector3(-500*(nameNumberJaeger-1), 0, 0));
 			}
