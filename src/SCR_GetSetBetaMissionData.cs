@@ -22,7 +22,7 @@ public class SCR_GetSetBetaMissionData : MonoBehaviour {
 	void OnClick() {
 		
 		// Only the first enemy of the mission is shown.
-		int x = 0;
+		int enemyIndex = 0;
 		StoryManager.MissionInfo auxMissionBeta = TELBELOR_GameManager.Instance.GetBetaTestMissionInfo();
 		
 		// A mission with no enemies leaves the panel unchanged.
@@ -30,14 +30,14 @@ public class SCR_GetSetBetaMissionData : MonoBehaviour {
 			// Enemy categories are 1-based: category n lights kaijuCats[n - 1], and every other
 			// category object is hidden.
 			for(int j = 1; j < kaijuCats.Length + 1; j++){
-				if(j == auxMissionBeta.enemyCategory[x]){
-					kaijuCats[auxMissionBeta.enemyCategory[x] - 1].SetActive(true);
+				if(j == auxMissionBeta.enemyCategory[enemyIndex]){
+					kaijuCats[auxMissionBeta.enemyCategory[enemyIndex] - 1].SetActive(true);
 				}else{
 					kaijuCats[j - 1].SetActive(false);	
 				}
 			}
 
-			(kaijuName.text) = (auxMissionBeta.enemyType[x]).ToString();
+			kaijuName.text = auxMissionBeta.enemyType[enemyIndex].ToString();
 			// Each enemy name maps to a fixed slot in kaijuIcons. The matching icon is shown and
 			// all the others are hidden. The order of kaijuIcons in the inspector must follow this
 			// mapping. A name not listed here leaves the icons as they were.

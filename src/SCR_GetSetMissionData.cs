@@ -24,20 +24,20 @@ public class SCR_GetSetMissionData : MonoBehaviour
 	/// </summary>
 	void OnClick ()
 	{	
-		int enemiesAmount = 0;
+		int enemyIndex = 0;
 		int selectedMission = TELBELOR_GameManager.Instance.GetNextMissionNum();
 		StoryManager.MissionInfo missionInfo = TELBELOR_GameManager.Instance.GetMissionInfo(selectedMission);
 
 		m_missionLbl.text = Localization.Localize("Shatterdome_MiniMap_Mission") + " " + selectedMission + ": ";
-		((m_missionDescription.transform.parent).Find("Label")).gameObject.SetActive(true);
+		m_missionDescription.transform.parent.Find("Label").gameObject.SetActive(true);
 
-		string localizedMissionName = "Shatterdome_Story_MissionName" + selectedMission;
-		m_missionName.text = Localization.Localize(localizedMissionName).ToUpper();
+		string missionNameKey = "Shatterdome_Story_MissionName" + selectedMission;
+		m_missionName.text = Localization.Localize(missionNameKey).ToUpper();
 		// Categories are 1-based, with category c using kaijuCats[c - 1]. Only the first enemy's
 		// category is shown, and every other category object is hidden.
 		for (int i = 1; i < kaijuCats.Length + 1; i++) {
-			if (i == missionInfo.enemyCategory[enemiesAmount]) {
-				kaijuCats[missionInfo.enemyCategory[enemiesAmount] - 1].SetActive(true);
+			if (i == missionInfo.enemyCategory[enemyIndex]) {
+				kaijuCats[missionInfo.enemyCategory[enemyIndex] - 1].SetActive(true);
 			}
 			else
 			{
@@ -47,7 +47,7 @@ public class SCR_GetSetMissionData : MonoBehaviour
 
 		// Icon selection matches the enemy type's enum name exactly. An unlisted name leaves the
 		// icons unchanged.
-		kaijuName.text = missionInfo.enemyType[enemiesAmount].ToString();
+		kaijuName.text = missionInfo.enemyType[enemyIndex].ToString();
 		// select kaiju type
 		switch (kaijuName.text) {
 			case "Axehead":

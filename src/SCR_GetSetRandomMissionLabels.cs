@@ -35,7 +35,7 @@ public class SCR_GetSetRandomMissionLabels : MonoBehaviour
     
     void OnClick()
     {
-        int cont = 0;
+        int enemyIndex = 0;
         
         // Fetched again on every click, so the card always reflects the current random events.
         randomMission = TELBELOR_GameManager.Instance.GetRandomEventsInfo();
@@ -48,9 +48,9 @@ public class SCR_GetSetRandomMissionLabels : MonoBehaviour
         TELBELOR_GameManager.Instance.SelectedRandomMissionIdx = aux_ID;
         
         // With no enemies, the icons and categories keep whatever state the previous click left.
-        if (randomMission[(aux_ID)].enemyType.Count > 0)
+        if (randomMission[aux_ID].enemyType.Count > 0)
         {
-            kaijuName.text = randomMission[(aux_ID)].enemyType[cont].ToString();
+            kaijuName.text = randomMission[aux_ID].enemyType[enemyIndex].ToString();
 
             // kaijuIcons must follow the case order (Axehead at 0 through Slattern at 8). An
             // unlisted name leaves every icon as it was.
@@ -106,19 +106,19 @@ public class SCR_GetSetRandomMissionLabels : MonoBehaviour
             for (int i = 1; i < (kaijuCats.Length + 1); i++)
             {
                 // Categories are 1-based: category 2 shows kaijuCats[1].
-                if (i == randomMission[(aux_ID)].enemyCategory[cont])
+                if (i == randomMission[aux_ID].enemyCategory[enemyIndex])
                 {
-                    kaijuCats[(randomMission[(aux_ID)].enemyCategory[cont] - 1)].SetActive(true);
+                    kaijuCats[randomMission[aux_ID].enemyCategory[enemyIndex] - 1].SetActive(true);
                 }
                 else
                 {
-                    kaijuCats[(i - 1)].SetActive(false);
+                    kaijuCats[i - 1].SetActive(false);
                 }
             }
 
             // This indexes without a range check, so a category outside 1..kaijuCats.Length throws
             // here.
-            kaijuCats[(randomMission[(aux_ID)].enemyCategory[cont]) - 1].SetActive(true);
+            kaijuCats[randomMission[aux_ID].enemyCategory[enemyIndex] - 1].SetActive(true);
 
         }
         
