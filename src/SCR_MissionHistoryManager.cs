@@ -50,8 +50,8 @@ public class SCR_MissionHistoryManager : MonoBehaviour
                 Debug.Log("Not recognized mission progression value");
             }
 
-            string testString = "Shatterdome_Story_MissionName" + (i + 1);
-            missions[i].missionName.text = Localization.Localize(testString).ToUpper();
+            string missionNameKey = "Shatterdome_Story_MissionName" + (i + 1);
+            missions[i].missionName.text = Localization.Localize(missionNameKey).ToUpper();
 
             missions[i].missionPercent.text = TELBELOR_GameManager.Instance.GetMissionProgressPercentage(i + 1).ToString() + "%";
             missions[i].buttonInfo.collider.enabled = true;
@@ -61,7 +61,7 @@ public class SCR_MissionHistoryManager : MonoBehaviour
             if (i + 1 == TELBELOR_GameManager.Instance.GetNextMissionNum())
             {
                 //Fill new level with not available data
-                for (int a = TELBELOR_GameManager.Instance.GetNextMissionNum(); a < 32; a++)
+                for (int a = TELBELOR_GameManager.Instance.GetNextMissionNum(); a < PlayerProfile.MaxStoryMissions; a++)
                 {
                     missions[a].missionName.text = Localization.Localize("Mission_Status_NA");
                     missions[a].missionPercent.text = Localization.Localize("Mission_Status_NA");
@@ -115,7 +115,7 @@ public class SCR_MissionHistoryManager : MonoBehaviour
         // primaries + 1.
         popUpObjectives[primaryObjs.Length].text = Localization.Localize("MiniMap_SecondaryObjectives");
 
-        int lastIndex = primaryObjs.Length + 1;
+        int firstSecondaryIndex = primaryObjs.Length + 1;
 
         string[] secondaryObjs = TELBELOR_GameManager.Instance.GetMissionSecondaryObjectivesDescriptions(missionNum);
 
@@ -123,15 +123,15 @@ public class SCR_MissionHistoryManager : MonoBehaviour
         {
             // Example: 2 primaries put secondaries at 3, 4, ...; the index is capped at the last
             // slot.
-            int lastElementIndex = (i + lastIndex < m_objectivesComplete.Length) ? i + lastIndex : m_objectivesComplete.Length - 1;
+            int slotIndex = (i + firstSecondaryIndex < m_objectivesComplete.Length) ? i + firstSecondaryIndex : m_objectivesComplete.Length - 1;
 
             // The profile's secondary completion is indexed from mission 0, so missionNum - 1.
             if (TELBELOR_GameManager.Instance.m_playerProfile.IsSecondaryMissionsComplete(missionNum - 1, i))
-            { m_objectivesComplete[lastElementIndex].SetActive(true); }
+            { m_objectivesComplete[slotIndex].SetActive(true); }
             else
-            { m_objectivesIncomplete[lastElementIndex].SetActive(true); }
+            { m_objectivesIncomplete[slotIndex].SetActive(true); }
 
-            popUpObjectives[lastElementIndex].text = secondaryObjs[i];
+            popUpObjectives[slotIndex].text = secondaryObjs[i];
         }
 
 
@@ -148,8 +148,8 @@ public class SCR_MissionHistoryManager : MonoBehaviour
             Debug.Log("Not recognized mission progression value");
         }
 
-        string testString = "Shatterdome_Story_MissionName" + missionNum;
-        popUpMissionName.text = Localization.Localize(testString).ToUpper();
+        string missionNameKey = "Shatterdome_Story_MissionName" + missionNum;
+        popUpMissionName.text = Localization.Localize(missionNameKey).ToUpper();
 
         popUpPercent.text = missionProgressPercentage.ToString() + "%";
         // Remembered for StartSelectedLevel; defaults to 0 if no briefing was opened.
