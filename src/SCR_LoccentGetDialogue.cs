@@ -29,7 +29,7 @@ public class SCR_LoccentGetDialogue : MonoBehaviour
     public GameObject m_consumablesGlow;
 
 
-    int aux;
+    int dialogueNumber;
     string key;
 
 	[HideInInspector] public bool m_storyDialogUp = false;
@@ -186,16 +186,16 @@ public class SCR_LoccentGetDialogue : MonoBehaviour
     void GetRandomStartDialogue()
     {
         // Gives 1 or 2.
-        aux = Random.Range(1, 3);
-        key = "Shatterdome_Dialog_Survival_Start" + aux.ToString();
+        dialogueNumber = Random.Range(1, 3);
+        key = "Shatterdome_Dialog_Survival_Start" + dialogueNumber.ToString();
         messageLabelSurvival.GetComponent<UILocalize>().key = key;
     }
 
     void GetRandomEndDialogue()
     {
         // Gives 1 to 4.
-        aux = Random.Range(1, 5);
-        key = "Shatterdome_Dialog_Survival_End" + aux.ToString();
+        dialogueNumber = Random.Range(1, 5);
+        key = "Shatterdome_Dialog_Survival_End" + dialogueNumber.ToString();
         messageLabelSurvival.GetComponent<UILocalize>().key = key;
     }
     
