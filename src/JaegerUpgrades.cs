@@ -77,7 +77,7 @@ public class JaegerUpgrades : BaseItem
             // L5 and runs base handling.
             playerPorfile.hullPlatesLevel[index] = Mathf.Clamp(playerPorfile.hullPlatesLevel[index], 0, 5);
             customAnalytics = string.Format("upgrade_{0}_L{1}_PP$_{2}", "hullplate",
-                playerPorfile.hullPlatesLevel[index].ToString(), ((int)price).ToString());
+                playerPorfile.hullPlatesLevel[index].ToString(), price.ToString());
 
             // Called after the clamp, so achievements see the stored level.
             TELBELOR_GameManager.Instance.m_achievementManager.UpdatePlayerUpgrades(
@@ -88,7 +88,7 @@ public class JaegerUpgrades : BaseItem
             playerPorfile.energyCoreLevel[index]++;
             playerPorfile.energyCoreLevel[index] = Mathf.Clamp(playerPorfile.energyCoreLevel[index], 0, 5);
             customAnalytics = string.Format("upgrade_{0}_L{1}_PP$_{2}", "energycore",
-                playerPorfile.energyCoreLevel[index].ToString(), ((int)price).ToString());
+                playerPorfile.energyCoreLevel[index].ToString(), price.ToString());
 
             TELBELOR_GameManager.Instance.m_achievementManager.UpdatePlayerUpgrades(
                 selectedPlayer, playerPorfile.GetUpgradeLevel(selectedPlayer));
@@ -98,7 +98,7 @@ public class JaegerUpgrades : BaseItem
             playerPorfile.inertialDampersLevel[index]++;
             playerPorfile.inertialDampersLevel[index] = Mathf.Clamp(playerPorfile.inertialDampersLevel[index], 0, 5);
             customAnalytics = string.Format("upgrade_{0}_L{1}_PP$_{2}", "inertialdamper",
-                playerPorfile.inertialDampersLevel[index].ToString(), ((int)price).ToString());
+                playerPorfile.inertialDampersLevel[index].ToString(), price.ToString());
 
             TELBELOR_GameManager.Instance.m_achievementManager.UpdatePlayerUpgrades(
                 selectedPlayer, playerPorfile.GetUpgradeLevel(selectedPlayer));
@@ -108,7 +108,7 @@ public class JaegerUpgrades : BaseItem
             playerPorfile.ponsSystemLevel[index]++;
             playerPorfile.ponsSystemLevel[index] = Mathf.Clamp(playerPorfile.ponsSystemLevel[index], 0, 5);
             customAnalytics = string.Format("upgrade_{0}_L{1}_PP$_{2}", "ponssystem",
-                playerPorfile.ponsSystemLevel[index].ToString(), ((int)price).ToString());
+                playerPorfile.ponsSystemLevel[index].ToString(), price.ToString());
 
             TELBELOR_GameManager.Instance.m_achievementManager.UpdatePlayerUpgrades(
                 selectedPlayer, playerPorfile.GetUpgradeLevel(selectedPlayer));
@@ -124,7 +124,7 @@ public class JaegerUpgrades : BaseItem
                     TELBELOR_GameManager.Instance.GetSelectedLightTextureForJaeger(selectedPlayer));
             }
             customAnalytics = string.Format("upgrade_{0}_L{1}_PP$_{2}", "nextgenupgrader",
-                playerPorfile.jaegerLevel[index].ToString(), ((int)price).ToString());
+                playerPorfile.jaegerLevel[index].ToString(), price.ToString());
         }
         base.OnItemPurchase();
 

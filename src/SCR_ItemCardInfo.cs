@@ -89,7 +89,7 @@ public class SCR_ItemCardInfo : MonoBehaviour
                 name = name.Remove(name.IndexOf("MK"));
             }
 
-            if (itemName.ToUpper().Contains(name.ToString().ToUpper()))
+            if (itemName.ToUpper().Contains(name.ToUpper()))
             {
                 int level = TELBELOR_GameManager.GetLevelFromWeaponName(itemName);
                 m_meleeWeaponIndex = TELBELOR_GameManager.GetOrderedFromMeleeName(TELBELOR_GameManager.Instance.GetSelectedPlayer(), itemName);
@@ -121,7 +121,7 @@ public class SCR_ItemCardInfo : MonoBehaviour
         for (TELBELOR_GameManager.ProjectileWeaponType i = TELBELOR_GameManager.ProjectileWeaponType.MortarCannonMK2; i < (TELBELOR_GameManager.ProjectileWeaponType.None); ++i)
         {
             string name = i.ToString().ToUpper();
-            if (itemName.ToUpper().Contains(name.ToString().ToUpper()))
+            if (itemName.ToUpper().Contains(name.ToUpper()))
             {
                 Debug.Log(itemName + "  " + name);
                 int level = TELBELOR_GameManager.GetLevelFromWeaponName(itemName);

@@ -162,7 +162,7 @@ public class SCR_ItemCardManager : MonoBehaviour {
 	/// </summary>
 	int CalculateTarget( int direction ) {
 		if( direction == System.Int32.MaxValue ) {
-			direction = (int)(m_cardsList.Count / 2) - m_currentIndex;
+			direction = m_cardsList.Count / 2 - m_currentIndex;
 		}
 
 		if( ( m_currentIndex + direction ) < 0 )

@@ -665,7 +665,7 @@ public class SCR_JBayManager : MonoBehaviour
 	
 	private void SetWeaponTag(GameObject gameObj)
 	{
-		Transform[] weaponTransforms = (Transform[])gameObj.GetComponentsInChildren<Transform>();
+		Transform[] weaponTransforms = gameObj.GetComponentsInChildren<Transform>();
 		for(int i = 0; i < weaponTransforms.Length; i++)
 		{
 			weaponTransforms[i].gameObject.tag = "Weapon";

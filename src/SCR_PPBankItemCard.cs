@@ -172,7 +172,7 @@ public class SCR_PPBankItemCard : MonoBehaviour {
 	/// </summary>
 	private static void InitAdColony() {
 		Debug.Log ("Waterfallllllllllllllll InitAdColony1111111111111111111111111111");
-		GameObject adColonyObject = GameObject.Find ("AdColonyHandler") as GameObject;
+		GameObject adColonyObject = GameObject.Find ("AdColonyHandler");
 		Debug.Log ("Waterfallllllllllllllll InitAdColony22222222222222222222222222222222 = " +adColonyObject);
 		Debug.Log ("Waterfallllllllllllllll InitAdColony33333333333333333333333333333333333 = " +adColonyObject);
 		if (adColonyObject != null) {

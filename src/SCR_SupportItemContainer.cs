@@ -39,7 +39,7 @@ public class SCR_SupportItemContainer : MonoBehaviour
 	void OnDrag(DragGesture gesture)
 	{
 		// Only the first finger counts; multi-touch drags are read as that one finger.
-		FingerGestures.Finger finger = ((Gesture)gesture).Fingers[0]; //this case only works with one touch
+		FingerGestures.Finger finger = gesture.Fingers[0]; //this case only works with one touch
 		m_direction = finger.DeltaPosition.x;
 		
 		if (IsDragging())
