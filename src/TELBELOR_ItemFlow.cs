@@ -22,9 +22,9 @@ public class TELBELOR_ItemFlow : MonoBehaviour {
    
     private void LoadItems() {
     
-    	// Walks enum values as ints below 16. Objects not found in the scene are skipped, so items
+    	// Walks enum values below None. Objects not found in the scene are skipped, so items
     	// holds only present weapons, ordered by type and then level.
-    	for(TELBELOR_GameManager.MeleeWeaponType i = TELBELOR_GameManager.MeleeWeaponType.TwinBlades; (int)i < 16; i ++){
+    	for(TELBELOR_GameManager.MeleeWeaponType i = TELBELOR_GameManager.MeleeWeaponType.TwinBlades; i < TELBELOR_GameManager.MeleeWeaponType.None; i ++){
     		for(int j = 1; j <= maxWeaponLevel; j ++){
     			string weaponObjectName = string.Empty;
     			switch(i){
