@@ -109,18 +109,18 @@ public class TELBELOR_WeaponPreview : MonoBehaviour {
 		if(meleeWeapon != MeleeWeaponType.None){
 			GameObject wM_L = Resources.Load("melee/PFB_" + meleeWeapon.ToString () + "_L"+ meleeLevel + "_L") as GameObject;
 			GameObject wM_R = Resources.Load("melee/PFB_" + meleeWeapon.ToString () + "_L"+ meleeLevel + "_R") as GameObject;
-			Transform m_stt = GameObject.Find("Melee_Weapon_Anchor_L").transform; 
-			Transform m_str = GameObject.Find("Melee_Weapon_Anchor_R").transform;
+			Transform meleeAnchorL = GameObject.Find("Melee_Weapon_Anchor_L").transform; 
+			Transform meleeAnchorR = GameObject.Find("Melee_Weapon_Anchor_R").transform;
 			if (isCinematic) {
-				GameObject cinematicWeaponL = (GameObject)Instantiate(wM_L,m_stt.position,m_stt.rotation);
-				GameObject cinematicWeaponR = (GameObject)Instantiate(wM_R,m_str.position,m_str.rotation);
-				cinematicWeaponL.transform.parent = m_stt.transform;
-				cinematicWeaponR.transform.parent = m_str.transform;
+				GameObject cinematicWeaponL = (GameObject)Instantiate(wM_L,meleeAnchorL.position,meleeAnchorL.rotation);
+				GameObject cinematicWeaponR = (GameObject)Instantiate(wM_R,meleeAnchorR.position,meleeAnchorR.rotation);
+				cinematicWeaponL.transform.parent = meleeAnchorL.transform;
+				cinematicWeaponR.transform.parent = meleeAnchorR.transform;
 			} else{
-				m_weaponMeleeLeftObj = (GameObject)Instantiate(wM_L,m_stt.position,m_stt.rotation);
-				m_weaponMeleeRightObj = (GameObject)Instantiate(wM_R,m_str.position,m_str.rotation);
-				m_weaponMeleeLeftObj.transform.parent = m_stt.transform;
-				m_weaponMeleeRightObj.transform.parent = m_str.transform;
+				m_weaponMeleeLeftObj = (GameObject)Instantiate(wM_L,meleeAnchorL.position,meleeAnchorL.rotation);
+				m_weaponMeleeRightObj = (GameObject)Instantiate(wM_R,meleeAnchorR.position,meleeAnchorR.rotation);
+				m_weaponMeleeLeftObj.transform.parent = meleeAnchorL.transform;
+				m_weaponMeleeRightObj.transform.parent = meleeAnchorR.transform;
 			}
 		}
 
@@ -136,23 +136,23 @@ public class TELBELOR_WeaponPreview : MonoBehaviour {
 					GameObject wP_L = Resources.Load ("projectiles/PFB_" + m_selectedWeapon.ToString () + "_L" + m_selectedWeaponLevel + "_L") as GameObject;
 					GameObject wP_R = Resources.Load ("projectiles/PFB_" + m_selectedWeapon.ToString () + "_L" + m_selectedWeaponLevel + "_R") as GameObject;
 					
-					Transform m_st = GameObject.Find ("Melee_Weapon_Anchor_L").transform; 
-					Transform m_sr = GameObject.Find ("Melee_Weapon_Anchor_R").transform;
+					Transform weaponAnchorL = GameObject.Find ("Melee_Weapon_Anchor_L").transform; 
+					Transform weaponAnchorR = GameObject.Find ("Melee_Weapon_Anchor_R").transform;
 					
 					if (isCinematic) {
-						GameObject cinematicWeaponL = (GameObject)Instantiate (wP_L, m_st.position, m_st.rotation);
-						GameObject cinematicWeaponR = (GameObject)Instantiate (wP_R, m_sr.position, m_sr.rotation);
-						cinematicWeaponL.transform.parent = m_st.transform;
-						cinematicWeaponR.transform.parent = m_sr.transform;
+						GameObject cinematicWeaponL = (GameObject)Instantiate (wP_L, weaponAnchorL.position, weaponAnchorL.rotation);
+						GameObject cinematicWeaponR = (GameObject)Instantiate (wP_R, weaponAnchorR.position, weaponAnchorR.rotation);
+						cinematicWeaponL.transform.parent = weaponAnchorL.transform;
+						cinematicWeaponR.transform.parent = weaponAnchorR.transform;
 						cinematicWeaponL.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
 						cinematicWeaponR.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
 						
 					} else {
-						m_weaponObj = (GameObject)Instantiate (wP_L, m_st.position, m_st.rotation);
-						m_weaponObjRight = (GameObject)Instantiate (wP_R, m_sr.position, m_sr.rotation);
+						m_weaponObj = (GameObject)Instantiate (wP_L, weaponAnchorL.position, weaponAnchorL.rotation);
+						m_weaponObjRight = (GameObject)Instantiate (wP_R, weaponAnchorR.position, weaponAnchorR.rotation);
 						
-						m_weaponObj.transform.parent = m_st.transform;
-						m_weaponObjRight.transform.parent = m_sr.transform;
+						m_weaponObj.transform.parent = weaponAnchorL.transform;
+						m_weaponObjRight.transform.parent = weaponAnchorR.transform;
 						m_weaponObj.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
 						m_weaponObjRight.GetComponentInChildren<Animation> ().Play ("Fire_Weapon");
 					}
@@ -160,15 +160,15 @@ public class TELBELOR_WeaponPreview : MonoBehaviour {
 				} else {
 					GameObject wP_C = Resources.Load ("projectiles/PFB_" + m_selectedWeapon.ToString () + "_L" + m_selectedWeaponLevel + "_C") as GameObject;
 					
-					Transform m_sc = GameObject.Find ("Weapon_Anchor_C").transform;
+					Transform weaponAnchorC = GameObject.Find ("Weapon_Anchor_C").transform;
 					
 					if (isCinematic) {
-						GameObject cinematicWeaponC = (GameObject)Instantiate (wP_C, m_sc.position, m_sc.rotation);
-						cinematicWeaponC.transform.parent = m_sc.transform;
+						GameObject cinematicWeaponC = (GameObject)Instantiate (wP_C, weaponAnchorC.position, weaponAnchorC.rotation);
+						cinematicWeaponC.transform.parent = weaponAnchorC.transform;
 						
 					} else {
-						m_weaponObj = (GameObject)Instantiate (wP_C, m_sc.position, m_sc.rotation);
-						m_weaponObj.transform.parent = m_sc.transform;
+						m_weaponObj = (GameObject)Instantiate (wP_C, weaponAnchorC.position, weaponAnchorC.rotation);
+						m_weaponObj.transform.parent = weaponAnchorC.transform;
 					}
 				}
 			}
