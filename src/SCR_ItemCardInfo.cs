@@ -257,12 +257,12 @@ public class SCR_ItemCardInfo : MonoBehaviour
             SCR_WeaponsAssetsMap weaponsMap = TELBELOR_GameManager.Instance.m_weaponsAssetManager;
             int indexFrom = name.IndexOf("_");
             int indexLast = name.LastIndexOf("_");
-            string n = name.Substring(indexFrom + 1, (indexLast - indexFrom) - 1);
+            string weaponKey = name.Substring(indexFrom + 1, (indexLast - indexFrom) - 1);
             // The level is the last character of the middle segment, so it must be one digit.
-            string levelStringOfWeapon = n.Substring(n.Length - 1);
-            int num = int.Parse(levelStringOfWeapon);
-            string nameOfNextWeaponLevel = n.Substring(0, (n.Length - 1));
-            nameOfNextWeaponLevel += (num + 1).ToString();
+            string levelStringOfWeapon = weaponKey.Substring(weaponKey.Length - 1);
+            int level = int.Parse(levelStringOfWeapon);
+            string nameOfNextWeaponLevel = weaponKey.Substring(0, (weaponKey.Length - 1));
+            nameOfNextWeaponLevel += (level + 1).ToString();
             nameNextLevel = weaponsMap.m_weaponsAssetsMap[nameOfNextWeaponLevel].weaponName;
 
             refConfigMeleeNextLevel = weaponsMap.m_weaponsAssetsMap[nameOfNextWeaponLevel].meleeConf;
@@ -350,58 +350,58 @@ public class SCR_ItemCardInfo : MonoBehaviour
 
         UISlider[] theSliders = card.GetComponentsInChildren<UISlider>();
 
-        foreach (UISlider obj in theSliders)
+        foreach (UISlider slider in theSliders)
         {
             // The row comes from the digit in the slider's name, checked as 1, then 2, then 3. A
             // name holding several digits goes to the first that matches.
-            if (obj.name.Contains("1"))
+            if (slider.name.Contains("1"))
             {
-                if (obj.name.Contains("Current"))
+                if (slider.name.Contains("Current"))
                 {
-                    obj.sliderValue = statInfo[0] * slidersConstants[0];
+                    slider.sliderValue = statInfo[0] * slidersConstants[0];
                 }
                 else
                 {
-                    obj.sliderValue = statInfoNextLevel[0] * slidersConstants[0];
+                    slider.sliderValue = statInfoNextLevel[0] * slidersConstants[0];
 
                 }
             }
-            else if (obj.name.Contains("2"))
+            else if (slider.name.Contains("2"))
             {
                 if (info.meleeConf.isEnable)
                 {
-                    if (obj.name.Contains("Current"))
+                    if (slider.name.Contains("Current"))
                     {
-                        obj.sliderValue = statInfo[1] * slidersConstants[1];
+                        slider.sliderValue = statInfo[1] * slidersConstants[1];
                     }
                     else
                     {
-                        obj.sliderValue = statInfoNextLevel[1] * slidersConstants[1];
+                        slider.sliderValue = statInfoNextLevel[1] * slidersConstants[1];
                     }
                 }
                 else
                 {
                     // Ranged row two is inverted, so a lower reloading speed shows a longer bar: 2
                     // × 0.125 gives 0.75.
-                    if (obj.name.Contains("Current"))
+                    if (slider.name.Contains("Current"))
                     {
-                        obj.sliderValue = 1f - statInfo[1] * slidersConstants[1];
+                        slider.sliderValue = 1f - statInfo[1] * slidersConstants[1];
                     }
                     else
                     {
-                        obj.sliderValue = 1f - statInfoNextLevel[1] * slidersConstants[1];
+                        slider.sliderValue = 1f - statInfoNextLevel[1] * slidersConstants[1];
                     }
                 }
             }
-            else if (obj.name.Contains("3"))
+            else if (slider.name.Contains("3"))
             {
-                if (obj.name.Contains("Current"))
+                if (slider.name.Contains("Current"))
                 {
-                    obj.sliderValue = statInfo[2] * slidersConstants[2];
+                    slider.sliderValue = statInfo[2] * slidersConstants[2];
                 }
                 else
                 {
-                    obj.sliderValue = statInfoNextLevel[2] * slidersConstants[2];
+                    slider.sliderValue = statInfoNextLevel[2] * slidersConstants[2];
                 }
             }
 
@@ -491,9 +491,9 @@ public class SCR_ItemCardInfo : MonoBehaviour
     public void SetEnableButtons(bool enable)
     {
         Collider[] cols = GetComponentsInChildren<Collider>();
-        foreach (Collider i_c in cols)
+        foreach (Collider col in cols)
         {
-            i_c.enabled = enable;
+            col.enabled = enable;
         }
     }
 

@@ -191,7 +191,7 @@ public class SCR_ItemCardManager : MonoBehaviour {
 		TELBELOR_GameManager.OrderedMeleeWeapons[] filteredMeleeWeapons = TELBELOR_GameManager.Instance.GetEquippableMeleeWeaponsForJaeger(playerType);
 		SCR_WeaponsAssetsMap weaponMap = TELBELOR_GameManager.Instance.m_weaponsAssetManager;
 
-		List<SCR_WeaponsAssetsMap.WeaponInfo> newLIist = new List<SCR_WeaponsAssetsMap.WeaponInfo>();
+		List<SCR_WeaponsAssetsMap.WeaponInfo> newList = new List<SCR_WeaponsAssetsMap.WeaponInfo>();
 
 
 		foreach( TELBELOR_GameManager.OrderedMeleeWeapons melee in filteredMeleeWeapons )
@@ -218,7 +218,7 @@ public class SCR_ItemCardManager : MonoBehaviour {
                 // This changes the shared map entry itself if WeaponInfo is a class, so the level
                 // can carry over to later lookups.
                 weapon.weaponLevel = actualLevel;
-				newLIist.Add( weapon);
+				newList.Add( weapon);
 			}
 		}
 		
@@ -239,11 +239,11 @@ public class SCR_ItemCardManager : MonoBehaviour {
                 Debug.Log("key found");
                 SCR_WeaponsAssetsMap.WeaponInfo weapon = weaponMap.m_weaponsAssetsMap[weaponKey];
                 weapon.weaponLevel = actualLevel;
-				newLIist.Add( weapon);
+				newList.Add( weapon);
 			}
 		}
 
-		return newLIist;
+		return newList;
 	}
 
 	/// <summary>

@@ -184,12 +184,12 @@ public class SCR_UpgradesItemCard : MonoBehaviour {
 		
 		if(StoreManager.Instance)
 		{
-			BaseItem itr = StoreManager.Instance.GetItemDescription(m_storeId);
+			BaseItem item = StoreManager.Instance.GetItemDescription(m_storeId);
 			
 			// If the store does not know this id, the cost label keeps its previous text.
-			if(itr!=null)
+			if(item!=null)
 			{
-				itemCost.text = "PP$ " + itr.Price;
+				itemCost.text = "PP$ " + item.Price;
 			}
 			
 		}
