@@ -366,7 +366,7 @@ public class JaegerSkins : BaseItem
 	public static int GetSkinNumberInJaeger(int storeNumber)
 	{
 		EType type = (EType)storeNumber;
-		int myType = 0;
+		int skinNumber = 0;
 		// Logs on every call. A number with no enum member prints as the number itself.
 		Debug.Log(type + "  " + storeNumber);
 		switch (type)
@@ -380,7 +380,7 @@ public class JaegerSkins : BaseItem
 			case EType.ChernoRed:
 			case EType.StrikerGreen:
 			case EType.BrawlerGreen:
-				myType = 1;
+				skinNumber = 1;
 				break;
 			case EType.RomeoCammo:
 			case EType.HorizonCammo:
@@ -391,7 +391,7 @@ public class JaegerSkins : BaseItem
 			case EType.ChernoCammo:
 			case EType.StrikerCammo:
 			case EType.BrawlerCammo:
-				myType = 2;
+				skinNumber = 2;
 				break;
 			case EType.ChernoSkin3:
 			case EType.CoyoteSkin3:
@@ -402,7 +402,7 @@ public class JaegerSkins : BaseItem
 			case EType.HorizonSkin3:
 			case EType.TacitSkin3:
 			case EType.BrawlerSkin3:
-				myType = 3;
+				skinNumber = 3;
 				break;
 			case EType.ChernoSkin4:
 			case EType.CoyoteSkin4:
@@ -413,7 +413,7 @@ public class JaegerSkins : BaseItem
 			case EType.HorizonSkin4:
 			case EType.TacitSkin4:
 			case EType.BrawlerSkin4:
-				myType = 4;
+				skinNumber = 4;
 				break;
 			case EType.ChernoSkin5:
 			case EType.CoyoteSkin5:
@@ -424,12 +424,12 @@ public class JaegerSkins : BaseItem
 			case EType.HorizonSkin5:
 			case EType.TacitSkin5:
 			case EType.BrawlerSkin5:
-				myType = 5;
+				skinNumber = 5;
 				break;
-			// Unlisted values leave myType at 0.
+			// Unlisted values leave skinNumber at 0.
 			default:
 				break;
 		}
-		return myType;
+		return skinNumber;
 	}
 };

@@ -42,14 +42,14 @@ public class SCR_CustomColorOnClick : MonoBehaviour
 				// Reads back the value just written, so 0 here means the default skin was chosen.
 				if(TELBELOR_GameManager.Instance.m_playerProfile.jaegersSkinsEquipped[(int)m_colorInfo.m_Jaeger] == 0)
 				{
-					string actionDatePurchased = string.Format("Skin_{0}_default_equip", m_colorInfo.m_Jaeger.ToString());
-					RalletecMobileAnalyticsManager.getInstance().SendEvent("equip_custom", actionDatePurchased, null, null, null);
+					string label = string.Format("Skin_{0}_default_equip", m_colorInfo.m_Jaeger.ToString());
+					RalletecMobileAnalyticsManager.getInstance().SendEvent("equip_custom", label, null, null, null);
 				}
 				else
 				{
 					int skinNumber = JaegerSkins.GetSkinNumberInJaeger(TELBELOR_GameManager.Instance.m_playerProfile.jaegersSkinsEquipped[(int)m_colorInfo.m_Jaeger]);
-					string actionDatePurchased = string.Format("Skin_{0}_custom{1}_equip", m_colorInfo.m_Jaeger.ToString(), skinNumber.ToString());
-					RalletecMobileAnalyticsManager.getInstance().SendEvent("equip_custom", actionDatePurchased, null, null, null);
+					string label = string.Format("Skin_{0}_custom{1}_equip", m_colorInfo.m_Jaeger.ToString(), skinNumber.ToString());
+					RalletecMobileAnalyticsManager.getInstance().SendEvent("equip_custom", label, null, null, null);
 				}
 			}
 
