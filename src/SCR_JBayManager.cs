@@ -310,8 +310,7 @@ public class SCR_JBayManager : MonoBehaviour
 		// reactivating and resetting its cards.
 		yield return new WaitForSeconds(0);
 		NGUITools.SetActive(m_upgradeCardsHandler, true);
-		SCR_UpgradeCardsManager m_upgradeCardsManagerScript = m_upgradeCardsHandler.GetComponent<SCR_UpgradeCardsManager>();
-		m_upgradeCardsManagerScript.ResetCardsState();
+		m_upgradeCardsHandler.GetComponent<SCR_UpgradeCardsManager>().ResetCardsState();
 	}
 
 	public void ShowNewJaegerShare()

@@ -22,8 +22,8 @@ public class SCR_UnequipWeapons : MonoBehaviour {
 		// removed.
 		if(SCR_JBayManager.Instance.m_jaegerIndex == 4)
 		{
-			Animation x = SCR_JBayManager.Instance.GetSelectedJaegerObject().GetComponentInChildren<Animation>();
-			x.Play("close");
+			Animation jaegerAnimation = SCR_JBayManager.Instance.GetSelectedJaegerObject().GetComponentInChildren<Animation>();
+			jaegerAnimation.Play("close");
 		}
 		// The profile is saved last so it stores the emptied loadout.
 		TELBELOR_GameManager.Instance.m_playerProfile.SaveProfileData(false);

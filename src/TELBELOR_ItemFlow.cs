@@ -59,7 +59,7 @@ public class TELBELOR_ItemFlow : MonoBehaviour {
 
         currentIndex = id;
 
-        GameObject obj = null;
+        GameObject item = null;
         for (int i = 0; i < items.Count; i++) {
             float X = 0, Z = 0, RZ = 0;
 
@@ -79,13 +79,13 @@ public class TELBELOR_ItemFlow : MonoBehaviour {
             	currentSelectedWeapon = items[i];
             }
 
-            obj = items[i];
+            item = items[i];
 
-             float Y = obj.transform.position.y;
-             Vector3 V3 = obj.transform.eulerAngles;
+             float Y = item.transform.position.y;
+             Vector3 angles = item.transform.eulerAngles;
 
-            iTween.MoveTo(obj, new Vector3(X, Y, Z), 1);
-            iTween.RotateTo(obj, new Vector3(V3.x, RZ, V3.z), 1);
+            iTween.MoveTo(item, new Vector3(X, Y, Z), 1);
+            iTween.RotateTo(item, new Vector3(angles.x, RZ, angles.z), 1);
         }
 
     }
