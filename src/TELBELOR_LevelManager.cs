@@ -74,7 +74,7 @@ public class TELBELOR_LevelManager : MonoBehaviour
 	private bool 					m_isIntroSequence = false;
 
 	//buildings
-	public TELBELOR_LevelManager.TransitionType[]	m_TransitionTypes = new TELBELOR_LevelManager.TransitionType[(int)3];
+	public TELBELOR_LevelManager.TransitionType[]	m_TransitionTypes = new TELBELOR_LevelManager.TransitionType[3];
 
 	// water scene vfx stuff
 	public bool						SceneWithWaterVfx;

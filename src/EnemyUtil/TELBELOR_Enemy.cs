@@ -268,7 +268,7 @@ public class TELBELOR_Enemy : MonoBehaviour
 
             // For example, a base of 10 with a HitMultiplier of 1.5 gives 15, and an unparriable
             // attack raises that to 22.5.
-            var damage = (float)m_normalAttackDamage * m_animator.GetFloat("HitMultiplier");
+            var damage = m_normalAttackDamage * m_animator.GetFloat("HitMultiplier");
             if (m_isUnparriable) damage *= 1.5f;
             SetHitDamage(damage);
         }
