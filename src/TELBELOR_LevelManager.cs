@@ -372,7 +372,7 @@ public class TELBELOR_LevelManager : MonoBehaviour
 		int playerType = (int)TELBELOR_GameManager.Instance.GetSelectedPlayer();
 		// The tutorial always shows icon 2, whatever player is selected.
 		if(TELBELOR_GameManager.Instance.IsTutorial())
-			playerType = 2;
+			playerType = (int)TELBELOR_GameManager.PlayerType.GipsyDanger;
 		
 		if(playerType < TELBELOR_GuiInstance.Instance.m_JaegersIcons.Length)
 		{
