@@ -923,12 +923,12 @@ namespace com.sellaria {
             else if (queuedDir != AttackDirection.AD_DOWN && queuedDir != AttackDirection.AD_UP) {
                 if (m_stateManager.GetCurrentState().GetType() == typeof(PlayerUtil.AttackState)) {
                     //Change priority depending of the current state
-                    AttackDirection state = ((PlayerUtil.AttackState)m_stateManager.GetCurrentState()).m_attackDir;
+                    AttackDirection currentDir = ((PlayerUtil.AttackState)m_stateManager.GetCurrentState()).m_attackDir;
 
                     // After an uppercut or downhook, any side swipe replaces the queued one.
-                    if (state == AttackDirection.AD_DOWN || state == AttackDirection.AD_UP) {
+                    if (currentDir == AttackDirection.AD_DOWN || currentDir == AttackDirection.AD_UP) {
                         return new QueuedAttack(type, direction);
-                    } else if (state == AttackDirection.AD_RIGHT || state == AttackDirection.AD_RIGHT_DOWN || state == AttackDirection.AD_RIGHT_UP) {
+                    } else if (currentDir == AttackDirection.AD_RIGHT || currentDir == AttackDirection.AD_RIGHT_DOWN || currentDir == AttackDirection.AD_RIGHT_UP) {
                         // During a right-side attack, a left-side swipe always replaces the queue.
                         // A right-side swipe replaces it only when the queued one is also
                         // right-side, so alternating sides are preferred.
@@ -979,8 +979,8 @@ namespace com.sellaria {
                 } else {
                     if(ZapakMobileAnalyticsManager.getInstance() != null ) {
                         if(TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode) {
-                            string player = TELBELOR_GameManager.Instance.GetStoryEventBaseName();
-                            string eventName = string.Format("{0}_Weapon", player);
+                            string eventNameBase = TELBELOR_GameManager.Instance.GetStoryEventBaseName();
+                            string eventName = string.Format("{0}_Weapon", eventNameBase);
                             // Analytics are sent only in story and single-level modes, and only
                             // when the analytics manager exists.
                             ZapakMobileAnalyticsManager.getInstance().SendEvent(eventName, TELBELOR_GameManager.Instance.m_selectedWeapon.ToString(), null, null, null);
@@ -1034,8 +1034,8 @@ namespace com.sellaria {
                     m_queuedAttack = CheckBestQueue(AttackType.SPECIAL, AttackDirection.AD_RIGHT);
                 } else {
                     if(ZapakMobileAnalyticsManager.getInstance() != null  && TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.StoryMode) {
-                        string player = TELBELOR_GameManager.Instance.GetStoryEventBaseName();
-                        string eventName = string.Format("{0}_Special", player);
+                        string eventNameBase = TELBELOR_GameManager.Instance.GetStoryEventBaseName();
+                        string eventName = string.Format("{0}_Special", eventNameBase);
                         ZapakMobileAnalyticsManager.getInstance().SendEvent(eventName, "Successful", null, null, null);
                     }
                     TELBELOR_LevelManager.Instance.OnStartSpecialAttack();
