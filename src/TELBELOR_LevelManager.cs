@@ -1295,10 +1295,10 @@ public class TELBELOR_LevelManager : MonoBehaviour
 		
 		if(RalletecMobileAnalyticsManager.getInstance() != null && TELBELOR_GameManager.Instance.GetGameMode() == TELBELOR_GameManager.GameModeType.SingleLevelMode)
 		{
-			string sessionType = "Custom_" + TELBELOR_GameManager.Instance.GetEnemyBaseName(TELBELOR_GameManager.Instance.GetSingleLevelEnemyType())
+			string eventName = "Custom_" + TELBELOR_GameManager.Instance.GetEnemyBaseName(TELBELOR_GameManager.Instance.GetSingleLevelEnemyType())
 				+ "-Cat" + TELBELOR_GameManager.Instance.GetEnemyCategory() + "_" + TELBELOR_GameManager.Instance.GetPlayerBaseName(TELBELOR_GameManager.Instance.GetSelectedPlayer()) + "_Special";
 
-			RalletecMobileAnalyticsManager.getInstance().SendEvent(sessionType, "Successful", null, null, null);
+			RalletecMobileAnalyticsManager.getInstance().SendEvent(eventName, "Successful", null, null, null);
 		}
 	}
 
@@ -1577,8 +1577,7 @@ public class TELBELOR_LevelManager : MonoBehaviour
 
 	public float GetPlayerHealthLeftFactor()
 	{
-		float damage = (100*(m_player.m_health/m_playerMaxHealth));
-		return damage;
+		return 100*(m_player.m_health/m_playerMaxHealth);
 	}
 
 	public bool WasPlayerHitBySpecialAttack()
@@ -1908,10 +1907,10 @@ public class TELBELOR_LevelManager : MonoBehaviour
 		m_frontLight.SetActive(true);
 	}
 	
-	public void ActiveBothLight(bool key){
+	public void ActiveBothLight(bool active){
 	
-		m_backLight.SetActive(key);
-		m_frontLight.SetActive(key);
+		m_backLight.SetActive(active);
+		m_frontLight.SetActive(active);
 	}
 	
 	public void HideEnemy()
