@@ -144,7 +144,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 	public bool CheckObjectivesCompleted()
 	{
 		// Starts true so that a mission with no objectives enabled reports success.
-		var checkBool = true;
+		var allCompleted = true;
 
 		if (this.m_JaegerToUse != TELBELOR_GameManager.PlayerType.Any)
 		{
@@ -157,7 +157,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -172,7 +172,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -188,7 +188,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -206,7 +206,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -227,7 +227,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 					// objective.
 					if (timeInFights[i] < this.m_MinimumTimeToBeatEnemy)
 					{
-						checkBool = false;
+						allCompleted = false;
 						break;
 					}
 				}
@@ -242,7 +242,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -258,7 +258,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -271,7 +271,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -284,7 +284,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -300,7 +300,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -314,7 +314,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -330,7 +330,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -346,7 +346,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -361,7 +361,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -379,7 +379,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -393,7 +393,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -407,7 +407,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -420,7 +420,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -437,7 +437,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -452,7 +452,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -466,7 +466,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -481,7 +481,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -495,7 +495,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -509,7 +509,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -523,7 +523,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -536,7 +536,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -550,7 +550,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -564,7 +564,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -578,7 +578,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -594,7 +594,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -607,7 +607,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -624,12 +624,12 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
 		// When the mission is not finished this objective is left unmarked without setting
-		// checkBool to false, unlike the other mission-finished checks, so it cannot fail the
+		// allCompleted to false, unlike the other mission-finished checks, so it cannot fail the
 		// result in that case.
 		if (this.m_DoNotLoseAnyFight)
 		{
@@ -643,7 +643,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 				}
 				else
 				{
-					checkBool = false;
+					allCompleted = false;
 				}
 			}
 		}
@@ -660,7 +660,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -676,7 +676,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -690,7 +690,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -707,12 +707,12 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 				}
 				else
 				{
-					checkBool = false;
+					allCompleted = false;
 				}
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -727,7 +727,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -745,7 +745,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -761,7 +761,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -778,7 +778,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -795,7 +795,7 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
@@ -810,11 +810,11 @@ public class TELBELOR_MissionSecondaryObjvs : MonoBehaviour
 			}
 			else
 			{
-				checkBool = false;
+				allCompleted = false;
 			}
 		}
 
-		return checkBool;
+		return allCompleted;
 	}
 
 	/// <summary>
