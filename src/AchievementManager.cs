@@ -126,24 +126,19 @@ public class AchievementManager {
 		case TELBELOR_GameManager.PlayerType.CoyoteTango:
 			// The level comes in as an absolute value, not a step, so the same level passed twice
 			// has no further effect.
-			int value = (int)upgradeLevel;
-			UpdateAchievement (EAchievementType.JapaneseTechnoTyrant, EAchievementEvent.DefaultEvent, value, 0f);
+			UpdateAchievement (EAchievementType.JapaneseTechnoTyrant, EAchievementEvent.DefaultEvent, upgradeLevel, 0f);
 			break;
 		case TELBELOR_GameManager.PlayerType.CrimsonTyphoon:
-			value = (int)upgradeLevel;
-			UpdateAchievement (EAchievementType.ChineseGoliath, EAchievementEvent.DefaultEvent, value, 0f);
+			UpdateAchievement (EAchievementType.ChineseGoliath, EAchievementEvent.DefaultEvent, upgradeLevel, 0f);
 			break;
 		case TELBELOR_GameManager.PlayerType.GipsyDanger:
-			value = (int)upgradeLevel;
-			UpdateAchievement (EAchievementType.AllAmericanTitan, EAchievementEvent.DefaultEvent, value, 0f);
+			UpdateAchievement (EAchievementType.AllAmericanTitan, EAchievementEvent.DefaultEvent, upgradeLevel, 0f);
 			break;
 		case TELBELOR_GameManager.PlayerType.ChernoAlpha:
-			value = (int)upgradeLevel;
-			UpdateAchievement (EAchievementType.SovietSlammer, EAchievementEvent.DefaultEvent, value, 0f);
+			UpdateAchievement (EAchievementType.SovietSlammer, EAchievementEvent.DefaultEvent, upgradeLevel, 0f);
 			break;
 		case TELBELOR_GameManager.PlayerType.StrikerEureka:
-			value = (int)upgradeLevel;
-			UpdateAchievement (EAchievementType.AustralianBrawler, EAchievementEvent.DefaultEvent, value, 0f);
+			UpdateAchievement (EAchievementType.AustralianBrawler, EAchievementEvent.DefaultEvent, upgradeLevel, 0f);
 			break;
 		default:
 			break;
@@ -156,12 +151,9 @@ public class AchievementManager {
 	public void UpdateEnemyIntelFiles(int intelFiles)
 	{
 		//Update kaiju related achievements
-		int value = (int)intelFiles;
-		UpdateAchievement (EAchievementType.KaijuSeeker, EAchievementEvent.DefaultEvent, value, 0f);
-		value = (int)intelFiles;
-		UpdateAchievement (EAchievementType.KaijuCollector, EAchievementEvent.DefaultEvent, value, 0f);
-		value = (int)intelFiles;
-		UpdateAchievement (EAchievementType.KaijuHoarder, EAchievementEvent.DefaultEvent, value, 0f);	
+		UpdateAchievement (EAchievementType.KaijuSeeker, EAchievementEvent.DefaultEvent, intelFiles, 0f);
+		UpdateAchievement (EAchievementType.KaijuCollector, EAchievementEvent.DefaultEvent, intelFiles, 0f);
+		UpdateAchievement (EAchievementType.KaijuHoarder, EAchievementEvent.DefaultEvent, intelFiles, 0f);	
 	}
 	
 	/// <summary>
@@ -274,8 +266,8 @@ public class AchievementManager {
 				// value leaves the stored level as it is. Reaching MaxUpgradeLevel (20) completes
 				// it, e.g. level 12 reports 60%.
 				oldValue = achievementsInfo.coyoteTangoUpgrades;
-				if((int)intValue > achievementsInfo.coyoteTangoUpgrades)
-					achievementsInfo.coyoteTangoUpgrades = (int)intValue;
+				if(intValue > achievementsInfo.coyoteTangoUpgrades)
+					achievementsInfo.coyoteTangoUpgrades = intValue;
 				if(achievementsInfo.coyoteTangoUpgrades >= MaxUpgradeLevel)
 					achievementsCompletedArray[type] = true;
 				break;
@@ -284,8 +276,8 @@ public class AchievementManager {
 			case EAchievementType.ChineseGoliath:
 			{
 				oldValue = achievementsInfo.crimsonTyphoonUpgrades;
-				if((int)intValue > achievementsInfo.crimsonTyphoonUpgrades)
-					achievementsInfo.crimsonTyphoonUpgrades = (int)intValue;
+				if(intValue > achievementsInfo.crimsonTyphoonUpgrades)
+					achievementsInfo.crimsonTyphoonUpgrades = intValue;
 				if(achievementsInfo.crimsonTyphoonUpgrades >= MaxUpgradeLevel)
 					achievementsCompletedArray[type] = true;
 				break;
@@ -294,8 +286,8 @@ public class AchievementManager {
 			case EAchievementType.AllAmericanTitan:
 			{
 				oldValue = achievementsInfo.gipsyDangerUpgrades;
-				if((int)intValue > achievementsInfo.gipsyDangerUpgrades)
-					achievementsInfo.gipsyDangerUpgrades = (int)intValue;
+				if(intValue > achievementsInfo.gipsyDangerUpgrades)
+					achievementsInfo.gipsyDangerUpgrades = intValue;
 				if(achievementsInfo.gipsyDangerUpgrades >= MaxUpgradeLevel)
 					achievementsCompletedArray[type] = true;
 				break;
@@ -304,8 +296,8 @@ public class AchievementManager {
 			case EAchievementType.SovietSlammer:
 			{		
 				oldValue = achievementsInfo.chernoAlphaUpgrades;
-				if((int)intValue > achievementsInfo.chernoAlphaUpgrades)
-					achievementsInfo.chernoAlphaUpgrades = (int)intValue;
+				if(intValue > achievementsInfo.chernoAlphaUpgrades)
+					achievementsInfo.chernoAlphaUpgrades = intValue;
 				if(achievementsInfo.chernoAlphaUpgrades >= MaxUpgradeLevel)
 					achievementsCompletedArray[type] = true;
 				break;
@@ -314,8 +306,8 @@ public class AchievementManager {
 			case EAchievementType.AustralianBrawler:
 			{
 				oldValue = achievementsInfo.strikerEurekaUpgrades;
-				if((int)intValue > achievementsInfo.strikerEurekaUpgrades)
-					achievementsInfo.strikerEurekaUpgrades = (int)intValue;
+				if(intValue > achievementsInfo.strikerEurekaUpgrades)
+					achievementsInfo.strikerEurekaUpgrades = intValue;
 				if(achievementsInfo.strikerEurekaUpgrades >= MaxUpgradeLevel)
 					achievementsCompletedArray[type] = true;
 				break;
@@ -329,8 +321,8 @@ public class AchievementManager {
 				// 66%.
 				oldValue = achievementsInfo.kaijuSeekerCounter;
 				
-				if((int)intValue > achievementsInfo.kaijuSeekerCounter)
-					achievementsInfo.kaijuSeekerCounter = (int)intValue;
+				if(intValue > achievementsInfo.kaijuSeekerCounter)
+					achievementsInfo.kaijuSeekerCounter = intValue;
 				
 				if(achievementsInfo.kaijuSeekerCounter >= m_maxKaijuSeekerCounter)
 					achievementsCompletedArray[type] = true;
@@ -342,8 +334,8 @@ public class AchievementManager {
 			{
 				oldValue = achievementsInfo.kaijuCollectorCounter;
 				
-				if((int)intValue > achievementsInfo.kaijuCollectorCounter)
-					achievementsInfo.kaijuCollectorCounter = (int)intValue;
+				if(intValue > achievementsInfo.kaijuCollectorCounter)
+					achievementsInfo.kaijuCollectorCounter = intValue;
 				
 				if(achievementsInfo.kaijuCollectorCounter >= m_maxKaijuCollectorCounter)
 					achievementsCompletedArray[type] = true;
@@ -355,8 +347,8 @@ public class AchievementManager {
 			{
 				oldValue = achievementsInfo.kaijuHoarderCounter;
 				
-				if((int)intValue > achievementsInfo.kaijuHoarderCounter)
-					achievementsInfo.kaijuHoarderCounter = (int)intValue;
+				if(intValue > achievementsInfo.kaijuHoarderCounter)
+					achievementsInfo.kaijuHoarderCounter = intValue;
 				
 				if(achievementsInfo.kaijuHoarderCounter >= m_maxKaijuHoarderCounter)
 					achievementsCompletedArray[type] = true;
@@ -468,8 +460,8 @@ public class AchievementManager {
 			case EAchievementType.PacificSavior:
 			{
 				oldValue = achievementsInfo.lastStoryLevelCompleted;
-				if((int)intValue > achievementsInfo.lastStoryLevelCompleted)
-					achievementsInfo.lastStoryLevelCompleted = (int)intValue;
+				if(intValue > achievementsInfo.lastStoryLevelCompleted)
+					achievementsInfo.lastStoryLevelCompleted = intValue;
 				if(achievementsInfo.lastStoryLevelCompleted >= MaxStoryLevels)
 					achievementsCompletedArray[type] = true;
 				break;
@@ -811,146 +803,146 @@ public class AchievementManager {
 			case EAchievementType.SovietSlammer:
 			case EAchievementType.AustralianBrawler:
 			{
-				progress = (float)oldValue / MaxUpgradeLevel;
+				progress = oldValue / MaxUpgradeLevel;
 				break;
 			}
 			
 			//Kaiju Seeker
 			case EAchievementType.KaijuSeeker:
 			{				
-				progress = (float)oldValue/ m_maxKaijuSeekerCounter;
+				progress = oldValue/ m_maxKaijuSeekerCounter;
 				break;
 			}
 			//Kaiju Collector
 			case EAchievementType.KaijuCollector:
 			{				
-				progress = (float)oldValue / m_maxKaijuCollectorCounter;
+				progress = oldValue / m_maxKaijuCollectorCounter;
 				break;
 			}
 			//Kaiju Hoarder
 			case EAchievementType.KaijuHoarder:
 			{				
-				progress = (float)oldValue / m_maxKaijuHoarderCounter;
+				progress = oldValue / m_maxKaijuHoarderCounter;
 				break;
 			}
 			//Axehead Killer
 			case EAchievementType.AxeheadKiller:
 			{				
-				progress = (float)oldValue / m_maxAxeheadCounter;
+				progress = oldValue / m_maxAxeheadCounter;
 				break;
 			}
 			//Knifehead Killer
 			case EAchievementType.KnifeheadKiller:
 			{				
-				progress = (float)oldValue / m_maxKnifeheadCounter;
+				progress = oldValue / m_maxKnifeheadCounter;
 				break;
 			}
 			//Mutavore Killer
 			case EAchievementType.MutavoreKiller:
 			{				
-				progress = (float)oldValue / m_maxMutavoreCounter;
+				progress = oldValue / m_maxMutavoreCounter;
 				break;
 			}
 			//Otachi Killer
 			case EAchievementType.OtachiKiller:
 			{				
-				progress = (float)oldValue / m_maxOtachiCounter;
+				progress = oldValue / m_maxOtachiCounter;
 				break;
 			}
 			//Leatherback Killer
 			case EAchievementType.LeatherbackKiller: 
 			{				
-				progress = (float)oldValue / m_maxLeatherbackCounter;
+				progress = oldValue / m_maxLeatherbackCounter;
 				break;
 			}
 			//Onibaba Killer
 			case EAchievementType.OnibabaKiller: 
 			{				
-				progress = (float)oldValue / m_maxOnibabaCounter;
+				progress = oldValue / m_maxOnibabaCounter;
 				break;
 			}
 			//Scunner Killer
 			case EAchievementType.ScunnerKiller: 
 			{				
-				progress = (float)oldValue / m_maxScunnerCounter;
+				progress = oldValue / m_maxScunnerCounter;
 				break;
 			}
 			//Raiju Killer
 			case EAchievementType.RaijuKiller: 
 			{
-				progress = (float)oldValue / m_maxRaijuCounter;
+				progress = oldValue / m_maxRaijuCounter;
 				break;
 			}
 			//Slatern Killer
 			case EAchievementType.SlaternKiller: 
 			{
-				progress = (float)oldValue / m_maxSlatternCounter;
+				progress = oldValue / m_maxSlatternCounter;
 				break;
 			}			
 			//Kaiju Assasin
 			case EAchievementType.KaijuAssassin: 
 			{
-				progress = (float)oldValue / m_maxKaijuAssassinCounter;
+				progress = oldValue / m_maxKaijuAssassinCounter;
 				break;
 			}
 			//Kaiju Annihilator
 			case EAchievementType.KaijuAnnihilator: 
 			{
-				progress = (float)oldValue / m_maxKaijuAnnihilatorCounter;
+				progress = oldValue / m_maxKaijuAnnihilatorCounter;
 				break;
 			}			
 			//Pacific Savior
 			case EAchievementType.PacificSavior:
 			{
-				progress =(float)oldValue / MaxStoryLevels;
+				progress =oldValue / MaxStoryLevels;
 				break;
 			}
 			//Kaiju Survivor
 			case EAchievementType.KaijuSurvivor:
 			{
-				progress = (float)oldValue / m_maxKaijuSurvivorCounter;
+				progress = oldValue / m_maxKaijuSurvivorCounter;
 				break;
 			}
 			//Kaiju Destroyer
 			case EAchievementType.KaijuDestroyer:
 			{
-				progress = (float)oldValue / m_maxKaijuDestroyerCounter;
+				progress = oldValue / m_maxKaijuDestroyerCounter;
 				break;
 			}			
 			//Immortal Jaeger
 			case EAchievementType.ImmortalJaeger:
 			{
-				progress = (float)oldValue / m_maxImmortalJaegerCounter;
+				progress = oldValue / m_maxImmortalJaegerCounter;
 				break;
 			}
 			//Absolute Brawler
 			case EAchievementType.AbsoluteBrawler:
 			{
-				progress =(float)oldValue / m_maxSpecialAttacksCounter;
+				progress =oldValue / m_maxSpecialAttacksCounter;
 				break;
 			}
 			//Ranged Executioner
 			case EAchievementType.RangedExecutioner:
 			{
-				progress = (float)oldValue / m_maxWeaponAttacksCounter;
+				progress = oldValue / m_maxWeaponAttacksCounter;
 				break;
 			}
 			//Rock Solid Fighter
 			case EAchievementType.RockSolidFighter:
 			{
-				progress = (float)oldValue / m_maxBlockCounter;
+				progress = oldValue / m_maxBlockCounter;
 				break;
 			}
 			//Master Deflector
 			case EAchievementType.MasterDeflector:
 			{			
-				progress = (float)oldValue / m_maxParryCounter;
+				progress = oldValue / m_maxParryCounter;
 				break;
 			}			
 			//Friends on High Places
 			case EAchievementType.FriendsOnHighPlaces:
 			{
-				progress = (float)oldValue / m_maxHeavySupportWinCounter;
+				progress = oldValue / m_maxHeavySupportWinCounter;
 				break;
 			}				
 			default:
@@ -972,10 +964,9 @@ public class AchievementManager {
 		// service.
 		if(progress >= 100f)
 			progress = 100f;
-		double achProgress = (double)progress;
 		// The result comes back later in the callback, which only logs it; a failed upload is not
 		// retried here.
-		Social.ReportProgress(achievementIdName + achievementSpecificName[type], achProgress, GenericAchievementCallback);
+		Social.ReportProgress(achievementIdName + achievementSpecificName[type], progress, GenericAchievementCallback);
 	}
 	
 	/// <summary>
@@ -999,13 +990,13 @@ public class AchievementManager {
 			{
 				// The three intel achievements share one profile field and take the Hoarder count.
 				// All three get the same value from UpdateEnemyIntelFiles, so they agree.
-				profileInstance.kaijuIntelFiles = (int)achievementsInfo.kaijuHoarderCounter;
+				profileInstance.kaijuIntelFiles = achievementsInfo.kaijuHoarderCounter;
 				break;
 			}
 			//Pacific Savior
 			case EAchievementType.PacificSavior:
 			{
-				profileInstance.lastStoryLevelCompleted = (int)achievementsInfo.lastStoryLevelCompleted;
+				profileInstance.lastStoryLevelCompleted = achievementsInfo.lastStoryLevelCompleted;
 				break;
 			}
 			//Kaiju Survivor
@@ -1017,37 +1008,37 @@ public class AchievementManager {
 				// Jaeger count. After Immortal Jaeger completes, the early return stops its
 				// counter, so the saved value stays at 50 while the other two no longer move
 				// either.
-				profileInstance.survivalBattlesCompleted = (int)achievementsInfo.immortalJaegerCounter;
+				profileInstance.survivalBattlesCompleted = achievementsInfo.immortalJaegerCounter;
 				break;
 			}
 			//Absolute Brawler
 			case EAchievementType.AbsoluteBrawler:
 			{
-				profileInstance.gameSpecialAttacksCounter = (int)achievementsInfo.specialAttacksCounter;
+				profileInstance.gameSpecialAttacksCounter = achievementsInfo.specialAttacksCounter;
 				break;
 			}
 			//Ranged Executioner
 			case EAchievementType.RangedExecutioner:
 			{
-				profileInstance.gameWeaponAttacksCounter = (int)achievementsInfo.weaponAttacksCounter;
+				profileInstance.gameWeaponAttacksCounter = achievementsInfo.weaponAttacksCounter;
 				break;
 			}
 			//Rock Solid Fighter
 			case EAchievementType.RockSolidFighter:
 			{
-				profileInstance.gameBlocksCounter = (int)achievementsInfo.blockCounter;
+				profileInstance.gameBlocksCounter = achievementsInfo.blockCounter;
 				break;
 			}
 			//Master Deflector
 			case EAchievementType.MasterDeflector:
 			{			
-				profileInstance.gameParriesCounter = (int)achievementsInfo.parryCounter;
+				profileInstance.gameParriesCounter = achievementsInfo.parryCounter;
 				break;
 			}			
 			//Friends on High Places
 			case EAchievementType.FriendsOnHighPlaces:
 			{
-				profileInstance.heavySupportWinCounter = (int)achievementsInfo.heavySupportWinCounter;
+				profileInstance.heavySupportWinCounter = achievementsInfo.heavySupportWinCounter;
 				break;
 			}				
 			default:
