@@ -59,7 +59,7 @@ public class TELBELOR_RewardManager : MonoBehaviour
     public int m_moneyBagValueMax = 100;
 
     //PRIVATE
-    int m_lastPart = 7;
+    int m_lastPart = (int)KaijuBodyParts.None;
 
     /// <summary>
     /// Indices into this list are what GetRewardName and GetAndGiveRewardGift take.
@@ -110,8 +110,7 @@ public class TELBELOR_RewardManager : MonoBehaviour
         else
         {
             // Picks 1 to 5 (AmmoWeapon1 to AirStrikes); MoneyBag and Max cannot come out.
-            ConsumableReward reward = (ConsumableReward)UnityEngine.Random.Range( (int)ConsumableReward.MoneyBag+1, (int)ConsumableReward.AirStrikes+1 );
-            rwd.consumable = reward;
+            rwd.consumable = (ConsumableReward)UnityEngine.Random.Range( (int)ConsumableReward.MoneyBag+1, (int)ConsumableReward.AirStrikes+1 );
             if (rwd.consumable == ConsumableReward.AmmoWeapon1 || rwd.consumable == ConsumableReward.AmmoWeapon2)
             {
                 // Ammo sizes are equally likely, one third each.
@@ -241,15 +240,15 @@ public class TELBELOR_RewardManager : MonoBehaviour
 			}
 		
 			m_lastPart = rew;
-			KaijuBodyParts rewar = (KaijuBodyParts)rew;
+			KaijuBodyParts part = (KaijuBodyParts)rew;
             reward.IsBodyPart = true;
-            reward.bodyPart = rewar;
+            reward.bodyPart = part;
         }
         else
         {
-            ConsumableReward rewar = (ConsumableReward)UnityEngine.Random.Range( (int)ConsumableReward.MoneyBag+1, (int)ConsumableReward.AirStrikes+1 );
+            ConsumableReward consumable = (ConsumableReward)UnityEngine.Random.Range( (int)ConsumableReward.MoneyBag+1, (int)ConsumableReward.AirStrikes+1 );
             reward.IsBodyPart = false;
-            reward.consumable = rewar;
+            reward.consumable = consumable;
         }
 
         return GetRewardName(reward);
@@ -413,10 +412,10 @@ public class TELBELOR_RewardManager : MonoBehaviour
                     {
                         // Upper bound widened by 10 so rounding down still reaches the max: with
                         // 50 and 100, Range returns 50 to 109, rounded to 50, 60 ... 100.
-                        int carl = UnityEngine.Random.Range(m_moneyBagValueMin, m_moneyBagValueMax + 10);
-                        carl = (carl / 10) * 10;
-						profile.PPD += carl;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), carl.ToString());
+                        int money = UnityEngine.Random.Range(m_moneyBagValueMin, m_moneyBagValueMax + 10);
+                        money = (money / 10) * 10;
+						profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
                 case ConsumableReward.NanoBots:
                     {
