@@ -46,12 +46,12 @@ public class TELBELOR_QualitySettingsManager : MonoBehaviour {
 			AndroidJavaClass deviceInfoClass = new AndroidJavaClass("com.sellaria.util.DeviceInfo");
 			AndroidJavaClass configurationClass = new AndroidJavaClass("android.content.res.Configuration");
 			var fieldId = AndroidJNI.GetStaticFieldID(configurationClass.GetRawClass(), "SCREENLAYOUT_SIZE_NORMAL", "I");
-			var largeLayout = AndroidJNI.GetStaticIntField(configurationClass.GetRawClass(), fieldId);
-			var screnLayoutSize = deviceInfoClass.CallStatic<int>("GetScreenType");		
+			var normalLayout = AndroidJNI.GetStaticIntField(configurationClass.GetRawClass(), fieldId);
+			var screenLayoutSize = deviceInfoClass.CallStatic<int>("GetScreenType");		
 
 
 			// Android layout sizes above NORMAL (large, xlarge) count as tablet.
-			if (screnLayoutSize > largeLayout) { //xlarge ,large
+			if (screenLayoutSize > normalLayout) { //xlarge ,large
 
 				isTabletDevice = true;
 
