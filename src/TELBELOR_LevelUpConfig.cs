@@ -132,7 +132,7 @@ public class TELBELOR_LevelUpConfig:MonoBehaviour {
 	/// </summary>
 	private TELBELOR_GameManager.SupportItemType GiveRandomLargeConsumableReward() {
 		TELBELOR_GameManager.SupportItemType itemType = TELBELOR_GameManager.SupportItemType.None;
-		itemType = (TELBELOR_GameManager.SupportItemType)Random.Range((int)TELBELOR_GameManager.SupportItemType.Shield,3);
+		itemType = (TELBELOR_GameManager.SupportItemType)Random.Range((int)TELBELOR_GameManager.SupportItemType.Shield,(int)TELBELOR_GameManager.SupportItemType.None);
 		
 		if(itemType == TELBELOR_GameManager.SupportItemType.Shield) {
 			TELBELOR_GameManager.Instance.m_playerProfile.ShieldAmount += 1;
@@ -151,7 +151,7 @@ public class TELBELOR_LevelUpConfig:MonoBehaviour {
 	/// </summary>
 	private TELBELOR_GameManager.SupportItemType GiveRandomMediumConsumableReward() {
 		TELBELOR_GameManager.SupportItemType itemType = TELBELOR_GameManager.SupportItemType.None;
-		itemType = (TELBELOR_GameManager.SupportItemType)Random.Range((int)TELBELOR_GameManager.SupportItemType.Shield,3);
+		itemType = (TELBELOR_GameManager.SupportItemType)Random.Range((int)TELBELOR_GameManager.SupportItemType.Shield,(int)TELBELOR_GameManager.SupportItemType.None);
 		
 		if(itemType == TELBELOR_GameManager.SupportItemType.Shield) {
 			TELBELOR_GameManager.Instance.m_playerProfile.ShieldAmount += 0.6f;
