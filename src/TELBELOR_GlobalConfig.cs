@@ -133,7 +133,7 @@ public class TELBELOR_GlobalConfig : MonoBehaviour {
     }
 
     /// <summary>
-    /// Every mode other than STORY_MODE gets the survival value. The flawless, special, weapon and
+    /// Every mode other than StoryMode gets the survival value. The flawless, special, weapon and
     /// melee scores split the same way.
     /// </summary>
     public int GetVictoryScore()
