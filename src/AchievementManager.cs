@@ -579,11 +579,11 @@ public class AchievementManager {
 				float oldProgress = GetAchievementOldProgress(aType, oldValue);
 				progress *= 100f;
 				oldProgress *= 100f;
-				int floatValToCompare = Mathf.FloorToInt (progress);
-				int oldFloatValToCompare = Mathf.FloorToInt (oldProgress);
+				int percent = Mathf.FloorToInt (progress);
+				int oldPercent = Mathf.FloorToInt (oldProgress);
 				
 				//Check if we need to report progress
-				if((oldProgress == 0f && progress > 0f) || (floatValToCompare > oldFloatValToCompare && !(oldFloatValToCompare == 0 && floatValToCompare == 1)))
+				if((oldProgress == 0f && progress > 0f) || (percent > oldPercent && !(oldPercent == 0 && percent == 1)))
 				{
 					// The value is clamped to 1..99 here so a partial report is never below 1% or
 					// read as finished; only the completed branch sends 100.
