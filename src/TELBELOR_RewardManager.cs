@@ -295,45 +295,45 @@ public class TELBELOR_RewardManager : MonoBehaviour
             {
                 case KaijuBodyParts.Bones:
                     {
-                        int num = m_kaijuBonesValue;
-                        profile.PPD += num;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), num.ToString());
+                        int money = m_kaijuBonesValue;
+                        profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
                 case KaijuBodyParts.Glands:
                     {
-                        int num = m_kaijuGlandsValue;
-                        profile.PPD += num;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), num.ToString());
+                        int money = m_kaijuGlandsValue;
+                        profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
                 case KaijuBodyParts.Head:
                     {
-                        int num = m_kaijuHeadValue;
-                        profile.PPD += num;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), num.ToString());
+                        int money = m_kaijuHeadValue;
+                        profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
                 case KaijuBodyParts.Heart:
                     {
-                        int num = m_kaijuHeartValue;
-                        profile.PPD += num;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), num.ToString());
+                        int money = m_kaijuHeartValue;
+                        profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
                 case KaijuBodyParts.InnerOrgans:
                     {
-                        int num = m_kaijuInnerOrgansValue;
-                        profile.PPD += num;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), num.ToString());
+                        int money = m_kaijuInnerOrgansValue;
+                        profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
                 case KaijuBodyParts.Limbs:
                     {
-                        int num = m_kaijuLimbsValue;
-                        profile.PPD += num;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), num.ToString());
+                        int money = m_kaijuLimbsValue;
+                        profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
                 case KaijuBodyParts.Skin:
                     {
-                        int num = m_kaijuSkinValue;
-                        profile.PPD += num;
-                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), num.ToString());
+                        int money = m_kaijuSkinValue;
+                        profile.PPD += money;
+                        r = string.Format("{0} {1}", Localization.instance.Get("RewardMoney"), money.ToString());
                     } break;
             }
         }
