@@ -75,7 +75,7 @@ public class TELBELOR_ItemFlow : MonoBehaviour {
                 Z = ITEM_W * 3 / 4;
                 RZ = 60f;
             } else {
-            	X = X; Z=0; RZ = 0;
+            	Z=0; RZ = 0;
             	currentSelectedWeapon = items[i];
             }
 
